@@ -2,6 +2,7 @@ using System;
 using System.Security;
 
 using UnityEngine;
+using iGUI;
 
 public partial class iGUICode_World : MonoBehaviour {
 
