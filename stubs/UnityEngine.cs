@@ -41,6 +41,9 @@ namespace UnityEngine
 		}
 
 		public static void DontDestroyOnLoad(Object o) { }
+
+		// Every live object of the current scene (for the host).
+		public static GameObject[] FindAll() { return Loop.objects.Where(g => g).ToArray(); }
 	}
 
 	public class GameObject : Object
@@ -65,17 +68,22 @@ namespace UnityEngine
 			Loop.objects.Add(this);
 		}
 
-		public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type t)
+		public T AddComponent<T>() where T : Component, new() { return AddComponent<T>(null); }
+		public Component AddComponent(Type t) { return AddComponent<Component>(t, null); }
+		// inspector sets the values that a scene file would hold, before Awake.
+		public T AddComponent<T>(Action<T> inspector) where T : Component, new() { return AddComponent(typeof(T), inspector); }
+		public T AddComponent<T>(Type t, Action<T> inspector) where T : Component
 		{
-			var c = (Component)Activator.CreateInstance(t);
+			var c = (T)Activator.CreateInstance(t);
 			c.gameObject = this;
 			components.Add(c);
+			inspector?.Invoke(c);
 			if (c is MonoBehaviour m) Loop.Awake(m);
 			return c;
 		}
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(t.IsInstanceOfType); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public T[] GetComponentsInChildren<T>() where T : class
@@ -157,7 +165,7 @@ namespace UnityEngine
 			switch (w)
 			{
 				case WaitForSeconds s: return Time.time < s.until;
-				case WWW www: return !www.isDone;
+				case WWW www: www.Wait(); return !www.isDone;
 				case AsyncOperation op: return !op.isDone;
 				case Coroutine c: return !c.done;
 				default: return false;
@@ -171,7 +179,10 @@ namespace UnityEngine
 			{
 				var top = stack.Peek();
 				if (Waiting(top.Current) && top.Current != null) return;
-				if (!top.MoveNext()) { stack.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Loop.Report(e); stack.Clear(); break; }
+				if (!more) { stack.Pop(); continue; }
 				if (top.Current is IEnumerator inner) { stack.Push(inner); continue; }
 				if (top.Current == null || Waiting(top.Current)) return;
 			}
@@ -224,10 +235,24 @@ namespace UnityEngine
 
 		internal static void Awake(MonoBehaviour m) { Call(m, "Awake"); if (m.enabled) Call(m, "OnEnable"); }
 
+		// An exception in a script is logged and the loop goes on, as in Unity.
+		public static readonly List<Exception> Errors = new List<Exception>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
 		internal static object Call(object target, string method, params object[] args)
 		{
-			var mi = target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null);
-			return mi?.Invoke(target, args);
+			var key = (target.GetType(), method, args.Length);
+			if (!methods.TryGetValue(key, out var mi))
+				methods[key] = mi = target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null);
+			if (mi == null) return null;
+			try { return mi.Invoke(target, args); }
+			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
+		}
+
+		internal static void Report(Exception e)
+		{
+			Errors.Add(e);
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours()
@@ -741,6 +766,8 @@ namespace UnityEngine
 			return body;
 		}
 
+		// A frame here takes no time, so a request is let finish within the frame that waits on it.
+		internal void Wait() { try { task.Wait(TimeSpan.FromSeconds(10)); } catch (AggregateException) { } }
 		public bool isDone { get { return task.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
