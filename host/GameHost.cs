@@ -23,6 +23,8 @@ public static class GameHost
 	// A new run of the program: statics start as a new process has them, then level 1 loads.
 	public static void Start()
 	{
+		// A device's culture: the menu prints money with the currency format.
+		CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
 		XML_DB.g_bLoad_Done = false;
 		Time.timeScale = 1f;
 		Loop.Errors.Clear();

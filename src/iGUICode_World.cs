@@ -487,9 +487,9 @@ public partial class iGUICode_World:MonoBehaviour
 	
 	/// <summary>
 	/// This field is private and not serialized, so every new instance starts from the initializer
-	/// true, whatever the scene holds.
+	/// false, whatever the scene holds, and makes the ranking rows once.
 	/// </summary>
-	private bool			g_b_DynamCreate								= true;
+	private bool			g_b_DynamCreate								= false;
 	/// <summary>
 	/// These public fields appear in the Inspector. A value saved in the scene or prefab replaces
 	/// the initializer when the component loads. Changing a default here does not change instances

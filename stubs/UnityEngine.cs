@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	[AttributeUsage(AttributeTargets.Field)]
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Method)]
 	public class HideInInspector : Attribute { }
 
 	public class Object
