@@ -28,6 +28,7 @@ public static class GameHost
 		XML_DB.g_bLoad_Done = false;
 		Time.timeScale = 1f;
 		Loop.Errors.Clear();
+		GameServer.Start();
 		RegisterScenes();
 		Loop.LoadNow(1);
 	}
