@@ -288,7 +288,7 @@ public partial class iGUICode_World : MonoBehaviour
 			
 			g_n_Total2Money=g_n_Total2Money	+ nShare*XML_DB.g_lis_BaseValue_I[12].nValue;
 			
-			g_obs_Now_nFBShare=g_obs_Now_nFBShare+nShare;
+			g_obs_Now_nFBShare=g_obs_Now_nFBShare-nShare;
 			SecureCheck_value(2);
 		}
 		Update_Label_moeny_now();

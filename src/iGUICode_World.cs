@@ -402,7 +402,7 @@ public partial class iGUICode_World:MonoBehaviour
 	/// Starting at -1 keeps this value apart from any non-negative time stored later.
 	/// </summary>
 	private long g_nLastTime_DailyReward			= -1L;
-	private int g_n_DailyReward_Stage				= -20;
+	private int g_n_DailyReward_Stage				= 0;
 	private int g_n_BattleCount						= 0;
 	private int g_n_Acc_AdvFBsCoins					= 0;
 	private int g_nCheck_Run						= 0;
