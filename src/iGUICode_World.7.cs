@@ -649,6 +649,7 @@ public partial class iGUICode_World : MonoBehaviour {
             g_nRec_Acc_FBShare = g_nRec_Acc_FBShare + 1;
             g_nRec_Daily_FBShare = g_nRec_Daily_FBShare + 1;
             g_obs_Now_nFBShare = g_obs_Now_nFBShare + 1;
+            SecureCheck_value(2);
             // g_nFBNew holds shares not yet shown; the FBShare record popup subtracts it for the
             // previous value and then sets it to 0.
             g_nFBNew = g_nFBNew + 1;
