@@ -71,7 +71,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		// Strictly greater: a balance exactly equal to the track price does not unlock it. With
 		// 500 coins and a 500 price nothing happens; 501 unlocks and leaves 1.
-		if( (int)g_obs_nMoney > (int)XML_DB.g_lis_Scene[g_nTrackSel].Price )
+		if( (int)g_obs_nMoney > (int)XML_DB.g_lis_Scene[g_nTrackSel].Price && SecureCheck_value(0) )
 		{
 			g_obs_nMoney -= (int)XML_DB.g_lis_Scene[g_nTrackSel].Price;
 			
@@ -85,6 +85,7 @@ public partial class iGUICode_World : MonoBehaviour
 			sel_track_show_map();
 			
 			ES2.Save( (int)g_obs_nMoney, (string)(XML_DB.g_obs_SaveFile +(string)(XML_DB.g_lis_BaseValue_S[0].sValue)) );
+			SecureCheck_value(2);
 			
 			// The per-track key is the base string 13, then string 15, then the track index.
 			// Because of this, every track has its own lock entry.

@@ -181,7 +181,7 @@ public partial class iGUICode_World : MonoBehaviour
 		//DataInit_Cars
 		for (i=0; i < lis_CarData.Count; i++)
 		{
-			lis_CarData[i].nLock     = 0;
+			lis_CarData[i].nLock     = 1;
 			lis_CarData[i].nTrial    = 1;
 			lis_CarData[i].nColor	 = -1;			
 			lis_CarData[i].nL_Engine = 0;

@@ -145,7 +145,7 @@ public partial class iGUICode_World : MonoBehaviour
                     // The balance and the lock are changed in memory first, then written out
                     // below. The saved values are read from these fields, so they must be updated
                     // before the saves.
-                    g_obs_nMoney += (int)XML_DB.g_lis_Scene [g_nTrackSel].Price;
+                    g_obs_nMoney -= (int)XML_DB.g_lis_Scene [g_nTrackSel].Price;
                     lis_SceneData [g_nTrackSel].nLock = 0;
                     g_nRec_Daily_Scene++;
                     // The map view is refreshed right after unlocking so it reflects nLock 0.
@@ -183,8 +183,8 @@ public partial class iGUICode_World : MonoBehaviour
                     t_val = int.Parse (t_str [1]);
                     // Same two-field layout as in the price update: coins, then ad clicks.
                     if ((int)g_obs_nMoney >= t_Price && (int)g_obs_Now_nAdvClick >= t_val && t_Price > 0 && SecureCheck_value (0)) {
-                        g_obs_nMoney += t_Price;
-                        g_obs_Now_nAdvClick += t_val;
+                        g_obs_nMoney -= t_Price;
+                        g_obs_Now_nAdvClick -= t_val;
                         lis_SceneData [g_nTrackSel].nLock = 0;
                         g_nRec_Daily_Scene++;
                         sel_track_show_map ();
@@ -220,9 +220,9 @@ public partial class iGUICode_World : MonoBehaviour
                     // All three counters in PriceT0 must be satisfied, and each one is saved under
                     // its own key below.
                     if ((int)g_obs_nMoney >= t_Price && (int)g_obs_Now_nAdvClick >= t_PriceV0 && (int)g_obs_Now_nFBShare >= t_PriceV1 && t_Price > 0 && SecureCheck_value (0)) {
-                        g_obs_nMoney += t_Price;
-                        g_obs_Now_nAdvClick += t_PriceV0;
-                        g_obs_Now_nFBShare += t_PriceV1;
+                        g_obs_nMoney -= t_Price;
+                        g_obs_Now_nAdvClick -= t_PriceV0;
+                        g_obs_Now_nFBShare -= t_PriceV1;
                         lis_SceneData [g_nTrackSel].nLock = 0;
                         g_nRec_Daily_Scene++;
                         sel_track_show_map ();
@@ -258,8 +258,8 @@ public partial class iGUICode_World : MonoBehaviour
                     t_Price = int.Parse (t_str [0]);
                     t_val = int.Parse (t_str [1]);
                     if ((int)g_obs_nMoney >= t_Price && (int)g_obs_Now_nAdvClick >= t_val && t_Price > 0 && SecureCheck_value (0)) {
-                        g_obs_nMoney += t_Price;
-                        g_obs_Now_nAdvClick += t_val;
+                        g_obs_nMoney -= t_Price;
+                        g_obs_Now_nAdvClick -= t_val;
                         lis_SceneData [g_nTrackSel].nLock = 0;
                         g_nRec_Daily_Scene++;
                         sel_track_show_map ();
@@ -366,7 +366,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 
             // Car stats come from XML_DB.g_lis_Car, which needs at least g_nMax_Car entries. Every
-            // car starts with nLock 0.
+            // car starts locked (nLock 1); car 0 is unlocked after the loop.
             for (int t_val=0; t_val<g_nMax_Car; t_val++) {
                 clsCarData t_data = new clsCarData () ;
                 t_data.nID=t_val;
@@ -374,21 +374,21 @@ public partial class iGUICode_World : MonoBehaviour
                 t_data.nAcc = (int)XML_DB.g_lis_Car [t_val].Acc;
                 t_data.nControl = (int)XML_DB.g_lis_Car [t_val].Control;
                 t_data.nPrice = (int)XML_DB.g_lis_Car [t_val].Price;
-                t_data.nLock = 0;
+                t_data.nLock = 1;
                 t_data.nTrial = 1;
                 t_data.nColor = -1;
-                t_data.nL_Gears = t_val;
-                t_data.nL_Engine = t_val;
-                t_data.nL_Wheels = t_val;
-                t_data.nL_Brake = t_val;
-                t_data.nL_Turbo = t_val;
-                t_data.nL_Susp = t_val;
-                t_data.nB_Gears = t_val;
-                t_data.nB_Engine = t_val;
-                t_data.nB_Wheels = t_val;
-                t_data.nB_Brake = t_val;
-                t_data.nB_Turbo = t_val;
-                t_data.nB_Susp = t_val;
+                t_data.nL_Gears = 0;
+                t_data.nL_Engine = 0;
+                t_data.nL_Wheels = 0;
+                t_data.nL_Brake = 0;
+                t_data.nL_Turbo = 0;
+                t_data.nL_Susp = 0;
+                t_data.nB_Gears = 0;
+                t_data.nB_Engine = 0;
+                t_data.nB_Wheels = 0;
+                t_data.nB_Brake = 0;
+                t_data.nB_Turbo = 0;
+                t_data.nB_Susp = 0;
                 lis_CarData.Add (t_data);
             }
             lis_CarData [0].nLock = 0;

@@ -232,7 +232,8 @@ public partial class iGUICode_World : MonoBehaviour{
     }
 
     void Shop_Buy_Item(){
-        g_obs_nMoney += g_nBuy_Amount;
+        if (SecureCheck_value(0) == false) return;
+        g_obs_nMoney -= g_nBuy_Amount;
         
         switch (g_nItemTypeSel){
             case 0:
@@ -254,6 +255,7 @@ public partial class iGUICode_World : MonoBehaviour{
         }
         int n = g_obs_nMoney;
         ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+        SecureCheck_value(2);
         Update_Label_moeny_now();
     }
 
@@ -292,7 +294,8 @@ public partial class iGUICode_World : MonoBehaviour{
     }
 
     void Buy_Car(){
-        g_obs_nMoney += XML_DB.g_lis_Car[g_nCarSel].Price;
+        if (SecureCheck_value(0) == false) return;
+        g_obs_nMoney -= XML_DB.g_lis_Car[g_nCarSel].Price;
         lis_CarData[g_nCarSel].nLock = 0;
 
         g_nRec_Daily_Cars++;
@@ -300,6 +303,7 @@ public partial class iGUICode_World : MonoBehaviour{
         sel_car();
         int n = g_obs_nMoney;
         ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+        SecureCheck_value(2);
 
         string s = XML_DB.g_lis_BaseValue_S[17].sValue + g_nCarSel;
         ES2.Save(lis_CarData[g_nCarSel].nLock, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + s);
@@ -355,11 +359,11 @@ public partial class iGUICode_World : MonoBehaviour{
         }
         sTex = "car/car_c_0" + lis_CarData[nTmp].nID;
         int nN = g_nCarSel + 1;
-        if (g_str_Lang == "BIG5")
+        if (XML_DB.g_str_Lang == "BIG5")
         {
             label47.label.text = nN + ". " + XML_DB.g_lis_Car[nTmp].nam_big5;
         }
-        else if (g_str_Lang == "GB")
+        else if (XML_DB.g_str_Lang == "GB")
         {
             label47.label.text = nN + ". " + XML_DB.g_lis_Car[nTmp].nam_gb;
         }
