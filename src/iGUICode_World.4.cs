@@ -348,6 +348,25 @@ private void Car_Color_Action(int _Act){
 	}
 }
 
+public void button90_ClickUp(iGUI.iGUIButton caller){ Car_Color_Sel(0); }
+public void button91_ClickUp(iGUI.iGUIButton caller){ Car_Color_Sel(1); }
+public void button92_ClickUp(iGUI.iGUIButton caller){ Car_Color_Sel(2); }
+public void button93_ClickUp(iGUI.iGUIButton caller){ Car_Color_Sel(3); }
+public void button95_ClickUp(iGUI.iGUIButton caller){ Car_Color_Action(1); }
+
+/// <summary>
+/// Colour slot _nColor (button90 to button93) is highlighted, shown on the car and offered on
+/// button95 at its price.
+/// </summary>
+private void Car_Color_Sel(int _nColor){
+	iGUI.iGUIButton[] tSlot = { button90, button91, button92, button93 };
+	for (int i = 0; i < 4; i++) tSlot[i].style.normal.background = (i == _nColor) ? tSlot[i].style.onHover.background : tSlot[i].style.onNormal.background;
+	g_n_Cur_Sel_Car_Color = _nColor;
+	Change_Car_Skin(_nColor);
+	button95.setEnabled(true);
+	Car_Color_Action(0);
+}
+
 /// <summary>
 /// _actType [79] refreshes the buy-button labels and states for the selected car. _actType [114]
 /// attempts the purchase. _PriceType picks the price scheme: [80] is cash only, [81] is Price_PLAY,
