@@ -26,6 +26,8 @@ public static class GameHost
 		// A device's culture: the menu prints money with the currency format.
 		CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
 		XML_DB.g_bLoad_Done = false;
+		XML_DB.g_str_Lang = "ENG";
+		iGUICode_World.g_nCarSel = 0;
 		Time.timeScale = 1f;
 		Loop.Errors.Clear();
 		RegisterScenes();
