@@ -28,6 +28,7 @@ public static class GameHost
 		XML_DB.g_bLoad_Done = false;
 		XML_DB.g_str_Lang = "ENG";
 		XML_DB.g_b_req_lang_sel = false;
+		iGUICode_World.g_nCarSel = 0;
 		Time.timeScale = 1f;
 		Loop.Errors.Clear();
 		GameServer.Start();
