@@ -18,6 +18,7 @@ public static class GameHost
 	public static void RegisterScenes()
 	{
 		Loop.RegisterScene(1, BuildMenu);
+		Loop.RegisterScene(2, () => BuildRace<iGUICode_Scence0>(0));
 	}
 
 	// A new run of the program: statics start as a new process has them, then level 1 loads.
@@ -54,6 +55,50 @@ public static class GameHost
 			w.g_nMax_Car = XML_DB.g_lis_Car.Count;
 			w.bgmMusic = bgm;
 			BindElements(w);
+		});
+	}
+
+	// A race level (track t is level t+2): the track's way points SB_000… on a closed loop (a
+	// circle run clockwise from above, heading along +x at SB_000) and the start positions Pos0…
+	// behind SB_000, the car prefabs PreFab/<name> (inactive templates), Camera.main with
+	// camfollow, gDat_Battle for the track, and the race script with its elements bound; the
+	// elements that the scene file holds hidden start disabled.
+	static void BuildRace<T>(int track) where T : MonoBehaviour, new()
+	{
+		const int points = 16;
+		const float radius = 100f;
+		for (int i = 0; i < points; i++)
+		{
+			float a = i * 2f * Mathf.PI / points;
+			new GameObject("SB_" + i.ToString("000")).transform.position = new Vector3(radius * Mathf.Sin(a), 0f, radius * Mathf.Cos(a));
+		}
+		for (int i = 0; i < 6; i++)
+		{
+			var pos = new GameObject("Pos" + i) { tag = "Pos" + i };
+			pos.transform.position = new Vector3(-10f - 6f * i, 0f, radius + (i % 2 == 0 ? -2f : 2f));
+			pos.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+		}
+		foreach (var car in XML_DB.g_lis_Car)
+		{
+			var prefab = new GameObject(car.PreFabName) { activeSelf = false };
+			prefab.AddComponent<Rigidbody>();
+			prefab.AddComponent<JCtrl>();
+			prefab.AddComponent<CarAI_CKIT>();
+			Resources.Registered["PreFab/" + car.PreFabName] = prefab;
+		}
+		var cam = new GameObject("Main Camera");
+		Camera.main = cam.AddComponent<Camera>();
+		cam.AddComponent<camfollow>();
+		new GameObject("gDat_Battle").AddComponent<gDat_Battle>(g => g.nSceneID = track);
+		var obj = new GameObject(typeof(T).Name);
+		obj.AddComponent<XML_DB>();
+		var bgm = obj.AddComponent<AudioSource>();
+		obj.AddComponent<T>(s =>
+		{
+			typeof(T).GetField("bgmMusic").SetValue(s, bgm);
+			BindElements(s);
+			foreach (var name in new[] { "container2", "container3", "container5", "container6", "image11", "image12", "image33", "image34", "image35", "button19", "progressBar2", "label22", "label23" })
+				((iGUIElement)typeof(T).GetField(name).GetValue(s)).enabled = false;
 		});
 	}
 

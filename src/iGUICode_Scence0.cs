@@ -922,7 +922,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 		if(tmpCarAI.g_nItem_Speed > 0)
 		{
 			tmpCarAI.g_float_Auto_Driving_RemainTime += 15.0f;
-			tmpCarAI.g_nItem_Speed++;
+			tmpCarAI.g_nItem_Speed--;
 			label57.label.text = tmpCarAI.g_nItem_Speed.ToString();
 		}
 	}
@@ -971,7 +971,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 		
 		CreateTraps.g_b_Allow = false;
 		// The old cars must be destroyed before Create_Cars writes into the same slots.
-		// Create_Cars only spawns in modes 1 and 2.
+		// Create_Cars only spawns in modes 1 to 3.
 		for(int i=0;i<g_nTotalCar;i++)
 		{
 			GameObject.Destroy(gobjs_Car[i]);
@@ -1213,7 +1213,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 	
 	void Create_Cars()
 	{
-		if(g_nGameMode!=1 && g_nGameMode!=2)
+		if(g_nGameMode!=1 && g_nGameMode!=2 && g_nGameMode!=3)
 			return ;
 		GameObject	tmp_gobj;
 		int	i;
@@ -4383,6 +4383,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 			else
 			{
 				g_n_Show_FB_Profile_Pic = 2;
+				g_n_FB_wait_login_count = 0;
 				FacebookSNS.Instance().Login();
 			}
 			

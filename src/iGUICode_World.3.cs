@@ -102,9 +102,10 @@ public partial class iGUICode_World : MonoBehaviour
 		{
 			// Per-track keys are the Data_Save_14 prefix, then a per-field name, then the list
 			// index. For i = 3 that is prefix + name + "3". Records are tied to list position, so
-			// reordering lis_SceneData gives each track another track's saved values.
+			// reordering lis_SceneData gives each track another track's saved values. The rank is
+			// the best rank that the race scenes save, under entry 196 + the index.
 			string str_Record_file = XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_15].sValue + i.ToString ();
-			string str_Record_file_Fullpath = XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_14].sValue + str_Record_file;
+			string str_Record_file_Fullpath = XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + i.ToString ();
 			if (ES2.Exists (XML_DB.g_obs_SaveFile + str_Record_file_Fullpath))
 			{
 				lis_SceneData[i].nRank = ES2.Load<int> (XML_DB.g_obs_SaveFile + str_Record_file_Fullpath);

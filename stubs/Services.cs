@@ -1,6 +1,7 @@
 // Plain stand-ins for the outside services, which are not rebuilt: ads (SmartAd), billing
-// (SmartIAP), Facebook sign-in and posts (FacebookSNS). Each reports through its listener's static
-// fields, as the scripts read them. -1 in a listener field means nothing has been reported yet.
+// (SmartIAP), Facebook sign-in and posts (FacebookSNS), online rooms (GoogleGPGS). Each reports
+// through its listener's static fields, as the scripts read them. -1 in a listener field means
+// nothing has been reported yet.
 using System;
 
 public class SmartAdListener
@@ -88,4 +89,27 @@ public class FacebookSNS
 		Console.WriteLine("facebook: story posted (stand-in): " + link);
 		FacebookSNSListener.g_n_storypost = 0; // the menu reads 0 as a story posted and not yet rewarded
 	}
+}
+
+public class GoogleGPGSListener
+{
+	public static int g_n_Allow2Room;
+}
+
+public class GoogleRoom
+{
+	public string roomId = string.Empty;
+}
+
+// Online rooms stand-in: there is no game service here, so no room is joined unless one is set
+// (currentRoom); leaving a room clears it, and a message to a room is only printed.
+public class GoogleGPGS
+{
+	static readonly GoogleGPGS instance = new GoogleGPGS();
+	public static GoogleGPGS Instance() { return instance; }
+	public GoogleRoom currentRoom;
+	public string GetSelfParticipantId() { return "local-" + Environment.UserName; }
+	public GoogleRoom GetCurrentRoom() { return currentRoom; }
+	public void LeaveRoom(string roomId) { if (currentRoom != null && currentRoom.roomId == roomId) currentRoom = null; }
+	public void SendMessageToAll(string roomId, string message) { Console.WriteLine("room " + roomId + ": " + message + " (stand-in)"); }
 }

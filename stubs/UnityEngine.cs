@@ -365,6 +365,16 @@ namespace UnityEngine
 	{
 		public static Camera main;
 		public float fieldOfView = 60f;
+
+		// No renderer: a pinhole projection through the camera's position, rotation and field of
+		// view onto the screen (pixels from the bottom left; z is the depth in front).
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Quaternion r = transform.rotation;
+			Vector3 v = new Quaternion(-r.x, -r.y, -r.z, r.w) * (p - transform.position);
+			float f = Screen.height / 2f / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+			return new Vector3(Screen.width / 2f + v.x * f / v.z, Screen.height / 2f + v.y * f / v.z, v.z);
+		}
 	}
 
 	public class Texture : Object
@@ -530,6 +540,8 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		public static Touch[] touches = new Touch[0];
+		// The device's tilt: none here, the device lies level.
+		public static Vector3 acceleration;
 		public static int touchCount { get { return touches.Length; } }
 
 		// The host presses and releases keys; each lasts one frame as down or up.
