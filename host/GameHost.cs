@@ -169,7 +169,8 @@ public static class GameHost
 		switch (w[0])
 		{
 			case "frames": Frames(int.Parse(w[1])); result = "level " + Application.loadedLevel; break;
-			case "click": result = WithElement(w[1], e => e.click() ? "clicked " + e.variableName : e.variableName + " does not take a click: " + Describe(e)); break;
+			// As in Unity, an exception in a click's handler is logged and the game goes on.
+			case "click": try { result = WithElement(w[1], e => e.click() ? "clicked " + e.variableName : e.variableName + " does not take a click: " + Describe(e)); } catch (Exception ex) { Loop.Errors.Add(ex); result = "clicked " + w[1]; } break;
 			case "select": result = WithElement(w[1], e => e is iGUIDropDownList d && d.select(int.Parse(w[2])) ? "selected " + w[2] : e.variableName + " does not take a choice: " + Describe(e)); break;
 			case "type": result = WithElement(w[1], e => { ((iGUITextfield)e).value = w.Length > 2 ? w[2] : ""; return Describe(e); }); break;
 			case "keydown": Input.Press(Enum.Parse<KeyCode>(w[1], true)); result = "key " + w[1] + " down"; break;
