@@ -19,6 +19,13 @@ public static class GameHost
 	{
 		Loop.RegisterScene(1, BuildMenu);
 		Loop.RegisterScene(2, () => BuildRace<iGUICode_Scence0>(0));
+		Loop.RegisterScene(3, () => BuildRace<iGUICode_Scence1>(1));
+		Loop.RegisterScene(4, () => BuildRace<iGUICode_Scence2>(2));
+		Loop.RegisterScene(5, () => BuildRace<iGUICode_Scence3>(3));
+		Loop.RegisterScene(6, () => BuildRace<iGUICode_Scence4>(4));
+		Loop.RegisterScene(7, () => BuildRace<iGUICode_Scence5>(5));
+		Loop.RegisterScene(8, () => BuildRace<iGUICode_Scence6>(6));
+		Loop.RegisterScene(9, () => BuildRace<iGUICode_Scence7>(7));
 	}
 
 	// A new run of the program: statics start as a new process has them, then level 1 loads.

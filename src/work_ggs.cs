@@ -32,8 +32,8 @@ public class work_ggs
 
 	/// <summary>
 	/// One player of the room: whether the slot is used, the player's state ("Fight" once racing),
-	/// name and picture, start position, car and its colour and upgrade levels, and the car made
-	/// for the player in the race.
+	/// name and picture, start position, car, place in the race, the car's colour and upgrade
+	/// levels, and the car made for the player in the race.
 	/// </summary>
 	public class clsRoomMember
 	{
@@ -42,7 +42,7 @@ public class work_ggs
 		public string ParticipantId = string.Empty;
 		public string strName = string.Empty;
 		public Texture TexProfilePic;
-		public int nCarPos, nSelCar;
+		public int nCarPos, nSelCar, nRank;
 		public int Car_nColor, Car_nEngine, Car_nTurbo, Car_nGears, Car_nWheels, Car_nBrake, Car_nSusp;
 		public CarAI_CKIT CAR__AI;
 	}
