@@ -218,6 +218,8 @@ namespace UnityEngine
 
 		public static void LoadNow(int level)
 		{
+			pendingLevel = -1;
+			pendingOp = null;
 			foreach (var g in objects.ToArray()) Object.Destroy(g);
 			objects.Clear();
 			coroutines.Clear();

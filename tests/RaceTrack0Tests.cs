@@ -121,9 +121,8 @@ public class RaceTrack0Tests
 		Assert.Equal(1, Car().g_nRunStage);
 
 		DriveToFinish();
-		// Track 1 (level 3) is not in this build yet: the request for it is what shows.
-		string output = GameHost.Command("click button5");
-		Assert.Contains("Level 3 is not in the build", output);
+		GameHost.Command("click button5");
+		Assert.StartsWith("level 3", GameHost.Command("frames 1"));
 	}
 
 	[Fact]
