@@ -1081,7 +1081,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		if (Ctrl.g_nItem_Speed > 0)
 		{	
 			Ctrl.g_float_Auto_Driving_RemainTime += 15;
-			Ctrl.g_nItem_Speed ++;
+			Ctrl.g_nItem_Speed --;
 			label57.label.text = Ctrl.g_nItem_Speed.ToString ();
 		}
 	}
@@ -1322,12 +1322,12 @@ public class iGUICode_Scence4 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the single-player field for modes 1 and 2 and returns for every other mode. Slot 0 is
+	/// Builds the single-player field for modes 1 to 3 and returns for every other mode. Slot 0 is
 	/// the player's selected car, and the other slots come from the scene's NPC_Car list.
 	/// </summary>
 	void Create_Cars()
 	{
-		if(g_nGameMode != 1 && g_nGameMode != 2)
+		if(g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)
 		{
 			return;
 		}
@@ -4151,6 +4151,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 			else
 			{
 				g_n_Show_FB_Profile_Pic = 2;
+				g_n_FB_wait_login_count = 0;
 				FacebookSNS.Instance().Login();
 			}
 		}

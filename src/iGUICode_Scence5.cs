@@ -1014,7 +1014,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         {
             // Each press while speed items are available adds 15 s of auto-driving.
             CKIT0.g_float_Auto_Driving_RemainTime += 15.0f;
-            CKIT0.g_nItem_Speed ++;
+            CKIT0.g_nItem_Speed --;
             label57.label.text = CKIT0.g_nItem_Speed.ToString();
         }
 
@@ -1255,8 +1255,8 @@ public class iGUICode_Scence5 : MonoBehaviour
 
     private void Create_Cars()
     {
-        // Only modes 1 and 2 create cars here; mode 10 uses Create_Cars_Mode10.
-        if (g_nGameMode != 1 && g_nGameMode != 2)
+        // Only modes 1 to 3 create cars here; mode 10 uses Create_Cars_Mode10.
+        if (g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)
             return;
 
         //  Create my car 
@@ -4054,6 +4054,7 @@ public class iGUICode_Scence5 : MonoBehaviour
             else
             {
                 g_n_Show_FB_Profile_Pic = 2;
+                g_n_FB_wait_login_count = 0;
                 FacebookSNS.Instance().Login(); // On Listener
             }
         }

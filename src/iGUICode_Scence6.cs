@@ -657,7 +657,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		g_n_Facebook_Stage = 0 ;
         button16.label.text = XML_Get_ITEM_Text("button16", 0) ;
 		
-		// Create_Cars rebuilds cars only for modes 1 and 2.
+		// Create_Cars rebuilds cars only for modes 1 to 3.
 		Create_Cars() ;
 		
         container1.setEnabled(true) ;
@@ -864,14 +864,14 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		}
 	}
     /// <summary>
-    /// Builds the cars for single-player modes 1 and 2 and returns for any other mode. Car count
+    /// Builds the cars for single-player modes 1 to 3 and returns for any other mode. Car count
     /// and laps come from the scene id: scenes 0–1 have 4 cars and 1 lap, 2–3 have 5 cars and 2
     /// laps, 4 has 6 cars and 2 laps, 5–7 have 6 cars and 3 laps. Scene ids above 7 keep the
     /// previous car count and 3 laps.
     /// </summary>
     void Create_Cars()
     {
-    	if(g_nGameMode != 1 && g_nGameMode != 2)
+    	if(g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)
     	{
     		return ;
     	}
@@ -2615,7 +2615,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		if(cc0.g_nItem_Speed > 0)
 		{
 			cc0.g_float_Auto_Driving_RemainTime += 15 ;
-			cc0.g_nItem_Speed ++ ;
+			cc0.g_nItem_Speed -- ;
 			label57.label.text = cc0.g_nItem_Speed.ToString() ;
 		}
 	

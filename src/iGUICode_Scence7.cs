@@ -1365,7 +1365,7 @@ public class iGUICode_Scence7 : MonoBehaviour
 
         g_n_Facebook_Stage = 0;
         button16.label.text = XML_Get_ITEM_Text("button16", 0);
-        // Create_Cars builds cars only in modes 1 and 2.
+        // Create_Cars builds cars only in modes 1 to 3.
         Create_Cars();
 
 
@@ -1532,9 +1532,9 @@ public class iGUICode_Scence7 : MonoBehaviour
     // create player car and NPC cars
     void Create_Cars()
     {
-        // Builds cars only in modes 1 and 2. InitPlaySet also calls Create_Cars_Mode10, which
+        // Builds cars only in modes 1 to 3. InitPlaySet also calls Create_Cars_Mode10, which
         // handles mode 10.
-        if (g_nGameMode != 1 && g_nGameMode != 2)
+        if (g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)
         {
             return;
         }

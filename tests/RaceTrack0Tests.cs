@@ -6,7 +6,7 @@ using Xunit;
 public class RaceTrack0Tests
 {
 	static string Key(int s) { return XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[s].sValue; }
-	static string Text(string name) { return Play.El(name).label.text; }
+	internal static string Text(string name) { return Play.El(name).label.text; }
 	static CarAI_CKIT Car() { return GameObject.Find("Car0(Clone)").GetComponent<CarAI_CKIT>(); }
 
 	// Arcade: "button13 button7"; career: "button14 button2"; then button29 starts the race.
@@ -17,7 +17,7 @@ public class RaceTrack0Tests
 		Play.Do("frames 2");
 	}
 
-	static void DriveToFinish()
+	internal static void DriveToFinish()
 	{
 		Play.Do("keydown W");
 		for (int i = 0; i < 60 && !Play.El("container2").enabled; i++) Play.Do("frames 30");
