@@ -59,7 +59,8 @@ public static class GameHost
 			skin.transform.parent = car.transform;
 		}
 		var bgm = obj.AddComponent<AudioSource>();
-		var ggs = new GameObject("iGUICode_ggs").AddComponent<iGUICode_ggs>(s => iGUICode_ggs.root2 = NewElement<iGUIRoot>("root2", s, null));
+		// The rooms screen's root starts hidden until the menu shows it.
+		var ggs = new GameObject("iGUICode_ggs").AddComponent<iGUICode_ggs>(s => (iGUICode_ggs.root2 = NewElement<iGUIRoot>("root2", s, null)).enabled = false);
 		World = obj.AddComponent<iGUICode_World>(w =>
 		{
 			w.g_nMax_Scene = 8;

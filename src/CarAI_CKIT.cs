@@ -283,6 +283,9 @@ public class CarAI_CKIT : MonoBehaviour
 			{
 				g_bRun = false;
 				g_nRunStage = 2;
+				// Online, the player's own finish shows the result unless the host's order came first.
+				if (g_nGameMode == 10 && g_bPlayerControl && work_ggs.g_n_Battle_Finish == 0)
+					work_ggs.g_n_Battle_Finish = 1;
 			}
 			else
 				g_fCircleTime = 0f;

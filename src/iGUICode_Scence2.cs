@@ -2696,9 +2696,8 @@ public class iGUICode_Scence2 : MonoBehaviour
             string total_mem = work_ggs.g_Net_str_Rank;
             string[] strpid = total_mem.Split('~');
 
-            // Row participants are overwritten from the received string, which must hold no more
-            // IDs than the 6 result rows.
-            for (int k = 0; k < strpid.Length; k++)
+            // Row participants are overwritten from the received string, up to the 6 result rows.
+            for (int k = 0; k < strpid.Length && k < g_lis_ResultGUIItems.Count; k++)
             {
                 g_lis_ResultGUIItems[k].strParticiptant = strpid[k];
             }

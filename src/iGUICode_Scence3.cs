@@ -2137,10 +2137,10 @@ public class iGUICode_Scence3 : MonoBehaviour
 			string str_Rank= work_ggs.g_Net_str_Rank;
 
 			// Position in the '~'-separated list is the finishing order set by the host. Entry 0
-			// is rank 1. More than 6 entries would run past the result rows.
+			// is rank 1.
 			string[] rankorder_arr = str_Rank.Split ('~');
 			int ni;
-			for (ni = 0; ni < rankorder_arr.Length; ni++) {
+			for (ni = 0; ni < rankorder_arr.Length && ni < g_lis_ResultGUIItems.Count; ni++) {
 				g_lis_ResultGUIItems [ni].strParticiptant = rankorder_arr [ni];
 		}
 

@@ -2923,7 +2923,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 			// Position in the list is the finishing position. Example: "a~b~c" makes participant b
 			// 2nd.
 			string[] the_list = str_tmp.Split(new char[] {'~'});
-			for(int i = 0; i < the_list.Length; i++)
+			for(int i = 0; i < the_list.Length && i < g_lis_ResultGUIItems.Count; i++)
 			{
 				g_lis_ResultGUIItems[i].strParticiptant = the_list[i];
 			}

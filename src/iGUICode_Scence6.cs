@@ -3778,11 +3778,10 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			
 			work_ggs.g_Net_n_Result_Come = 0 ;
 			
-			// The host's order is the participant ids joined with '~'. More than six ids would run
-			// past the six result rows.
+			// The host's order is the participant ids joined with '~'.
 			string strRank = work_ggs.g_Net_str_Rank ;
 			string[] arrayRank = strRank.Split('~') ;
-			for(int ii = 0 ; ii < arrayRank.Length ; ii ++)
+			for(int ii = 0 ; ii < arrayRank.Length && ii < g_lis_ResultGUIItems.Count ; ii ++)
 			{
 				g_lis_ResultGUIItems[ii].strParticiptant = arrayRank[ii] ;
 			}

@@ -3572,8 +3572,8 @@ public class iGUICode_Scence7 : MonoBehaviour
             string strRank = work_ggs.g_Net_str_Rank;
             string[] strParticipants = strRank.Split('~');
             int i, j;
-            // Only six result rows exist, so at most six IDs fit.
-            for (i = 0; i < strParticipants.Length; i++)
+            // Only six result rows exist, so at most six IDs are taken.
+            for (i = 0; i < strParticipants.Length && i < g_lis_ResultGUIItems.Count; i++)
             {
                 g_lis_ResultGUIItems[i].strParticiptant = strParticipants[i];
             }

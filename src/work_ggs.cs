@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Text.Json;
 
 /// <summary>
 /// The online play state that the menu and the race scenes share.
@@ -21,7 +22,8 @@ public class work_ggs
 	public static int g_n_RoomHost = 0;
 	// 1 once the countdown start has come; the race scene sets it back to 0.
 	public static int g_n_CountDownStart = 0;
-	// 1 when the race is over for everyone; the race scene sets 2 once the result is shown.
+	// 1 when the player's own car is home; the race scene sets 2 once the result is shown, and the
+	// next countdown sets 0.
 	public static int g_n_Battle_Finish = 0;
 	// 1 when the host's result order (g_Net_str_Rank, participant IDs joined with '~') has come.
 	public static int g_Net_n_Result_Come = 0;
@@ -59,6 +61,32 @@ public class work_ggs
 	static string JSON_Esc(string _str)
 	{
 		return _str.Replace("\\", "\\\\").Replace("\"", "\\\"");
+	}
+
+	static work_ggs()
+	{
+		GoogleGPGSListener.g_act_MessageReceived = Net_Msg_Receive;
+	}
+
+	/// <summary>
+	/// A message from the room: the host's countdown starts the race; the host's result order
+	/// ("110") ends it for the players whose result is not shown yet (the host's is).
+	/// </summary>
+	public static void Net_Msg_Receive(string _strMsg)
+	{
+		using JsonDocument tmpDoc = JsonDocument.Parse(_strMsg);
+		JsonElement tmpMsg = tmpDoc.RootElement;
+		string strCode = tmpMsg.GetProperty("code").GetString();
+		if (strCode == "CountDown")
+		{
+			g_n_Battle_Finish = 0;
+			g_n_CountDownStart = 1;
+		}
+		else if (strCode == "110" && g_n_Battle_Finish == 0)
+		{
+			g_Net_str_Rank = tmpMsg.GetProperty("data").GetString();
+			g_Net_n_Result_Come = 1;
+		}
 	}
 
 	/// <summary>

@@ -94,6 +94,8 @@ public class FacebookSNS
 public class GoogleGPGSListener
 {
 	public static int g_n_Allow2Room;
+	// Hands a message sent to the room to the game on this machine.
+	public static Action<string> g_act_MessageReceived;
 }
 
 public class GoogleRoom
@@ -102,7 +104,8 @@ public class GoogleRoom
 }
 
 // Online rooms stand-in: there is no game service here, so no room is joined unless one is set
-// (currentRoom); leaving a room clears it, and a message to a room is only printed.
+// (currentRoom); leaving a room clears it. The room's only member on this machine is the player,
+// so a message to the current room is printed and handed to the player's game, sender included.
 public class GoogleGPGS
 {
 	static readonly GoogleGPGS instance = new GoogleGPGS();
@@ -111,5 +114,10 @@ public class GoogleGPGS
 	public string GetSelfParticipantId() { return "local-" + Environment.UserName; }
 	public GoogleRoom GetCurrentRoom() { return currentRoom; }
 	public void LeaveRoom(string roomId) { if (currentRoom != null && currentRoom.roomId == roomId) currentRoom = null; }
-	public void SendMessageToAll(string roomId, string message) { Console.WriteLine("room " + roomId + ": " + message + " (stand-in)"); }
+	public void SendMessageToAll(string roomId, string message)
+	{
+		Console.WriteLine("room " + roomId + ": " + message + " (stand-in)");
+		if (currentRoom != null && currentRoom.roomId == roomId && GoogleGPGSListener.g_act_MessageReceived != null)
+			GoogleGPGSListener.g_act_MessageReceived(message);
+	}
 }
