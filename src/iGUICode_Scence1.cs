@@ -907,7 +907,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		if(carComp.g_nItem_Speed>0)
 		{
 			carComp.g_float_Auto_Driving_RemainTime += 15;
-			carComp.g_nItem_Speed++;
+			carComp.g_nItem_Speed--;
 			label57.label.text = carComp.g_nItem_Speed.ToString();
 		}
 	}
@@ -1136,8 +1136,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
 
 	void Create_Cars()
 	{
-		// Only modes 1 and 2 build cars here; mode 10 uses Create_Cars_Mode10.
-		if(g_nGameMode != 1 && g_nGameMode != 2)	return;
+		// Only modes 1 to 3 build cars here; mode 10 uses Create_Cars_Mode10.
+		if(g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)	return;
 		
 		GameObject  pos;
 		int		i;
@@ -3831,6 +3831,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
             else
             {
                 g_n_Show_FB_Profile_Pic = 2;
+                g_n_FB_wait_login_count = 0;
                 FacebookSNS.Instance().Login();
             }
         }

@@ -1131,7 +1131,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         if (_CarCKIT.g_nItem_Speed > 0)
         {
             _CarCKIT.g_float_Auto_Driving_RemainTime += 15f;
-            _CarCKIT.g_nItem_Speed ++;
+            _CarCKIT.g_nItem_Speed --;
             label57.label.text = _CarCKIT.g_nItem_Speed.ToString();
         }
     }
@@ -1174,7 +1174,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         }
         g_n_Facebook_Stage = 0;
         button16.label.text = XML_Get_ITEM_Text("button16", 0);
-        // Create_Cars spawns only in modes 1 and 2.
+        // Create_Cars spawns only in modes 1 to 3.
         Create_Cars();
         container1.setEnabled(true);
         container2.setEnabled(false);
@@ -1355,9 +1355,9 @@ public class iGUICode_Scence2 : MonoBehaviour
 
     void Create_Cars()
     {
-        // Only modes 1 and 2 spawn cars in this method; mode 10 cars are created by
+        // Only modes 1 to 3 spawn cars in this method; mode 10 cars are created by
         // Create_Cars_Mode10.
-        if (g_nGameMode != 1 && g_nGameMode != 2) return;
+        if (g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3) return;
         GameObject obj;
 
         int _nSceneID = gDat_Battle.g_s_nSceneID;
@@ -3857,6 +3857,7 @@ public class iGUICode_Scence2 : MonoBehaviour
             else
             {
                 g_n_Show_FB_Profile_Pic = 2;
+                g_n_FB_wait_login_count = 0;
                 FacebookSNS.Instance().Login();
             }
         }

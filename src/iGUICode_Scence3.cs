@@ -1294,7 +1294,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 		if (carai.g_nItem_Speed > 0) {
 			// Each press adds 15 seconds of auto-driving while the speed item count is above zero.
 			carai.g_float_Auto_Driving_RemainTime += 15.0f;
-			carai.g_nItem_Speed++;
+			carai.g_nItem_Speed--;
 			label57.label.text = carai.g_nItem_Speed.ToString ();
 		}
 	}
@@ -1525,7 +1525,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 	void Create_Cars ()
 	{
-		if (g_nGameMode != 1 && g_nGameMode != 2) {
+		if (g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3) {
 			return;
 		}
 
@@ -4243,6 +4243,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 			} else {
 				g_n_Show_FB_Profile_Pic = 2;
+				g_n_FB_wait_login_count = 0;
 				FacebookSNS.Instance ().Login ();
 			}
 		} else {

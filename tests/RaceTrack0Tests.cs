@@ -6,11 +6,11 @@ using Xunit;
 public class RaceTrack0Tests
 {
 	static string Key(int s) { return XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[s].sValue; }
-	static string Text(string name) { return Play.El(name).label.text; }
-	static CarAI_CKIT Car() { return GameObject.Find("Car0(Clone)").GetComponent<CarAI_CKIT>(); }
+	internal static string Text(string name) { return Play.El(name).label.text; }
+	internal static CarAI_CKIT Car() { return GameObject.Find("Car0(Clone)").GetComponent<CarAI_CKIT>(); }
 
 	// Arcade: "button13 button7"; career: "button14 button2"; then button29 starts the race.
-	static void StartRace(string clicks = "button13 button7")
+	internal static void StartRace(string clicks = "button13 button7")
 	{
 		Play.Start();
 		foreach (string c in (clicks + " button29").Split(' ')) Play.Do("click " + c);
