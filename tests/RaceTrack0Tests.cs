@@ -187,8 +187,14 @@ public class RaceTrack0Tests
 	public void EveryFacebookLoginGetsItsOwnWait()
 	{
 		StartRace();
-		string waiting = iGUICode_Scence0.XML_Get_ITEM_Text("button18", 1);
+		EachLoginWaits();
+	}
+
+	// A login that times out, then a second one: it waits again instead of giving up at once.
+	internal static void EachLoginWaits()
+	{
 		Play.Do("click button18");
+		string waiting = Text("button18");
 		FacebookSNSListener.g_n_UserInfoArrived = 0; // the service has not answered
 		Play.Do("frames 130");
 		Assert.NotEqual(waiting, Text("button18"));

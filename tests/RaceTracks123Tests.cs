@@ -81,15 +81,7 @@ public class RaceTracks123Tests
 			Play.Do("frames 20");
 			Assert.Equal("0  /  3", Text("label1"));
 			Assert.Equal(6, Object.FindAll().Count(g => g.activeSelf && g.GetComponent<CarAI_CKIT>() != null));
-			Play.Do("click button18");
-			string waiting = Text("button18");
-			FacebookSNSListener.g_n_UserInfoArrived = 0; // the service has not answered
-			Play.Do("frames 130");
-			Assert.NotEqual(waiting, Text("button18"));
-			Play.Do("click button18");
-			FacebookSNSListener.g_n_UserInfoArrived = 0;
-			Play.Do("frames 2");
-			Assert.Equal(waiting, Text("button18"));
+			RaceTrack0Tests.EachLoginWaits();
 		}
 	}
 }

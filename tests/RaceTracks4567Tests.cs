@@ -86,14 +86,6 @@ public class RaceTracks4567Tests
 	public void EveryFacebookLoginGetsItsOwnWait(int track)
 	{
 		StartRace(track, "button13 > button7");
-		Play.Do("click button18");
-		string waiting = Text("button18");
-		FacebookSNSListener.g_n_UserInfoArrived = 0; // the service has not answered
-		Play.Do("frames 130");
-		Assert.NotEqual(waiting, Text("button18"));
-		Play.Do("click button18");
-		FacebookSNSListener.g_n_UserInfoArrived = 0;
-		Play.Do("frames 2");
-		Assert.Equal(waiting, Text("button18"));
+		RaceTrack0Tests.EachLoginWaits();
 	}
 }
