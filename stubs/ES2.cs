@@ -49,10 +49,4 @@ public static class ES2
 		return (T)Convert.ChangeType(s, typeof(T), CultureInfo.InvariantCulture);
 	}
 
-	public static void Delete(string path)
-	{
-		Split(path, out var file, out var tag);
-		var d = Read(file);
-		if (d.Remove(tag)) File.WriteAllLines(file, d.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
-	}
 }

@@ -13,16 +13,15 @@ public class SmartAdListener
 	public static long g_l_time_app_resume;
 }
 
-// No ads are served: banners only switch on and off, and an interstitial ad is reported as
-// received once one is asked for. The ad is never shown, so no click is reported.
+// No ads are served: banners show nothing, and an interstitial ad is reported as received once
+// one is asked for. The ad is never shown, so no click is reported.
 public class SmartAd
 {
 	static readonly SmartAd instance = new SmartAd();
 	public static SmartAd Instance() { return instance; }
-	public bool bannerShown;
 	public void LoadBannerAd() { }
-	public void ShowBannerAd() { bannerShown = true; }
-	public void HideBannerAd() { bannerShown = false; }
+	public void ShowBannerAd() { }
+	public void HideBannerAd() { }
 	public void LoadInterstitialAd(bool show) { SmartAdListener.g_b_receiveinterstitialAd = true; }
 	public void ShowInterstitialAd() { Console.WriteLine("ad: interstitial (stand-in, nothing shown)"); }
 }
@@ -65,18 +64,16 @@ public class FacebookSNS
 {
 	static readonly FacebookSNS instance = new FacebookSNS();
 	public static FacebookSNS Instance() { return instance; }
-	public bool loggedIn;
 
 	public void Login()
 	{
-		loggedIn = true;
 		FacebookSNSListener.g_str_User_ID = "local-" + Environment.UserName;
 		FacebookSNSListener.g_str_User_Name = Environment.UserName;
 		FacebookSNSListener.g_str_User_Profile = string.Empty;
 		FacebookSNSListener.g_n_UserInfoArrived = 1;
 	}
 
-	public void Logout() { loggedIn = false; FacebookSNSListener.g_n_UserInfoArrived = 0; }
+	public void Logout() { FacebookSNSListener.g_n_UserInfoArrived = 0; }
 
 	public void PostImage(byte[] image, string message)
 	{

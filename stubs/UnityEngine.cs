@@ -92,7 +92,6 @@ namespace UnityEngine
 			foreach (var child in transform.children) all.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return all.ToArray();
 		}
-		public void SetActive(bool value) { activeSelf = value; }
 
 		public static GameObject Find(string name) { return Loop.objects.FirstOrDefault(g => g.name == name); }
 		public static GameObject FindWithTag(string tag) { return Loop.objects.FirstOrDefault(g => g.tag == tag); }
@@ -148,7 +147,6 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public void StopAllCoroutines() { Loop.coroutines.RemoveAll(c => c.owner == this); }
 		public static void print(object message) { Console.WriteLine(message); }
 	}
 
@@ -200,7 +198,6 @@ namespace UnityEngine
 	{
 		public bool isDone;
 		public float progress;
-		public bool allowSceneActivation = true;
 	}
 
 	// The player loop that Unity runs; the host registers the scenes and calls Frame.
@@ -266,8 +263,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += FrameTime;
-			Time.frameCount++;
 			foreach (var m in Behaviours().Where(b => !b.started && b.enabled && b))
 			{
 				m.started = true;
@@ -292,7 +287,6 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform _parent;
 		public Transform parent
@@ -304,30 +298,21 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public void LookAt(Vector3 target)
 		{
 			Vector3 d = target - position;
 			if (d.sqrMagnitude > 0f) rotation = Quaternion.Euler(0f, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0f);
 		}
-		public void Translate(Vector3 v) { position += v; }
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool freezeRotation;
-		public bool isKinematic;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public float mass = 1f;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
 	}
-
-	public class Collider : Component { }
 
 	public class Renderer : Component
 	{
@@ -337,30 +322,19 @@ namespace UnityEngine
 
 	public class Material
 	{
-		public Color color = Color.white;
 		public Texture mainTexture;
 	}
 
-	public class Light : Behaviour
-	{
-		public float intensity = 1f;
-	}
-
-	public class AudioClip : Object { }
+	public class Light : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool mute;
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class Camera : Behaviour
@@ -401,33 +375,24 @@ namespace UnityEngine
 		public override string ToString() { return text; }
 	}
 
-	public class Font : Object { }
-
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.white;
 	}
 
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
-		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState(), onHover = new GUIStyleState();
 		public TextAnchor alignment;
-		public int fontSize;
-		public FontStyle fontStyle;
-		public bool wordWrap;
 	}
 
 	public class GUIContent
 	{
 		public string text = "";
 		public Texture image;
-		public string tooltip = "";
 	}
 
 	public static class Resources
@@ -462,8 +427,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isQuitting;
-		public static string version = "1.0";
-		public static string dataPath = AppContext.BaseDirectory;
 
 		// The setting GAME_DATA_DIR names the folder; each run can start clean with a new one.
 		public static string persistentDataPath
@@ -495,7 +458,7 @@ namespace UnityEngine
 		}
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -508,7 +471,6 @@ namespace UnityEngine
 	{
 		public static string operatingSystem = Environment.OSVersion.ToString();
 		public static string deviceUniqueIdentifier = Environment.MachineName;
-		public static string deviceModel = "host";
 	}
 
 	public static class Time
@@ -516,16 +478,12 @@ namespace UnityEngine
 		public static float deltaTime = 1f / 30f;
 		public static float timeScale = 1f;
 		public static float time;
-		public static float realtimeSinceStartup;
-		public static int frameCount;
 	}
 
 	public static class Debug
 	{
 		public static bool Quiet = true;
 		public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Escape, Space, Return }
@@ -544,7 +502,6 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		// The device's tilt: none here, the device lies level.
 		public static Vector3 acceleration;
-		public static int touchCount { get { return touches.Length; } }
 
 		// The host presses and releases keys; each lasts one frame as down or up.
 		public static void Press(KeyCode k) { held.Add(k); down.Add(k); }
@@ -589,7 +546,6 @@ namespace UnityEngine
 		static readonly System.Random rng = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 
 	public static class Mathf
@@ -598,7 +554,6 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
@@ -619,7 +574,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -636,16 +590,12 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Angle(Vector3 from, Vector3 to)
@@ -655,11 +605,6 @@ namespace UnityEngine
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
-		{
-			Vector3 d = target - current; float m = d.magnitude;
-			return m <= maxDelta || m == 0f ? target : current + d / m * maxDelta;
-		}
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -714,12 +659,6 @@ namespace UnityEngine
 			return new Vector3(p.x, p.y, p.z);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			float ey = Mathf.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
-			float ex = -Mathf.Atan2(forward.y, Mathf.Sqrt(forward.x * forward.x + forward.z * forward.z)) * Mathf.Rad2Deg;
-			return Euler(ex, ey, 0f);
-		}
 	}
 
 	public struct Color
@@ -728,26 +667,14 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color red { get { return new Color(1, 0, 0, 1); } }
-		public static Color green { get { return new Color(0, 1, 0, 1); } }
-		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 	}
 
 	public struct Rect
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-		public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
 		public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 		public bool Contains(Vector3 p) { return Contains(new Vector2(p.x, p.y)); }
-		public bool Overlaps(Rect o) { return o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax; }
 	}
 
 	public sealed class WWWForm
@@ -787,7 +714,6 @@ namespace UnityEngine
 		public string error { get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
 		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-		public Texture2D texture { get { return new Texture2D(); } }
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
 		public void Dispose() { }
 	}

@@ -19,8 +19,6 @@ public class XMLInStream
 		return this;
 	}
 
-	public XMLInStream Content(out string value) { value = element.Value; return this; }
-
 	string Raw(string name) { return element.Attribute(name)?.Value; }
 
 	public XMLInStream Attribute(string name, out string value) { value = Raw(name) ?? ""; return this; }

@@ -19,7 +19,6 @@ namespace iGUI
 		public int layer;
 		public Color color = Color.white;
 		public Rect rect = new Rect(0, 0, 100, 40);
-		public Rect positionAndSize = new Rect(0, 0, 100, 40);
 		public Vector2 position;
 		public GUIContent label = new GUIContent();
 		public GUIStyle style = new GUIStyle();
@@ -100,15 +99,11 @@ namespace iGUI
 		public bool dynamicFontResizing;
 	}
 
-	public class iGUIPanel : iGUIContainer { }
-
 	public class iGUIScrollView : iGUIContainer
 	{
 		public float verticalScrollPosition;
 		public void setVerticalScrollPosition(float value) { verticalScrollPosition = value; }
 	}
-
-	public class iGUIWindow : iGUIContainer { }
 
 	public class iGUILabel : iGUIElement { }
 
