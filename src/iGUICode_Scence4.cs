@@ -1134,7 +1134,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		button16.label.text = XML_Get_ITEM_Text ("button16",0);
 
 
-		// Create_Cars returns at once unless the mode is 1 or 2.
+		// Create_Cars returns at once unless the mode is 1 to 3.
 		Create_Cars();
 		container1.setEnabled(true);
 		container2.setEnabled(false);

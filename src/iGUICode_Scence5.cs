@@ -1066,7 +1066,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         g_n_Facebook_Stage = 0;
         button16.label.text = XML_Get_ITEM_Text("button16",0);
 
-        // Create_Cars returns for modes other than 1 and 2, so only those modes get new cars here.
+        // Create_Cars returns for modes other than 1 to 3, so only those modes get new cars here.
         Create_Cars();
 
         container1.setEnabled(true);

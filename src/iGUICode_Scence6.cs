@@ -864,8 +864,9 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		}
 	}
     /// <summary>
-    /// Builds the cars for single-player modes 1 to 3 and returns for any other mode. Car count
-    /// and laps come from the scene id: scenes 0–1 have 4 cars and 1 lap, 2–3 have 5 cars and 2
+    /// Builds the cars for single-player modes 1 to 3 and returns for any other mode. In modes 1
+    /// and 2 the car count and laps come from the scene id: scenes 0–1 have 4 cars and 1 lap,
+    /// 2–3 have 5 cars and 2
     /// laps, 4 has 6 cars and 2 laps, 5–7 have 6 cars and 3 laps. Scene ids above 7 keep the
     /// previous car count and 3 laps.
     /// </summary>

@@ -71,7 +71,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		// Strictly greater: a balance exactly equal to the track price does not unlock it. With
 		// 500 coins and a 500 price nothing happens; 501 unlocks and leaves 1.
-		if( (int)g_obs_nMoney > (int)XML_DB.g_lis_Scene[g_nTrackSel].Price && SecureCheck_value(0) )
+		if( (int)g_obs_nMoney > (int)XML_DB.g_lis_Scene[g_nTrackSel].Price )
 		{
 			g_obs_nMoney -= (int)XML_DB.g_lis_Scene[g_nTrackSel].Price;
 			

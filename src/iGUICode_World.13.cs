@@ -1,5 +1,4 @@
 using UnityEngine;
-using iGUI;
 
 public partial class iGUICode_World : MonoBehaviour
 {

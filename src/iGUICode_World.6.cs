@@ -232,7 +232,6 @@ public partial class iGUICode_World : MonoBehaviour{
     }
 
     void Shop_Buy_Item(){
-        if (SecureCheck_value(0) == false) return;
         g_obs_nMoney -= g_nBuy_Amount;
         
         switch (g_nItemTypeSel){
@@ -294,7 +293,6 @@ public partial class iGUICode_World : MonoBehaviour{
     }
 
     void Buy_Car(){
-        if (SecureCheck_value(0) == false) return;
         g_obs_nMoney -= XML_DB.g_lis_Car[g_nCarSel].Price;
         lis_CarData[g_nCarSel].nLock = 0;
 

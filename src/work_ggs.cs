@@ -55,12 +55,7 @@ public class work_ggs
 	/// </summary>
 	public static string Convert2JSON(string _strCode, string _strTo, string _strFrom, string _strData)
 	{
-		return "{\"code\":\"" + JSON_Esc(_strCode) + "\",\"to\":\"" + JSON_Esc(_strTo) + "\",\"from\":\"" + JSON_Esc(_strFrom) + "\",\"data\":\"" + JSON_Esc(_strData) + "\"}";
-	}
-
-	static string JSON_Esc(string _str)
-	{
-		return _str.Replace("\\", "\\\\").Replace("\"", "\\\"");
+		return JsonSerializer.Serialize(new { code = _strCode, to = _strTo, from = _strFrom, data = _strData });
 	}
 
 	static work_ggs()

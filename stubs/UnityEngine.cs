@@ -40,8 +40,6 @@ namespace UnityEngine
 			else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
 		}
 
-		public static void DontDestroyOnLoad(Object o) { }
-
 		// Every live object of the current scene (for the host).
 		public static GameObject[] FindAll() { return Loop.objects.Where(g => g).ToArray(); }
 	}
@@ -211,7 +209,6 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 
 		public static void RegisterScene(int buildIndex, Action build) { scenes[buildIndex] = build; }
-		public static int LevelCount { get { return scenes.Count == 0 ? 0 : scenes.Keys.Max() + 1; } }
 
 		public static void LoadNow(int level)
 		{
@@ -417,14 +414,12 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, WP8Player }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
 		public static int loadedLevel;
 		public static int targetFrameRate;
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isQuitting;
 
@@ -487,13 +482,10 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Escape, Space, Return }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -586,9 +578,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -604,7 +594,6 @@ namespace UnityEngine
 			if (d < 1e-15f) return 0f;
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -665,7 +654,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 	}
 
@@ -684,22 +672,22 @@ namespace UnityEngine
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	// Real HTTP: a GET for a URL alone, a form POST with a WWWForm.
-	public class WWW : YieldInstruction, IDisposable
+	// Real HTTP to this machine: a GET for a URL alone, a form POST with a WWWForm.
+	public class WWW : YieldInstruction
 	{
 		static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly System.Threading.Tasks.Task<string> task;
-		public string url { get; }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			task = Send(url, form);
 		}
 
+		// Only this machine can be reached: any other host fails at once.
 		static async System.Threading.Tasks.Task<string> Send(string url, WWWForm form)
 		{
+			if (!new Uri(url).IsLoopback) throw new System.Net.Http.HttpRequestException("no network but this machine (stand-in): " + url);
 			System.Net.Http.HttpResponseMessage res = form == null ? await client.GetAsync(url)
 				: await client.PostAsync(url, new System.Net.Http.FormUrlEncodedContent(form.fields));
 			string body = await res.Content.ReadAsStringAsync();
@@ -710,12 +698,9 @@ namespace UnityEngine
 		// A frame here takes no time, so a request is let finish within the frame that waits on it.
 		internal void Wait() { try { task.Wait(TimeSpan.FromSeconds(10)); } catch (AggregateException) { } }
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public string error { get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
 		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-		public void Dispose() { }
 	}
 }
 

@@ -1,5 +1,5 @@
 // Working replacement for the XMLInStream reader: parses XML text, List visits each element of a
-// tag in document order, and Attribute reads an attribute (chained) into an int, float, bool or
+// tag in document order, and Attribute reads an attribute (chained) into an int, float or
 // string. A missing attribute leaves the default value.
 using System;
 using System.Globalization;
@@ -30,12 +30,6 @@ public class XMLInStream
 	public XMLInStream Attribute(string name, out float value)
 	{
 		float.TryParse(Raw(name), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-		return this;
-	}
-	public XMLInStream Attribute(string name, out bool value)
-	{
-		string s = Raw(name);
-		value = s == "1" || string.Equals(s, "true", StringComparison.OrdinalIgnoreCase);
 		return this;
 	}
 }
