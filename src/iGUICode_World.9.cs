@@ -100,11 +100,11 @@ public partial class iGUICode_World : MonoBehaviour {
 			// server-based seconds.
 			long seconds = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			long _nowSeconds = seconds + g_nSysTimeDelta;
-			// Seconds left in the current day. For example, if the time of day is 3600 s, 86400 -
-			// 3600 = 82800 remain, and the hour shown is 82800 / 3600 - 8 = 15. With under 8 hours
-			// remaining the hour count is negative.
-			long nRemainSec = 1 * 60 * 60 * 24 - _nowSeconds % (1 * 60 * 60 * 24);
-			int nHourNow = (int)nRemainSec / 60 / 60  - 8;
+			// Seconds left in the current day, with the day boundary shifted by 8 hours. For
+			// example, if the time of day is 3600 s, 86400 - (3600 + 28800) = 54000 remain, and the
+			// hour shown is 54000 / 3600 = 15.
+			long nRemainSec = 1 * 60 * 60 * 24 - (_nowSeconds + (60 * 60 * 8)) % (1 * 60 * 60 * 24);
+			int nHourNow = (int)nRemainSec / 60 / 60;
 			int nSecNow = (int)nRemainSec % (60 * 60);
 			int nMitNow = nSecNow / 60;
 			int nSec = nSecNow % 60;

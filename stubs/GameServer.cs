@@ -20,6 +20,8 @@ public static class GameServer
 	public static readonly List<Post> Posts = new List<Post>();
 	// What the version check hears: the newest version (null: the version the game sends) and the status.
 	public static string Version, Status = "normal";
+	// Seconds added to the server clock that init reports.
+	public static long ClockShift;
 	static HttpListener listener;
 	static Dictionary<int, string> S;
 	static int lastUid;
@@ -67,7 +69,7 @@ public static class GameServer
 	static string Answer(string route, System.Collections.Specialized.NameValueCollection q)
 	{
 		var form = q.AllKeys.ToDictionary(k => k, k => q[k]);
-		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + ClockShift;
 		lock (Posts)
 		{
 			bool known = int.TryParse(form.GetValueOrDefault(S[93]), out int uid) && uid >= 1 && uid <= lastUid;

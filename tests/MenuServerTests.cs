@@ -38,6 +38,21 @@ public class MenuServerTests
 	}
 
 	[Fact]
+	public void TheDailyCountdownRunsToTheServersMidnightEightHoursAheadOfUtc()
+	{
+		long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		// Half past midnight on the server's day, 23 h 30 min before it ends.
+		GameServer.ClockShift = 1800 - (now + 8 * 3600) % 86400;
+		try
+		{
+			ResultPopup();
+			Play.Do("frames 2");
+			Assert.StartsWith(iGUICode_World.XML_Get_ITEM_Text("DailyTime", 0) + "23 \" 29 ' ", Play.El("label51").label.text);
+		}
+		finally { GameServer.ClockShift = 0; }
+	}
+
+	[Fact]
 	public void APostedNameShowsInTheRankingView()
 	{
 		ResultPopup();
