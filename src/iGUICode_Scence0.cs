@@ -1717,7 +1717,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 		// px, growing linearly. For example 1920 px gives 1 + 0.5 × 1120 / 480 ≈ 2.17.
 		float _ScreenSize = Screen.width / 800;
 		float _NewSize = 90 * Screen.width / 800;
-		_ScreenSize = 1 + 0.5f*((float)Screen.width-800f)/(1280f-800f);
+		_ScreenSize = 1 + 0.5f*(Screen.width-800f)/(1280f-800f);
 		
 		label1.setScale(_ScreenSize);
 		label2.setScale(_ScreenSize);
@@ -4134,7 +4134,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 		
 		// Aspect ratio relative to 16:9. For example 4:3 gives 1.333 / 1.777 ≈ 0.75, which shrinks
 		// the font sizes.
-		float scale = ((float)Screen.width/(float)Screen.height)/1.777f; 
+		float scale = (Screen.width/(float)Screen.height)/1.777f; 
 		for(tmpIndex0 = 0;tmpIndex0<g_lis_igui_btn.Count;tmpIndex0++)
 		{
 			if(g_lis_igui_btn[tmpIndex0])
@@ -4162,7 +4162,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 	{
 		int tmpIndex0, tmpIndex1;
 		
-		float scale = ((float)Screen.width/(float)Screen.height)/1.777f; 
+		float scale = (Screen.width/(float)Screen.height)/1.777f; 
 		for(tmpIndex0 = 0;tmpIndex0<g_lis_igui_lbl.Count;tmpIndex0++)
 		{
 			if(g_lis_igui_lbl[tmpIndex0])
@@ -4803,7 +4803,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 	public static float Get_VAR_DFS(string strVar, int nSeq)
 	{
 		float 		fResult = 0.50f;
-		float scale = ((float)Screen.width/(float)Screen.height); 
+		float scale = (Screen.width/(float)Screen.height); 
 		scale /= 1.777f;
 		 
 		

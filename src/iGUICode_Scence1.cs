@@ -484,7 +484,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		image4.image = Resources.Load("map/" + XML_DB.g_lis_Scene[nSceneID].PosMapName) as Texture;
 		g_fMapWidth = XML_DB.g_lis_Scene[nSceneID].PosMapSize;
 		
-		Rect rt = (Rect)image4.getAbsoluteRect();
+		Rect rt = image4.getAbsoluteRect();
 		g_fMap_Mid_X = rt.x + rt.width/2.0f;
 		g_fMap_Mid_Y = rt.y + rt.height/2.0f;
 		// Both ratios divide by the same PosMapSize, so the map is treated as square.
@@ -585,7 +585,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 	public void image5_Click (iGUIImage caller){
 		if(g_nPopUpMenuStage == 1)	return;
 		
-		button20.label.text = (string)XML_Get_ITEM_Text("button20",g_nRec_Sensitive);
+		button20.label.text = XML_Get_ITEM_Text("button20",g_nRec_Sensitive);
 		XML_DB.SndEffect_Play(4);
 			
 		container3.setEnabled(true);
@@ -596,7 +596,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		}
 		g_nPopUpMenuStage = 1;
 		
-		label29.label.text = (string)XML_Get_ITEM_Text("label29",g_nGameMode);
+		label29.label.text = XML_Get_ITEM_Text("label29",g_nGameMode);
 	}
 	
 	public void image37_Click(iGUIImage caller){
@@ -933,7 +933,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				
 		g_n_Show_FB_Profile_Pic = 0;
 		image34.setEnabled(false);	
-		button18.label.text = (string)XML_Get_ITEM_Text("button18",0);
+		button18.label.text = XML_Get_ITEM_Text("button18",0);
 
 		camfollow.CamFOV = 50;
 		camfollow.distance = 9;
@@ -953,7 +953,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		}
 		
 		g_n_Facebook_Stage = 0;
-		button16.label.text = (string)XML_Get_ITEM_Text("button16",0);
+		button16.label.text = XML_Get_ITEM_Text("button16",0);
 		
 		Create_Cars();
 		container1.setEnabled(true);
@@ -1019,7 +1019,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 					nRoomMemberID=lis_RoomMemberID[i];
 					
 					int nMembersPos = work_ggs.g_lis_RoomMemeber[nRoomMemberID].nCarPos;
-					pos = (GameObject)GameObject.FindWithTag("Pos"+nMembersPos.ToString());
+					pos = GameObject.FindWithTag("Pos"+nMembersPos.ToString());
 					
 					Vector3 vecPos = pos.transform.position;
 					Vector3 vecRot = new Vector3(0.0f,pos.transform.eulerAngles.y,0.0f);		
@@ -1033,8 +1033,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
 						vecPos.y += 1;
 					
 							nSeletCarID = work_ggs.g_lis_RoomMemeber[nRoomMemberID].nSelCar;
-							go = (GameObject)Resources.Load("PreFab/" + XML_DB.g_lis_Car[nSeletCarID].PreFabName, typeof(GameObject)) as GameObject;
-							gobjs_Car[i] = (GameObject)MonoBehaviour.Instantiate(go, vecPos, quaRot) as GameObject;
+							go = (GameObject)Resources.Load("PreFab/" + XML_DB.g_lis_Car[nSeletCarID].PreFabName, typeof(GameObject));
+							gobjs_Car[i] = (GameObject)MonoBehaviour.Instantiate(go, vecPos, quaRot);
 							
 							CarAI_CKIT	carComp = (CarAI_CKIT)gobjs_Car[i].GetComponent("CarAI_CKIT");
 							work_ggs.g_lis_RoomMemeber[nRoomMemberID].CAR__AI = (CarAI_CKIT)gobjs_Car[i].GetComponent("CarAI_CKIT");
@@ -1199,7 +1199,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				{
 					// Needs objects tagged Pos0 to Pos(n-1); FindWithTag returns null when none
 					// exists.
-					pos = (GameObject)GameObject.FindWithTag("Pos"+i.ToString());
+					pos = GameObject.FindWithTag("Pos"+i.ToString());
 					Vector3 vecPos = pos.transform.position;
 					Vector3 vecRot = new Vector3(0.0f,pos.transform.eulerAngles.y,0.0f);		
 					
@@ -1228,8 +1228,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
 						nSeletCarID = int.Parse(strValue1);
 					}
 							
-							go = (GameObject)Resources.Load("PreFab/" + XML_DB.g_lis_Car[nSeletCarID].PreFabName, typeof(GameObject)) as GameObject;
-							gobjs_Car[i] = (GameObject)MonoBehaviour.Instantiate(go, vecPos, quaRot) as GameObject;
+							go = (GameObject)Resources.Load("PreFab/" + XML_DB.g_lis_Car[nSeletCarID].PreFabName, typeof(GameObject));
+							gobjs_Car[i] = (GameObject)MonoBehaviour.Instantiate(go, vecPos, quaRot);
 							
 							int nLevelValue = 0;
 							CarAI_CKIT	carComp = (CarAI_CKIT)gobjs_Car[i].GetComponent("CarAI_CKIT");
@@ -1556,7 +1556,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		
 		Application.targetFrameRate = 30;
 		
-		float fDFS_R = (float)Screen.width / 800.0f;
+		float fDFS_R = Screen.width / 800.0f;
 		
 		// Text scale from screen width: 800 gives 1.0, 1280 gives 1.5 and 480 about 0.67. It
 		// overwrites the ratio computed just above.
@@ -1602,19 +1602,19 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		
 		if(g_nGameMode == 1)
 		{
-			label18.label.text = (string)XML_Get_ITEM_Text("LB_T_18",0);
+			label18.label.text = XML_Get_ITEM_Text("LB_T_18",0);
 		}
 		else if(g_nGameMode == 2)
 		{
-			label18.label.text = (string)XML_Get_ITEM_Text("LB_T_18",0);
+			label18.label.text = XML_Get_ITEM_Text("LB_T_18",0);
 		}
 		else if(g_nGameMode == 3)
 		{
 		}
 		
 		g_n_Facebook_Stage = 0;
-		button16.label.text = (string)XML_Get_ITEM_Text("button16",0);
-		button18.label.text = (string)XML_Get_ITEM_Text("button18",0);
+		button16.label.text = XML_Get_ITEM_Text("button16",0);
+		button18.label.text = XML_Get_ITEM_Text("button18",0);
 		
 		// This counter is incremented at init only if it already exists; Result_Mode creates it.
 		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
@@ -1721,31 +1721,31 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		Vector2	vecMovePos;
 		vecMovePos = new Vector2();
 		
-		rt = (Rect)image15.getAbsoluteRect();
+		rt = image15.getAbsoluteRect();
 		for(int cnt=0;cnt < g_nTotalCar;cnt++)
 		{
 			switch(cnt)
 			{
 				case 0: 
-					rt = (Rect)image15.getAbsoluteRect();
+					rt = image15.getAbsoluteRect();
 					break;
 				case 1: 
-					rt = (Rect)image16.getAbsoluteRect();
+					rt = image16.getAbsoluteRect();
 					break;
 				case 2: 
-					rt = (Rect)image17.getAbsoluteRect();
+					rt = image17.getAbsoluteRect();
 					break;
 				case 3: 
-					rt = (Rect)image18.getAbsoluteRect();
+					rt = image18.getAbsoluteRect();
 					break;
 				case 4: 
-					rt = (Rect)image19.getAbsoluteRect();
+					rt = image19.getAbsoluteRect();
 					break;
 				case 5: 
-					rt = (Rect)image20.getAbsoluteRect();
+					rt = image20.getAbsoluteRect();
 					break;
 				case 6: 
-					rt = (Rect)image21.getAbsoluteRect();
+					rt = image21.getAbsoluteRect();
 					break;
 			}  	
 			fX = gobjs_Car[cnt].transform.position.x * g_fMap_Mid_X_Ratio;
@@ -2009,7 +2009,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				button16.passive = false;
 			}
 			
-			button16.label.text = (string)XML_Get_ITEM_Text("button16",0);
+			button16.label.text = XML_Get_ITEM_Text("button16",0);
 		}
 	}
 
@@ -2099,7 +2099,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			// The counter counts frames since the share press, which resets it. At frame 15 the
 			// notice shows; after frame 60 the screenshot is read and previewed.
 			if(g_n_Facebook_Stage == 1 && g_nScreenCapture_TimeCount == 15){
-				label23.label.text = (string)XML_Get_ITEM_Text("label23",1);
+				label23.label.text = XML_Get_ITEM_Text("label23",1);
 				label23.setOpacity(1);
 				label23.setEnabled(true);
 			}
@@ -2121,7 +2121,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                 tex.LoadImage(bytes);
                 image33.image = tex;
                 g_n_Facebook_logon_status = 1;
-                button16.label.text = (string)XML_Get_ITEM_Text("button16",5);
+                button16.label.text = XML_Get_ITEM_Text("button16",5);
             }
 	
 		}
@@ -2531,7 +2531,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                     myColor8.g = 255;
                     myColor8.b = 255;
                     myColor8.a = 255;
-					label28.label.text = (string)XML_Get_ITEM_Text("label28",1);
+					label28.label.text = XML_Get_ITEM_Text("label28",1);
                     label28.setColor(myColor8);
                 }
                 
@@ -2542,7 +2542,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                     myColor9.g = 255;
                     myColor9.b = 132;
                     myColor9.a = 255;
-					label28.label.text = (string)XML_Get_ITEM_Text("label28",2);
+					label28.label.text = XML_Get_ITEM_Text("label28",2);
                     label28.setColor(myColor9);
                 }
 				
@@ -2555,7 +2555,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                     myColor10.g = 128;
                     myColor10.b = 128;
                     myColor10.a = 255;
-					label28.label.text = (string)XML_Get_ITEM_Text("label28",3);
+					label28.label.text = XML_Get_ITEM_Text("label28",3);
                     label28.setColor(myColor10);
 					
 					// In mode 3, a finish off the podium clears key 84, and a podium finish on the
@@ -2737,7 +2737,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                     myColor10.g = 128;
                     myColor10.b = 0;
                     myColor10.a = 255;
-					label28.label.text = (string)XML_Get_ITEM_Text("label28",10);
+					label28.label.text = XML_Get_ITEM_Text("label28",10);
                     label28.setColor(myColor10);
                 }
 				
@@ -2959,7 +2959,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
                     myColor8.g = 128;
                     myColor8.b = 0;
                     myColor8.a = 255;
-					label28.label.text = (string)XML_Get_ITEM_Text("label28",10);
+					label28.label.text = XML_Get_ITEM_Text("label28",10);
                     label28.setColor(myColor8);
                 }
 				
@@ -3587,7 +3587,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
         int j, i;
 		// Aspect ratio relative to 16:9: 1920x1080 gives about 1.0 and 1024x768 about 0.75. A Name
 		// match sets text and size, a VAR match sets size only, and only SEQ 0 entries apply.
-		float fValue1 = (float)Screen.width/(float)Screen.height;
+		float fValue1 = Screen.width/(float)Screen.height;
 		fValue1 = fValue1 / 1.777f;
 		
 		for (i = 0; i < g_lis_igui_btn.Count; i++)
@@ -3612,7 +3612,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
     void Update_Direct_Label_Change()
     {
         int j, i;
-		float fValue1 = (float)Screen.width/(float)Screen.height;
+		float fValue1 = Screen.width/(float)Screen.height;
 		fValue1 = fValue1 / 1.777f;
 		
         for (i = 0; i < g_lis_igui_lbl.Count; i++)
@@ -3685,7 +3685,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
         {
             label23.opacity = 1.0f;
             label23.setEnabled(true);
-            label23.label.text = (string)XML_Get_ITEM_Text("label23", 2);
+            label23.label.text = XML_Get_ITEM_Text("label23", 2);
             return;
         }
 
@@ -3697,7 +3697,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
             g_n_Start_Screen_Capture = 1;
             g_n_Facebook_Stage = 1;
             g_nScreenCapture_TimeCount = 0;
-            button16.label.text = (string)XML_Get_ITEM_Text("button16", 1);
+            button16.label.text = XML_Get_ITEM_Text("button16", 1);
             button16.passive = true;
         }
         else
@@ -3707,15 +3707,15 @@ public class iGUICode_Scence1 : MonoBehaviour{
             Publish_Image_On_Facebook();
             g_nFB_Share_Status = 1;
 		
-            button16.label.text = (string)XML_Get_ITEM_Text("button16", 6);
+            button16.label.text = XML_Get_ITEM_Text("button16", 6);
             g_n_Facebook_Stage = 0;
             if (!work_ggs.g_b_Hide_Ranking)
             {
-                label23.label.text = (string)XML_Get_ITEM_Text("label23", 0);
+                label23.label.text = XML_Get_ITEM_Text("label23", 0);
             }
             else
             {
-                label23.label.text = (string)XML_Get_ITEM_Text("label23", 3);
+                label23.label.text = XML_Get_ITEM_Text("label23", 3);
             }
             g_n_Facebook_logon_status = 0;
         }
@@ -3813,7 +3813,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
         {
             g_n_Show_FB_Profile_Pic = 1;
             
-            button18.label.text = (string)XML_Get_ITEM_Text("button18", 1);
+            button18.label.text = XML_Get_ITEM_Text("button18", 1);
             
             if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue))
             {
@@ -3837,7 +3837,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
         }
         else
         {
-            button18.label.text = (string)XML_Get_ITEM_Text("button18", 0);
+            button18.label.text = XML_Get_ITEM_Text("button18", 0);
             g_n_Show_FB_Profile_Pic = 0;
             image34.setEnabled(false);
         }
@@ -4025,7 +4025,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		g_nRec_Sensitive++;
 		if(g_nRec_Sensitive > 4)	g_nRec_Sensitive = 0;
 		
-		button20.label.text = (string)XML_Get_ITEM_Text("button20",g_nRec_Sensitive);
+		button20.label.text = XML_Get_ITEM_Text("button20",g_nRec_Sensitive);
 		
 		CarAI_CKIT carComp;
 		carComp = (CarAI_CKIT)gobjs_Car[0].GetComponent("CarAI_CKIT");
@@ -4147,7 +4147,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 	public static float Get_VAR_DFS(string strVar,int nSeq)
 	{
 		float fValue = 0.5f;
-		float fValue1 = (float)Screen.width/(float)Screen.height;
+		float fValue1 = Screen.width/(float)Screen.height;
 		fValue1 = fValue1 / 1.777f;
 		
 		for(int i=0;i<g_lis_Lang.Count;i++)
@@ -4244,7 +4244,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			if(FacebookSNSListener.g_n_UserInfoArrived == 2)
 			{
 				g_n_Show_FB_Profile_Pic = 1;
-				button18.label.text = (string)XML_Get_ITEM_Text("button18",1);
+				button18.label.text = XML_Get_ITEM_Text("button18",1);
 				StartCoroutine(Load_Facebook_Image(g_str_User_ID));
 			}
 			
@@ -4253,7 +4253,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			if(g_n_FB_wait_login_count >= 120)
 			{
 				g_n_Show_FB_Profile_Pic = 0;
-				button18.label.text = (string)XML_Get_ITEM_Text("button18",0);
+				button18.label.text = XML_Get_ITEM_Text("button18",0);
 			}	
 			
 			
@@ -4261,7 +4261,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			{
 				FacebookSNSListener.g_n_loginFail = 0;
 				g_n_Show_FB_Profile_Pic = 0;
-				button18.label.text = (string)XML_Get_ITEM_Text("button18",0);
+				button18.label.text = XML_Get_ITEM_Text("button18",0);
 			}
 		}
 	}

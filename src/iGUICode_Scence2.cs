@@ -813,7 +813,7 @@ public class iGUICode_Scence2 : MonoBehaviour
     public void image5_Click(iGUI.iGUIImage caller)
     {
         if (g_nPopUpMenuStage == 1) return;
-        button20.label.text = XML_Get_ITEM_Text("button20", (int)g_nRec_Sensitive);
+        button20.label.text = XML_Get_ITEM_Text("button20", g_nRec_Sensitive);
         XML_DB.SndEffect_Play(4);
         container3.setEnabled(true);
         // Online races are not paused; only the menu opens.
@@ -3626,7 +3626,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         int k;
         // Font sizes are tuned for 16:9, with 1.777 as the base. A 4:3 screen gives 1.333 / 1.777
         // ≈ 0.75 of the XML size.
-        float fFactor_Width_Height_diff = (float)(Screen.width) / (float)(Screen.height) / 1.777f;
+        float fFactor_Width_Height_diff = Screen.width / (float)(Screen.height) / 1.777f;
 
         for (k = 0; k < g_lis_igui_btn.Count; k++)
         {
@@ -3658,7 +3658,7 @@ public class iGUICode_Scence2 : MonoBehaviour
     {
         int i;
         int k;
-        float fFactor_Width_Height_diff = (float)(Screen.width) / (float)(Screen.height) / 1.777f;
+        float fFactor_Width_Height_diff = Screen.width / (float)(Screen.height) / 1.777f;
 
         for (k = 0; k < g_lis_igui_lbl.Count; k++)
         {
@@ -4043,7 +4043,7 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_nRec_Sensitive = 0;
         }
 
-        button20.label.text = XML_Get_ITEM_Text("button20", (int)g_nRec_Sensitive);
+        button20.label.text = XML_Get_ITEM_Text("button20", g_nRec_Sensitive);
         
         CarAI_CKIT _CarCKIT = gobjs_Car[0].GetComponent<CarAI_CKIT>();
         switch (g_nRec_Sensitive)
@@ -4248,7 +4248,7 @@ public class iGUICode_Scence2 : MonoBehaviour
     {
         // A missing entry returns 0.5 without the aspect scaling.
         float fResult = 0.5f;
-        float fFactor_Width_Height_diff = (float)(Screen.width) / (float)(Screen.height);
+        float fFactor_Width_Height_diff = Screen.width / (float)(Screen.height);
         fFactor_Width_Height_diff /= 1.777f;
         for (int k = 0; k < g_lis_Lang.Count; k++)
         {

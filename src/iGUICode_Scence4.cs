@@ -617,7 +617,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 		// -1 equals SleepTimeout.NeverSleep, which keeps the screen on during a race driven only
 		// by touch.
-		Screen.sleepTimeout = (int)-1;
+		Screen.sleepTimeout = -1;
 		// for save about 5-15% gpu
 		Application.targetFrameRate = 30;
 	}
@@ -1788,7 +1788,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		float bb=  ((90 * Screen.width) / (800)) ;
 
 		// fixed iGUI
-		aa = 1.0f + ((float)(Screen.width - 800) / 480.0f) * 0.5f;
+		aa = 1.0f + ((Screen.width - 800) / 480.0f) * 0.5f;
 		// HUD scale grows by 0.5 for every 480 px of width above 800. Example: 1280 px gives 1.5,
 		// and 480 px gives about 0.67.
 		label1.setScale(aa);
@@ -3908,7 +3908,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		int j;
 		// Font size is relative to 16:9. Example: 1024×768 gives 1.333 / 1.777 ≈ 0.75, and
 		// 1920×1080 gives about 1.0.
-		float fs = (float)Screen.width / (float)Screen.height / 1.777f;
+		float fs = Screen.width / (float)Screen.height / 1.777f;
 		for(j = 0; j < g_lis_igui_btn.Count; j ++)
 		{
 			if(g_lis_igui_btn[j])
@@ -3932,7 +3932,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 	{
 		int i;
 		int j;
-		float fs = (float)Screen.width / (float)Screen.height / 1.777f;
+		float fs = Screen.width / (float)Screen.height / 1.777f;
 		for(j = 0; j < g_lis_igui_lbl.Count; j ++)
 		{
 			if(g_lis_igui_lbl[j])
@@ -4580,7 +4580,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 	public
 	static float Get_VAR_DFS(string strVar, int nSeq){
 		float fRet = 0.5f;
-		float fs = (float)Screen.width / (float)Screen.height;
+		float fs = Screen.width / (float)Screen.height;
 		
 		fs = fs / 1.777f;
 

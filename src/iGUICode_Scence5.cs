@@ -557,7 +557,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         instance = this;
         // Keeps the screen awake and caps the frame rate at 30. The frame-count timers in this
         // class (60-frame waits, fades) correspond to seconds at that rate.
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 30;
     }
 
@@ -592,7 +592,7 @@ public class iGUICode_Scence5 : MonoBehaviour
     
     private void Update_Direct_Button_Change()
     {
-        float _width_ratio = (float)Screen.width / (float)Screen.height;
+        float _width_ratio = Screen.width / (float)Screen.height;
         _width_ratio /= 1.777f;
 
         // A widget whose variableName matches Name gets both the text and the font size; a match
@@ -620,7 +620,7 @@ public class iGUICode_Scence5 : MonoBehaviour
 
     private void Update_Direct_Label_Change()
     {
-        float _width_ratio = (float)Screen.width / (float)Screen.height;
+        float _width_ratio = Screen.width / (float)Screen.height;
         _width_ratio /= 1.777f;
 
         for (int kg = 0; kg < g_lis_igui_lbl.Count; kg ++)
@@ -2766,7 +2766,7 @@ public class iGUICode_Scence5 : MonoBehaviour
                         {
                             button5.setEnabled(true);
                             int _n_scenenext = gDat_Battle.g_s_nSceneID+1;
-                            string _strlockname = (string)XML_DB.g_lis_BaseValue_S[15].sValue + _n_scenenext.ToString();
+                            string _strlockname = XML_DB.g_lis_BaseValue_S[15].sValue + _n_scenenext.ToString();
                             int _n_oldlock = 1;
                             string _str_combLockidx = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strlockname;
                             
@@ -3779,7 +3779,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         g_nRec_Item_Missile = (ObscuredInt)CKIT0.g_nItem_Missile;
         g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
 
-        string _strlockname = (string)XML_DB.g_lis_BaseValue_S[15].sValue + _nSceneidnex.ToString();
+        string _strlockname = XML_DB.g_lis_BaseValue_S[15].sValue + _nSceneidnex.ToString();
         int _n_oldlock = 1;
         if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strlockname)) 
         { 
@@ -4436,7 +4436,7 @@ public class iGUICode_Scence5 : MonoBehaviour
     public static float Get_VAR_DFS(string strVar, int nSeq)
     {
         float _result = 0.5f;
-        float _width_ratio = (float)Screen.width / (float)Screen.height;
+        float _width_ratio = Screen.width / (float)Screen.height;
         _width_ratio /= 1.777f;
 
         for (int j = 0; j < g_lis_Lang.Count; j ++)

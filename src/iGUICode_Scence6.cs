@@ -487,7 +487,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 	/// </summary>
 	void Update_Direct_Button_Change()
 	{
-		float fRatio = (float)Screen.width/(float)Screen.height/1.777f  ;
+		float fRatio = Screen.width/(float)Screen.height/1.777f  ;
 
 		for(int jj = 0 ;  jj < g_lis_igui_btn.Count ; jj ++)
 		{
@@ -513,7 +513,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 	/// </summary>
 	void Update_Direct_Label_Change()
 	{
-		float fRatio = (float)Screen.width/(float)Screen.height/1.777f  ;
+		float fRatio = Screen.width/(float)Screen.height/1.777f  ;
 
 		for(int jj = 0 ;  jj < g_lis_igui_lbl.Count ; jj ++)
 		{
@@ -1306,7 +1306,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		
 		// Scales HUD labels with screen width, with 800 px as the baseline. Example: 800 px gives
 		// 1.0, 1280 px gives 1.5 and 480 px gives about 0.67.
-		float sx = 1.0f + 0.5f * ((float)Screen.width - 800.0f) /480.0f ;
+		float sx = 1.0f + 0.5f * (Screen.width - 800.0f) /480.0f ;
 		
 		label1.setScale(sx) ;
 		label2.setScale(sx) ;
@@ -2046,7 +2046,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		int nSceneId = gDat_Battle.g_s_nSceneID + 1 ;
 		if(nSceneId >= XML_DB.g_lis_Scene.Count)
 		{
-			nSceneId = (int)XML_DB.g_lis_Scene.Count - 1 ;
+			nSceneId = XML_DB.g_lis_Scene.Count - 1 ;
 		}
         CarAI_CKIT cc0 = gobjs_Car[0].GetComponent<CarAI_CKIT>();
 		g_nRec_Item_Gun = cc0.g_nItem_Gun ;
@@ -4243,7 +4243,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		// The 0.5 default is returned without the aspect scaling that matching entries get.
 		float fDefault = 0.5f ;
 
-		float fRatio = (float)Screen.width/(float)Screen.height ;
+		float fRatio = Screen.width/(float)Screen.height ;
 		fRatio /= 1.777f ;
 		for(int ii = 0 ; ii < g_lis_Lang.Count ; ii ++)
 		{

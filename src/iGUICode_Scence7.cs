@@ -2760,7 +2760,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         int i;
         int j;
         // Font sizes are scaled against 16:9; a 4:3 screen gives 1.333 / 1.777, about 0.75.
-        float auto_width_factor = (float)Screen.width / (float)Screen.height;
+        float auto_width_factor = Screen.width / (float)Screen.height;
         auto_width_factor = auto_width_factor / 1.777f;
         for (j = 0; j < g_lis_igui_btn.Count; j++)
         {
@@ -2787,7 +2787,7 @@ public class iGUICode_Scence7 : MonoBehaviour
     {
         int i;
         int j;
-        float auto_width_factor = (float)Screen.width / (float)Screen.height;
+        float auto_width_factor = Screen.width / (float)Screen.height;
         auto_width_factor = auto_width_factor / 1.777f;
         for (j = 0; j < g_lis_igui_lbl.Count; j++)
         {
@@ -4564,7 +4564,7 @@ public class iGUICode_Scence7 : MonoBehaviour
     {
         // The fallback 0.5 is returned without the aspect scaling that matched rows get.
         float fDFS = 0.5f;
-        float auto_width_factor = (float)Screen.width / (float)Screen.height;
+        float auto_width_factor = Screen.width / (float)Screen.height;
         auto_width_factor /= 1.777f;
         for (int i = 0; i < g_lis_Lang.Count; i++)
         {

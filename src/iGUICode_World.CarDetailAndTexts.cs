@@ -101,10 +101,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							// the car index. Slot 21 holds the equipped engine and slot 230 the
 							// bought engine, and CarDetail_Select reuses slot 21 so both paths
 							// write the same key.
-							sS=(string)XML_DB.g_lis_BaseValue_S[21].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Engine, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
-							sS=(string)XML_DB.g_lis_BaseValue_S[230].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Engine, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[21].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Engine, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[230].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Engine, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -127,10 +127,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							lis_CarData[g_nCarSel].nB_Turbo=lis_CarData[g_nCarSel].nSel_Turbo;
 							// Turbo uses slot 24 for the equipped level and slot 233 for the
 							// bought level.
-							sS=(string)XML_DB.g_lis_BaseValue_S[24].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Turbo, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS);
-							sS=(string)XML_DB.g_lis_BaseValue_S[233].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Turbo, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[24].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Turbo, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS);
+							sS=XML_DB.g_lis_BaseValue_S[233].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Turbo, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -154,10 +154,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							lis_CarData[g_nCarSel].nB_Gears=lis_CarData[g_nCarSel].nSel_Gears;
 							// Gears uses slot 20 for the equipped level and slot 229 for the
 							// bought level.
-							sS=(string)XML_DB.g_lis_BaseValue_S[20].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Gears, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
-							sS=(string)XML_DB.g_lis_BaseValue_S[229].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Gears, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[20].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Gears, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[229].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Gears, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -178,10 +178,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							lis_CarData[g_nCarSel].nB_Wheels=lis_CarData[g_nCarSel].nSel_Wheels;
 							// Wheels uses slot 22 for the equipped level and slot 231 for the
 							// bought level.
-							sS=(string)XML_DB.g_lis_BaseValue_S[22].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Wheels, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
-							sS=(string)XML_DB.g_lis_BaseValue_S[231].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Wheels, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[22].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Wheels, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[231].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Wheels, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -202,10 +202,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							lis_CarData[g_nCarSel].nB_Brake=lis_CarData[g_nCarSel].nSel_Brake;
 							// Brake uses slot 23 for the equipped level and slot 232 for the
 							// bought level.
-							sS=(string)XML_DB.g_lis_BaseValue_S[23].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Brake, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
-							sS=(string)XML_DB.g_lis_BaseValue_S[232].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Brake, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[23].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Brake, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[232].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Brake, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -227,10 +227,10 @@ public partial class iGUICode_World : MonoBehaviour {
 							// Suspension uses slot 221 for the equipped level and slot 234 for the
 							// bought level. These keys must match those in CarDetail_Select or the
 							// two paths diverge.
-							sS=(string)XML_DB.g_lis_BaseValue_S[221].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nL_Susp, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
-							sS=(string)XML_DB.g_lis_BaseValue_S[234].sValue+g_nCarSel.ToString();
-							ES2.Save(lis_CarData[g_nCarSel].nB_Susp, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[221].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nL_Susp, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+							sS=XML_DB.g_lis_BaseValue_S[234].sValue+g_nCarSel.ToString();
+							ES2.Save(lis_CarData[g_nCarSel].nB_Susp, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 						}
 					}
 				}
@@ -278,8 +278,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Engine <= lis_CarData[g_nCarSel].nB_Engine )
 				{
 					lis_CarData[g_nCarSel].nL_Engine=lis_CarData[g_nCarSel].nSel_Engine;
-					sS=(string)XML_DB.g_lis_BaseValue_S[21].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Engine, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[21].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Engine, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 			/////// Turbo
@@ -287,8 +287,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Turbo <= lis_CarData[g_nCarSel].nB_Turbo )
 				{
 					lis_CarData[g_nCarSel].nL_Turbo=lis_CarData[g_nCarSel].nSel_Turbo;
-					sS=(string)XML_DB.g_lis_BaseValue_S[24].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Turbo, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[24].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Turbo, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 			/////// Gears
@@ -296,8 +296,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Gears <= lis_CarData[g_nCarSel].nB_Gears )
 				{
 					lis_CarData[g_nCarSel].nL_Gears=lis_CarData[g_nCarSel].nSel_Gears;
-					sS=(string)XML_DB.g_lis_BaseValue_S[20].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Gears, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[20].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Gears, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 			/////// Wheels
@@ -305,8 +305,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Wheels <= lis_CarData[g_nCarSel].nB_Wheels )
 				{
 					lis_CarData[g_nCarSel].nL_Wheels=lis_CarData[g_nCarSel].nSel_Wheels;
-					sS=(string)XML_DB.g_lis_BaseValue_S[22].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Wheels, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[22].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Wheels, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 			/////// Brake
@@ -314,8 +314,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Brake <= lis_CarData[g_nCarSel].nB_Brake )
 				{
 					lis_CarData[g_nCarSel].nL_Brake=lis_CarData[g_nCarSel].nSel_Brake;
-					sS=(string)XML_DB.g_lis_BaseValue_S[23].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Brake, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[23].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Brake, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 			/////// Susp
@@ -323,8 +323,8 @@ public partial class iGUICode_World : MonoBehaviour {
 				if( lis_CarData[g_nCarSel].nSel_Susp <= lis_CarData[g_nCarSel].nB_Susp )
 				{
 					lis_CarData[g_nCarSel].nL_Susp=lis_CarData[g_nCarSel].nSel_Susp;
-					sS=(string)XML_DB.g_lis_BaseValue_S[221].sValue+g_nCarSel.ToString();
-					ES2.Save(lis_CarData[g_nCarSel].nL_Susp, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + sS );
+					sS=XML_DB.g_lis_BaseValue_S[221].sValue+g_nCarSel.ToString();
+					ES2.Save(lis_CarData[g_nCarSel].nL_Susp, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sS );
 				}
 				break;
 		}
@@ -337,7 +337,7 @@ public partial class iGUICode_World : MonoBehaviour {
 	#region Info Process	
 	public void image174_Click(iGUIImage caller) 
 	{
-		Application.OpenURL((string)XML_DB.g_lis_BaseValue_S[83].sValue);
+		Application.OpenURL(XML_DB.g_lis_BaseValue_S[83].sValue);
 	}
 	
 	/// <summary>
@@ -467,7 +467,7 @@ public partial class iGUICode_World : MonoBehaviour {
     public static float Get_VAR_DFS(string strVar, int nSeq)
     {
         float fSize = 0.5f;
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = Screen.width / (float)Screen.height;
         ratio /= 1.777f;
         for (int i = 0; i < g_lis_Lang.Count; i++)
         {

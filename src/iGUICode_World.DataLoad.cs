@@ -272,12 +272,12 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_27].sValue)) //26
 		{
-			g_nRec_Acc_Score_Arcade = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_27].sValue);
+			g_nRec_Acc_Score_Arcade = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_27].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_216].sValue)) //215
 		{
-			g_nRec_Acc_Score_Career = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_216].sValue);
+			g_nRec_Acc_Score_Career = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_216].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_28].sValue)) //27
@@ -327,12 +327,12 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_201].sValue)) 
 		{
-			g_strUDID = (string) ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_201].sValue);
+			g_strUDID = ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_201].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_35].sValue)) 
 		{
-			g_nRec_UID = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_35].sValue);
+			g_nRec_UID = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_35].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_36].sValue)) //35
@@ -345,42 +345,42 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_38].sValue)) //37
 		{
-			g_nRec_Daily_AddCoin = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_38].sValue);
+			g_nRec_Daily_AddCoin = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_38].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_39].sValue)) //38
 		{
-			g_nRec_Daily_AdvClick = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_39].sValue);
+			g_nRec_Daily_AdvClick = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_39].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_40].sValue)) //39
 		{
-			g_nRec_Daily_FBShare = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_40].sValue);
+			g_nRec_Daily_FBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_40].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_41].sValue)) //40
 		{
-			g_nRec_Daily_Cars = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_41].sValue);
+			g_nRec_Daily_Cars = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_41].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_42].sValue)) //41
 		{
-			g_nRec_Daily_Scene = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_42].sValue);
+			g_nRec_Daily_Scene = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_42].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_43].sValue)) //42
 		{
-			g_nRec_Daily_Score_Arcade = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_43].sValue);
+			g_nRec_Daily_Score_Arcade = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_43].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_217].sValue)) //216
 		{
-			g_nRec_Daily_Score_Career = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_217].sValue);
+			g_nRec_Daily_Score_Career = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_217].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_44].sValue)) //43
 		{
-			g_nRec_Daily_TimeStart = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_44].sValue);
+			g_nRec_Daily_TimeStart = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_44].sValue);
 		}
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_45].sValue)) //44
@@ -587,7 +587,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_249].sValue)) ///248
 		{
-			g_nRec_Daily_Score_Multi = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_249].sValue);
+			g_nRec_Daily_Score_Multi = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_249].sValue);
 			// The multiplayer daily score is copied into work_ggs so both objects hold the same
 			// value. The copy happens only when the key exists; otherwise work_ggs keeps its own
 			// value.
@@ -595,7 +595,7 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_250].sValue)) ///249
 		{
-			g_nRec_Acc_Score_Multi = (int) ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_250].sValue);
+			g_nRec_Acc_Score_Multi = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [NS.Code.Data_Save_250].sValue);
 			// Same as above for the accumulated multiplayer score.
 			work_ggs.g_nRec_Acc_Score_Multi = (int) g_nRec_Acc_Score_Multi;
 		}

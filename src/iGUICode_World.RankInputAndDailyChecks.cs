@@ -182,8 +182,8 @@ public partial class iGUICode_World : MonoBehaviour {
     public void image108_Click(iGUIImage caller) {
         Sel_Track_Prev();
         // Both actions run after the index changes, so they apply to the newly selected track.
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
     }
 
     private void Sel_Track_Next() {
@@ -209,15 +209,15 @@ public partial class iGUICode_World : MonoBehaviour {
 
     public void image109_Click(iGUIImage caller) {
         Sel_Track_Next();
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
     }
 
     private void Car_Sel_Prev() {
         XML_DB.SndEffect_Play((int)X2EditorZ_GameManger.SNDEFFECT_FILE.CLICK_1);
         // The current car is hidden before the index moves, and its tag is built from the prefix
         // and the old index.
-        string strTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
+        string strTag = XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
         Show_Car(strTag, false);
 
         g_nCarSel = g_nCarSel - 1;
@@ -227,13 +227,13 @@ public partial class iGUICode_World : MonoBehaviour {
             image142.setEnabled(false);
         }
 
-        string strTag_New = (string)XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
+        string strTag_New = XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
         Show_Car(strTag_New, true);
         image143.setEnabled(true);
         sel_car();
 
-            Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-            Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+            Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+            Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 
             CarDetail_Display_FULL();
 
@@ -285,7 +285,7 @@ public partial class iGUICode_World : MonoBehaviour {
     private void Car_Sel_Next() {
         XML_DB.SndEffect_Play((int)X2EditorZ_GameManger.SNDEFFECT_FILE.CLICK_1);
         
-        string strTag = (string)XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
+        string strTag = XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
         Show_Car(strTag, false);
 
         g_nCarSel = g_nCarSel + 1;
@@ -296,13 +296,13 @@ public partial class iGUICode_World : MonoBehaviour {
             image143.setEnabled(false);
         }
 
-        string strTag_New = (string)XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
+        string strTag_New = XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
         Show_Car(strTag_New, true);
         image142.setEnabled(true);
         sel_car();
 
-        Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-        Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+        Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 
         CarDetail_Display_FULL();
 
@@ -338,14 +338,14 @@ public partial class iGUICode_World : MonoBehaviour {
     }
 
     public void image177_Click(iGUIImage caller) {
-        Application.OpenURL((string)XML_DB.g_lis_BaseValue_S[82].sValue);
+        Application.OpenURL(XML_DB.g_lis_BaseValue_S[82].sValue);
     }
 
     public void image178_Click(iGUIImage caller) {
         // Clears the click-down flag before leaving the app, so coming back is not taken as an ad
         // click.
         g_b_Adv_Click_Down = false;
-        Application.OpenURL((string)"https://www.facebook.com/pages/Example-Community/000000000000000");
+        Application.OpenURL("https://www.facebook.com/pages/Example-Community/000000000000000");
     }
 
     public void image188_Click(iGUIImage caller) {
@@ -354,7 +354,7 @@ public partial class iGUICode_World : MonoBehaviour {
         // re-enable their own container and close the popup.
         if (g_n_Rank_Input_Type == (int)XML_DB.g_typeRank_InputLabel.AchiveScene) {
             g_n_WordGUIStatus = (int)XML_DB.g_typeWorldGUIStatus.Rank;
-            ES2.Save(g_n_WordGUIStatus, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[86].sValue);
+            ES2.Save(g_n_WordGUIStatus, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
         } else if (g_n_Rank_Input_Type == (int)XML_DB.g_typeRank_InputLabel.AchiveCar) {
             container11.passive = false;
             container19.setEnabled(false);
@@ -366,17 +366,17 @@ public partial class iGUICode_World : MonoBehaviour {
             container19.setEnabled(false);
         }else if (g_n_Rank_Input_Type == (int)XML_DB.g_typeRank_InputLabel.Gift) {
             g_n_WordGUIStatus = (int)XML_DB.g_typeWorldGUIStatus.Rank;
-            ES2.Save(g_n_WordGUIStatus, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[86].sValue);
+            ES2.Save(g_n_WordGUIStatus, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
         }else {
             Set_All_Container_Passive(false);
             container19.setEnabled(false);
         }
 
         Update_Label_moeny_now();
-        Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-        Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-        Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+        Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+        Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+        Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 
 
         // Every container is made active again whichever branch ran, then data is saved and the
@@ -460,27 +460,27 @@ public partial class iGUICode_World : MonoBehaviour {
             // Each counter is written under its own key from g_lis_BaseValue_S, so a restart after
             // the reset reads the zeroed values back.
             int n_Rec = (int)g_nRec_Daily_AddCoin;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[37].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[37].sValue);
             n_Rec = (int)g_nRec_Daily_AdvClick;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[38].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[38].sValue);
             n_Rec = (int)g_nRec_Daily_FBShare;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[39].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
             n_Rec = (int)g_nRec_Daily_Cars;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[40].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[40].sValue);
             n_Rec = (int)g_nRec_Daily_Scene;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[41].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[41].sValue);
             n_Rec = (int)g_nRec_Daily_Score_Arcade;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[42].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[42].sValue);
             n_Rec = (int)g_nRec_Daily_TimeStart;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[43].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[43].sValue);
             n_Rec = (int)g_nRec_Daily_Score_Multi;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[248].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
 
             // A new day also logs out of Facebook and saves the logged-out state, so the share
             // flow starts again from a login.
             FacebookSNS.Instance().Logout();
             g_n_FB_Logon = 0;
-            ES2.Save(g_n_FB_Logon, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[235].sValue);
+            ES2.Save(g_n_FB_Logon, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
         }
     }
 
@@ -571,22 +571,22 @@ public partial class iGUICode_World : MonoBehaviour {
                 // Every changed value is written under its own key; a value changed above but not
                 // saved here returns to its stored value after a restart.
                 int n_Rec = (int)g_obs_nMoney;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[0].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
                 n_Rec = (int)g_obs_Now_nAdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[30].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
                 n_Rec = (int)g_nRec_Acc_AdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[28].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[28].sValue);
                 n_Rec = (int)g_nRec_Daily_AdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[38].sValue);
-                ES2.Save(g_n_Acc_AdvFBsCoins, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[63].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[38].sValue);
+                ES2.Save(g_n_Acc_AdvFBsCoins, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[63].sValue);
                 n_Rec = g_n_Total2Money;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[217].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
                 n_Rec = g_nRec_GIFT_Total;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[244].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[244].sValue);
                 n_Rec = g_nRec_GIFT_Daily;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[245].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[245].sValue);
 
-                ES2.Save(g_l_interstitalAdv, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[58].sValue);
+                ES2.Save(g_l_interstitalAdv, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[58].sValue);
                 Update_Label_moeny_now();
             } else {
                 label126.setEnabled(true);
@@ -626,11 +626,11 @@ public partial class iGUICode_World : MonoBehaviour {
                 if (container33.enabled) Car_Color_Action(0);
 
                 int n_Rec = (int)g_obs_Now_nAdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[30].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
                 n_Rec = (int)g_nRec_Acc_AdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[28].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[28].sValue);
                 n_Rec = (int)g_nRec_Daily_AdvClick;
-                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[38].sValue);
+                ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[38].sValue);
             } else {
                 label115.label.text = XML_Get_ITEM_Text("LB_T_115", 0);
                 label116.label.text = XML_Get_ITEM_Text("LB_T_116", 0);
@@ -655,11 +655,11 @@ public partial class iGUICode_World : MonoBehaviour {
             g_nFBNew = g_nFBNew + 1;
 
             int n_Rec = (int)g_nRec_Acc_FBShare;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[29].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
             n_Rec = (int)g_nRec_Daily_FBShare;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[39].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
             n_Rec = (int)g_obs_Now_nFBShare;
-            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[31].sValue);
+            ES2.Save(n_Rec, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
             if (!g_b_Hide_Ranking) { 
                 g_n_Rank_Input_Type = (int)XML_DB.g_typeRank_InputLabel.FBShare;
                 Update_Rank_Input_UI();

@@ -29,7 +29,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 
 
-        if (_actType == (string)XML_DB.g_lis_BaseValue_S[79].sValue)       // Price Update
+        if (_actType == XML_DB.g_lis_BaseValue_S[79].sValue)       // Price Update
         {
             t_str1 = XML_Get_ITEM_Text ("button68", 0);
             if (_PriceType == (string)XML_DB.g_lis_BaseValue_S[181].sValue) {
@@ -38,12 +38,12 @@ public partial class iGUICode_World : MonoBehaviour
                 // example, "500_3_2" shows $500, 3 clicks and 2 FBs. With fewer fields the
                 // indexing below throws.
                 t_str = t_str0.Split ('_');
-                button68.label.text = t_str1 + " $" + t_str [0] + (string)XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1] + " FBs: " + t_str [2];
+                button68.label.text = t_str1 + " $" + t_str [0] + XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1] + " FBs: " + t_str [2];
             } else if (_PriceType == (string)XML_DB.g_lis_BaseValue_S[182].sValue) {
                 t_str0 = (string)XML_DB.g_lis_Scene [g_nTrackSel].PriceT1;
                 // PriceT1 needs at least two fields: coins and ad clicks.
                 t_str = t_str0.Split ('_');
-                button69.label.text = t_str1 + " $" + t_str [0] + (string)XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1];
+                button69.label.text = t_str1 + " $" + t_str [0] + XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1];
             } else if (_PriceType == (string)XML_DB.g_lis_BaseValue_S[80].sValue) {
                 button68.label.text = t_str1 + " " + XML_DB.g_lis_Scene [g_nTrackSel].Price.ToString ("c0");
             } else if (_PriceType == (string)XML_DB.g_lis_BaseValue_S[81].sValue) {
@@ -52,7 +52,7 @@ public partial class iGUICode_World : MonoBehaviour
                 // Price_PLAY is formatted as currency here, while PriceT0 and PriceT1 print their
                 // raw text after "$". int.Parse throws on a non-numeric first field.
                 t_Price = int.Parse (t_str [0]);
-                button69.label.text = t_str1 + " " + t_Price.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1];
+                button69.label.text = t_str1 + " " + t_Price.ToString ("c0") + XML_DB.g_lis_BaseValue_S[70].sValue + t_str [1];
             }
 
             // An unlocked track (nLock 0) hides every purchase control. Only button16 stays
@@ -135,7 +135,7 @@ public partial class iGUICode_World : MonoBehaviour
             }
 
         }
-        if (_actType == (string)XML_DB.g_lis_BaseValue_S[114].sValue) {      //  Buy_Track
+        if (_actType == XML_DB.g_lis_BaseValue_S[114].sValue) {      //  Buy_Track
             if (lis_SceneData [g_nTrackSel].nLock == 1) {    //  Lock 상태인지 체크
                 // Because && short-circuits, SecureCheck_value(0) only runs once the balance test
                 // has passed. In the other branches it runs last, after the price is known to be
@@ -164,14 +164,14 @@ public partial class iGUICode_World : MonoBehaviour
                         g_b_Adv_Hide_Banner = true;
                     }
                     int param = (int)g_obs_nMoney;
-                    ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[0].sValue);
+                    ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
                     // Each track's lock is saved under its own key, made by appending the track
                     // index to a fixed prefix. For example, track 7 gets the prefix followed by
                     // "7". Changing the prefix orphans existing saves.
-                    string subKey = (string)XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
-                    ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
+                    string subKey = XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
+                    ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
                     param = (int)g_nRec_Daily_Scene;
-                    ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[41].sValue);
+                    ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[41].sValue);
                     // SecureCheck_value(2) runs after the new values are set. In this branch it
                     // also runs after the saves.
                     SecureCheck_value (2);
@@ -199,13 +199,13 @@ public partial class iGUICode_World : MonoBehaviour
                             g_b_Adv_Hide_Banner = true;
                         }
                         int param = (int)g_obs_nMoney;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[0].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
                         param = (int)g_obs_Now_nAdvClick;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[30].sValue);
-                        string subKey = (string)XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
-                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+                        string subKey = XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
+                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
                         param = (int)g_nRec_Daily_Scene;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[41].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[41].sValue);
                         SecureCheck_value (2);
 
                     }
@@ -230,15 +230,15 @@ public partial class iGUICode_World : MonoBehaviour
                         // coin and Price_PLAY branches.
                         SecureCheck_value (2);
                         int param = (int)g_obs_nMoney;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[0].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
                         param = (int)g_obs_Now_nAdvClick;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[30].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
                         param = (int)g_obs_Now_nFBShare;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[31].sValue);
-                        string subKey = (string)XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
-                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+                        string subKey = XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
+                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
                         param = (int)g_nRec_Daily_Scene;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[41].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[41].sValue);
                         if (!g_b_Hide_Ranking) {
                             g_n_Rank_Input_Type = 1;
                             Update_Rank_Input_UI ();
@@ -264,13 +264,13 @@ public partial class iGUICode_World : MonoBehaviour
                         g_nRec_Daily_Scene++;
                         sel_track_show_map ();
                         int param = (int)g_obs_nMoney;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[0].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
                         param = (int)g_obs_Now_nAdvClick;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[30].sValue);
-                        string subKey = (string)XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
-                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+                        string subKey = XML_DB.g_lis_BaseValue_S[15].sValue + g_nTrackSel.ToString ();
+                        ES2.Save (lis_SceneData [g_nTrackSel].nLock, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + subKey);
                         param = (int)g_nRec_Daily_Scene;
-                        ES2.Save (param, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[41].sValue);
+                        ES2.Save (param, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[41].sValue);
                         SecureCheck_value (2);
                         if (!g_b_Hide_Ranking) {
                             g_n_Rank_Input_Type = 1;
@@ -470,12 +470,12 @@ public partial class iGUICode_World : MonoBehaviour
             break;
         case 16:    //    Hidden buttons
             // The hide flags and the platform id are written out on every start.
-            ES2.Save (g_b_Hide_Add_Button, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[218].sValue);
-            ES2.Save (g_b_Hide_ADC_Button, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[219].sValue);
-            ES2.Save (g_b_Hide_FB_Button, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[220].sValue);  
+            ES2.Save (g_b_Hide_Add_Button, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);
+            ES2.Save (g_b_Hide_ADC_Button, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);
+            ES2.Save (g_b_Hide_FB_Button, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);  
             break;
         case 17:    //  Platform 
-            ES2.Save (g_nSel_PlatformID, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[239].sValue);  
+            ES2.Save (g_nSel_PlatformID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);  
             break;
         case 18:
             break;
@@ -664,17 +664,17 @@ public partial class iGUICode_World : MonoBehaviour
         // The share count is shown only when ranking is enabled. Otherwise the five labels show
         // coins and ad clicks only.
         if (!g_b_Hide_Ranking) {
-            label12.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + (string)XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
-            label38.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + (string)XML_DB.g_lis_BaseValue_S[71].sValue + t_val3;
-            label19.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + (string)XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
-            label129.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + (string)XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
-            label135.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + (string)XML_DB.g_lis_BaseValue_S[71].sValue + t_val3;     
+            label12.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
+            label38.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + XML_DB.g_lis_BaseValue_S[71].sValue + t_val3;
+            label19.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
+            label129.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + XML_DB.g_lis_BaseValue_S[71].sValue + t_val3; 
+            label135.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2 + XML_DB.g_lis_BaseValue_S[71].sValue + t_val3;     
         } else {
-            label12.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
-            label38.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2;
-            label19.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
-            label129.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
-            label135.label.text = t_val.ToString ("c0") + (string)XML_DB.g_lis_BaseValue_S[179].sValue + t_val2;     
+            label12.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
+            label38.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2;
+            label19.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
+            label129.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2; 
+            label135.label.text = t_val.ToString ("c0") + XML_DB.g_lis_BaseValue_S[179].sValue + t_val2;     
         }
     }
 }

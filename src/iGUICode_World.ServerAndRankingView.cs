@@ -37,24 +37,24 @@ public partial class iGUICode_World : MonoBehaviour {
 
 		string _name = this.name;
 
-		string skey = (string)XML_DB.g_lis_BaseValue_S[212].sValue;
+		string skey = XML_DB.g_lis_BaseValue_S[212].sValue;
 		// The signature covers the values sent in the form, in this exact order, with the key
 		// appended last. Reordering them or changing any field value changes the hash.
 		string hash = Md5Sum(	_nUID + _Name + _Type + _Total_Value + _Daily_Value + skey	).ToLower();
 
 		WWWForm form = new WWWForm();
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[93].sValue, _nUID);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[94].sValue, g_strUDID);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[95].sValue, _Name);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[144].sValue, _Total_Value);   
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[145].sValue, _Daily_Value);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
+		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, _nUID);
+		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, g_strUDID);
+		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, _Name);
+		form.AddField(XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
+		form.AddField(XML_DB.g_lis_BaseValue_S[144].sValue, _Total_Value);   
+		form.AddField(XML_DB.g_lis_BaseValue_S[145].sValue, _Daily_Value);
+		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType);
+		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 
 		form.AddField((string)XML_DB.g_lis_BaseValue_S[146].sValue, hash);
 
-		string strWeb = (string)XML_DB.g_lis_BaseValue_S[188].sValue;
+		string strWeb = XML_DB.g_lis_BaseValue_S[188].sValue;
       	WWW www = new WWW(strWeb, form);
       
 		yield return www;
@@ -70,7 +70,7 @@ public partial class iGUICode_World : MonoBehaviour {
 			
 			int nT = (int)g_nRec_UID;
 			// The UID is persisted so later sessions send it again.
-			ES2.Save(nT, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[34].sValue);
+			ES2.Save(nT, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[34].sValue);
 		
 			image188.setEnabled(false);
 			
@@ -143,33 +143,33 @@ public partial class iGUICode_World : MonoBehaviour {
 		g_nRec_LastUpdateSystemTime = Get_Server_Time();
 
 		WWWForm form = new WWWForm();
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[94].sValue, g_strUDID);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[93].sValue, g_nRec_UID);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
+		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, g_strUDID);
+		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, g_nRec_UID);
+		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType);
+		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 		// Obscured values are cast once, so the same integer text goes into both the form and the
 		// hash.
 		int nT = (int)g_obs_nMoney;
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[137].sValue,nT);
+		form.AddField(XML_DB.g_lis_BaseValue_S[137].sValue,nT);
 		int nT2 = (int)g_obs_Now_nAdvClick;
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[138].sValue, nT2);  		
+		form.AddField(XML_DB.g_lis_BaseValue_S[138].sValue, nT2);  		
 		int nT3 = (int)g_obs_Now_nFBShare;
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[139].sValue, nT3); 		
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[140].sValue, g_s_InstallVersion);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[141].sValue, g_n_BattleCount);
+		form.AddField(XML_DB.g_lis_BaseValue_S[139].sValue, nT3); 		
+		form.AddField(XML_DB.g_lis_BaseValue_S[140].sValue, g_s_InstallVersion);
+		form.AddField(XML_DB.g_lis_BaseValue_S[141].sValue, g_n_BattleCount);
 		int nSum = g_n_Acc_AdvFBsCoins + g_nRec_Acc_MoneyAdd;
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[142].sValue, nSum);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[143].sValue, g_nRec_Acc_Score_Arcade);
+		form.AddField(XML_DB.g_lis_BaseValue_S[142].sValue, nSum);
+		form.AddField(XML_DB.g_lis_BaseValue_S[143].sValue, g_nRec_Acc_Score_Arcade);
 		int nT5 = g_n_Total2Money;
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[185].sValue, nT5);
+		form.AddField(XML_DB.g_lis_BaseValue_S[185].sValue, nT5);
 
-		string skey = (string)XML_DB.g_lis_BaseValue_S[212].sValue;
+		string skey = XML_DB.g_lis_BaseValue_S[212].sValue;
 		string hash = Md5Sum(	g_strUDID + g_nRec_UID + g_str_PlatformType + g_str_PlatformVer 
 			+ nT + nT2 + nT3 + g_s_InstallVersion + g_n_BattleCount + nSum +  g_nRec_Acc_Score_Arcade + nT5 + skey).ToLower();
 
 		form.AddField((string)XML_DB.g_lis_BaseValue_S[146].sValue, hash);
 
-		string strWeb = (string)XML_DB.g_lis_BaseValue_S[189].sValue;
+		string strWeb = XML_DB.g_lis_BaseValue_S[189].sValue;
       	WWW www = new WWW(strWeb, form);
       
 		yield return www;
@@ -288,14 +288,14 @@ public partial class iGUICode_World : MonoBehaviour {
 		int nBaseTimeStart = g_nRec_Daily_TimeStart - (60 * 60 * 8);
 
 		WWWForm form = new WWWForm();
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[130].sValue, getLimitScore); 
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[131].sValue, _TypeGet);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[133].sValue, (string)XML_DB.g_lis_BaseValue_S[157].sValue);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[134].sValue, _TypeTime);
-		form.AddField((string)XML_DB.g_lis_BaseValue_S[135].sValue, nBaseTimeStart);     
+		form.AddField(XML_DB.g_lis_BaseValue_S[130].sValue, getLimitScore); 
+		form.AddField(XML_DB.g_lis_BaseValue_S[131].sValue, _TypeGet);
+		form.AddField(XML_DB.g_lis_BaseValue_S[132].sValue, _Type);
+		form.AddField(XML_DB.g_lis_BaseValue_S[133].sValue, XML_DB.g_lis_BaseValue_S[157].sValue);
+		form.AddField(XML_DB.g_lis_BaseValue_S[134].sValue, _TypeTime);
+		form.AddField(XML_DB.g_lis_BaseValue_S[135].sValue, nBaseTimeStart);     
 
-		string strWeb = (string)XML_DB.g_lis_BaseValue_S[191].sValue;
+		string strWeb = XML_DB.g_lis_BaseValue_S[191].sValue;
 		WWW www = new WWW(strWeb, form);
 		yield return www;
 		// An empty body shows the retry image. The literal "Empty" means no rows, and lis_RankData
@@ -601,8 +601,8 @@ public partial class iGUICode_World : MonoBehaviour {
 		
 		container2.setEnabled(false);
 		container6.setEnabled(true);
-		Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-		Scene_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 	
 		long seconds =  System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 		if(SmartAdListener.g_b_receiveinterstitialAd == true)
@@ -655,8 +655,8 @@ public partial class iGUICode_World : MonoBehaviour {
 		container2.setEnabled(false);
 		container15.setEnabled(true);
 		
-		Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[80].sValue);
-		Car_Action((string)XML_DB.g_lis_BaseValue_S[79].sValue, (string)XML_DB.g_lis_BaseValue_S[81].sValue);
+		Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+		Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 		
 		sel_car();
 		
@@ -725,7 +725,7 @@ public partial class iGUICode_World : MonoBehaviour {
 	
 	public void button7_ClickUp (iGUIButton caller)
 	{
-		g_str_last_page = (string)XML_DB.g_lis_BaseValue_S[129].sValue;
+		g_str_last_page = XML_DB.g_lis_BaseValue_S[129].sValue;
 		XML_DB.SndEffect_Play(0);
 		setup_message_update();
 		container2.setEnabled(false);
@@ -834,8 +834,8 @@ public partial class iGUICode_World : MonoBehaviour {
 		}
 		
 		// Both selections are saved before Fight_Now starts the battle.
-		ES2.Save(g_nCarSel_battle,(string)XML_DB.g_obs_SaveFile  + (string)XML_DB.g_lis_BaseValue_S[103].sValue);
-		ES2.Save(g_nTrackSel_battle, (string)XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S[104].sValue);
+		ES2.Save(g_nCarSel_battle,(string)XML_DB.g_obs_SaveFile  + XML_DB.g_lis_BaseValue_S[103].sValue);
+		ES2.Save(g_nTrackSel_battle, (string)XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
 		
         Fight_Now();
 

@@ -440,7 +440,7 @@ public partial class iGUICode_World : MonoBehaviour {
 
 					ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue); 
 
-					int tmp_got = (int)g_n_tmp_Acc_Score_Battle_New;
+					int tmp_got = g_n_tmp_Acc_Score_Battle_New;
 
 
 					//battle score
@@ -505,7 +505,7 @@ public partial class iGUICode_World : MonoBehaviour {
 				
 				
 				//1 battle challenge score		//mark for reduce upate value check，speed up release App
-				int tmp_got = (int)g_n_tmp_Acc_Score_Battle_New;
+				int tmp_got = g_n_tmp_Acc_Score_Battle_New;
 				label2.label.text = tmp_got.ToString();
 
 
