@@ -1,6 +1,6 @@
 /// <summary>
-/// Names of XML_DB.g_lis_BaseValue_S indexes (save keys and values) that iGUICode_Scence1–7
-/// write as plain numbers.
+/// Names of XML_DB.g_lis_BaseValue_S indexes (save keys and values) that the race scenes,
+/// iGUICode_Scence0–7, read and write.
 /// </summary>
 public enum BaseValue_Index
 {

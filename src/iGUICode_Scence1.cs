@@ -572,7 +572,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		// Cycles through views 0, 1 and 2. View 3 is set only by the result screens.
 		if(gDat_Battle.g_nSet_View > 2)		gDat_Battle.g_nSet_View = 0;
 			
-		ES2.Save<int>(gDat_Battle.g_nSet_View,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+		ES2.Save<int>(gDat_Battle.g_nSet_View,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 		print("setview save 1   " + gDat_Battle.g_nSet_View);
 		if(gDat_Battle.g_nSet_View == 0)
 			image3.image = Resources.Load("game/eye_3") as Texture;	
@@ -616,7 +616,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		
 		Touch_Disp_Update();
 		carComp.g_PlayerControlType = g_nPlayerControlType;
-		ES2.Save<int>(g_nPlayerControlType,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);	
+		ES2.Save<int>(g_nPlayerControlType,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);	
 	}
 	
 	void Act_Move_Left_KeyUp()
@@ -928,8 +928,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
 	void reStartGame()
 	{
         int nValue = (int)g_nRec_Acc_Score_New;
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 				
 		g_n_Show_FB_Profile_Pic = 0;
 		image34.setEnabled(false);	
@@ -938,7 +938,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		camfollow.CamFOV = 50;
 		camfollow.distance = 9;
 		
-		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 		print("setview load 1   " + gDat_Battle.g_nSet_View);
 
 		image13.setEnabled(false);	
@@ -1237,13 +1237,13 @@ public class iGUICode_Scence1 : MonoBehaviour{
 					
 							if(i == 0)
 							{
-								carComp.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-								carComp.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-								carComp.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-								carComp.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-								carComp.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-								carComp.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-								carComp.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+								carComp.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+								carComp.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+								carComp.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+								carComp.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+								carComp.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+								carComp.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+								carComp.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
 							}
 							else
 							{
@@ -1488,48 +1488,48 @@ public class iGUICode_Scence1 : MonoBehaviour{
 	
 	void InitG()
 	{
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue))
-            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue))
-            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue))
-            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue))
-            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue))
-            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue))
-            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue))
-            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue))
-            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue))
-            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);
-       if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue))
-            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue))
-            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue))
-            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue))
+            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue))
+            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue))
+            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue))
+            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue))
+            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue))
+            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue))
+            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue))
+            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue))
+            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
+       if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue))
+            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue))
+            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue))
+            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
 			
-      if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue))
-            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue);  
-	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue))
-            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);          
+      if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue))
+            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);  
+	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue))
+            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);          
 
-	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue))
-            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);          
-	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue))
-            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);          
-	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue))
-            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);          
+	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue))
+            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);          
+	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue))
+            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);          
+	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue))
+            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);          
 
-      if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue))
-            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);       
+      if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue))
+            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);       
 			
-	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue))
-            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);       
+	  if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue))
+            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);       
 			
 		print("===========");	
 	  print(g_str_Lang);      
@@ -1583,11 +1583,11 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		button13.label.text = g_nRec_Item_Mine.ToString();
 		
         // Key 107 is copied into key 84 at every scene start.
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue))
         {
-            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
+            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
             int nValue = (int)g_nRec_Acc_Score_New;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
         }
 		
@@ -1617,11 +1617,11 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		button18.label.text = XML_Get_ITEM_Text("button18",0);
 		
 		// This counter is incremented at init only if it already exists; Result_Mode creates it.
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 		{
-			int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+			int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 			nValue += 1;
-			ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+			ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 		}
 		
 		// Mode 10 parks the countdown at stage 20 until the network signal arrives.
@@ -1950,20 +1950,20 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			FacebookSNSListener.g_n_imagepost = 2;			
 			
 			int nRec_Daily_FBShare_Cnt = 0;
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue))
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue))
 			{
-				nRec_Daily_FBShare_Cnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+				nRec_Daily_FBShare_Cnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			}
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue))
-				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue))
-				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue))
-				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue))
+				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue))
+				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue))
+				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
 			
-			int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-			int nValue2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-			int nValue3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+			int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+			int nValue2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+			int nValue3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
 			g_nRec_FBShare+= 1;
 			g_Rec_Now_nFBShare+= 1;
@@ -1971,7 +1971,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			nRec_Daily_FBShare_Cnt+= 1;
 			nValue2+= 1;
 			
-			ES2.Save<int>(nValue2,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+			ES2.Save<int>(nValue2,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 			
 			string strCombineMoney = (string)XML_DB.g_lis_BaseValue_S[210].sValue;
 			// This is the same digest as in Get_Award. Key 31 was incremented and saved just
@@ -1980,9 +1980,9 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			string strCheck_md5Str = Md5Sum(nValue + nValue2 + nValue3 + strCombineMoney).ToLower();
 			ES2.Save<string> (strCheck_md5Str,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue);
 			
-			ES2.Save<int>(g_nRec_FBShare,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-			ES2.Save<int>(g_nRec_Daily_FBShare,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
-			ES2.Save<int>(nRec_Daily_FBShare_Cnt,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);			
+			ES2.Save<int>(g_nRec_FBShare,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+			ES2.Save<int>(g_nRec_Daily_FBShare,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
+			ES2.Save<int>(nRec_Daily_FBShare_Cnt,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);			
 
 			g_f_FB_ShareDone_Opacity = 0.0f;
 			label23.setOpacity(0.0f);
@@ -2426,12 +2426,12 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				// The default of 8 is worse than any possible rank, so the first finish always
 				// stores.
 				int nRank_History = 8;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID))
-					nRank_History = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID))
+					nRank_History = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
 				
 				if(g_nPlayer_Rank < nRank_History)
 				{
-					ES2.Save<int>(g_nPlayer_Rank,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+					ES2.Save<int>(g_nPlayer_Rank,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
 					nRank_History = g_nPlayer_Rank;
 				}
 				#endregion
@@ -2445,12 +2445,12 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				if(g_nPlayer_Rank < 4)
 				{
 					int nValue = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 					{
-						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nValue += 1;
-					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					
 					string[] strValue123 = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_');
 					label8.label.text = strValue123[g_nPlayer_Rank-1];
@@ -2467,8 +2467,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
                         g_nRec_Acc_Score_New += int.Parse(strValue123[g_nPlayer_Rank-1]);
                         label26.label.text = g_nRec_Acc_Score_New.ToString();
                         int nValue_RAS = (int)g_nRec_Acc_Score_New;
-                        ES2.Save<int>(nValue_RAS, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-                        ES2.Save<int>(nValue_RAS, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                        ES2.Save<int>(nValue_RAS, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+                        ES2.Save<int>(nValue_RAS, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     }				
 					button5.setEnabled(false);
 					label22.setEnabled(false);
@@ -2481,9 +2481,9 @@ public class iGUICode_Scence1 : MonoBehaviour{
 						
 						int nDefined_TrackSel = gDat_Battle.g_s_nSceneID + 1;
 						
-						string sKeyValue = XML_DB.g_lis_BaseValue_S[15].sValue + nDefined_TrackSel.ToString();
+						string sKeyValue = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nDefined_TrackSel.ToString();
 						int nIsFirst = 1;
-						string sGetKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sKeyValue;
+						string sGetKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + sKeyValue;
 						if(ES2.Exists(sGetKey))
 						{
 			        		nIsFirst = ES2.Load<int>(sGetKey);
@@ -2508,18 +2508,18 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				
 				int nvaluex = (int)g_nRec_Item_Gun;
 				
-				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				nvaluex = (int)g_nRec_Item_Speed;
-				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				nvaluex = (int)g_nRec_Item_Missile;
-				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				nvaluex = (int)g_nRec_Item_Mine;
-				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+				ES2.Save<int>(nvaluex,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
                 
                 // Mode 1 clears key 84 and hides the continuation controls.
                 if (g_nGameMode == 1)
                 {
-                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     button4.setEnabled(false);
 					button5.setEnabled(false);
 					image38.setEnabled(false);
@@ -2562,13 +2562,13 @@ public class iGUICode_Scence1 : MonoBehaviour{
 					// last scene sets key 214 to 1.
 					if(g_nPlayer_Rank>=4)
 					{
-						ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+						ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					}
 					
 					
 					if(gDat_Battle.g_s_nSceneID + 1 == XML_DB.g_lis_Scene.Count && g_nPlayer_Rank<4)
 					{
-						ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);
+						ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
 					}
 				}
 								
@@ -2666,12 +2666,12 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 				{
 					int nValue = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 					{
-						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nValue += 1;
-					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					
 					label6.label.text = g_nPlayer_Rank.ToString();
 					label8.label.text = strValues[g_nPlayer_Rank-1];
@@ -2686,19 +2686,19 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				
 					int nTotalRaceDist,nTotalScore;
 					nTotalScore = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
-						nTotalScore = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
+						nTotalScore = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					
 					nTotalScore += nawardddd;
-					ES2.Save<int>(nTotalScore,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					ES2.Save<int>(nTotalScore,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					
 					
 					nTotalRaceDist = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
-						nTotalRaceDist = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
+						nTotalRaceDist = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 					
 					nTotalRaceDist += nawardddd;
-					ES2.Save<int>(nTotalRaceDist,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					ES2.Save<int>(nTotalRaceDist,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				
 					button5.setEnabled(false);
 					label22.setEnabled(false);
@@ -2715,17 +2715,17 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				int nvalue = (int)g_nRec_Item_Gun;
 	
 				
-				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				nvalue = (int)g_nRec_Item_Speed;
-				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				nvalue = (int)g_nRec_Item_Missile;
-				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				nvalue = (int)g_nRec_Item_Mine;
-				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+				ES2.Save<int>(nvalue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 				if (g_nGameMode == 10)
                 {
-                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     button4.setEnabled(false);
 					button5.setEnabled(false);
 					image38.setEnabled(false);
@@ -2887,12 +2887,12 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 				{
 					int nValue = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 					{
-						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+						nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nValue += 1;
-					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+					ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					
 					label6.label.text = g_nPlayer_Rank.ToString();
 					
@@ -2909,19 +2909,19 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				
 					int nTotalRaceDist,nTotalScore;
 					nTotalScore = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
-						nTotalScore = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
+						nTotalScore = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					
 					nTotalScore += nawardddd;
-					ES2.Save<int>(nTotalScore,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					ES2.Save<int>(nTotalScore,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					
 					
 					nTotalRaceDist = 0;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
-						nTotalRaceDist = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
+						nTotalRaceDist = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 					
 					nTotalRaceDist += nawardddd;
-					ES2.Save<int>(nTotalRaceDist,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					ES2.Save<int>(nTotalRaceDist,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				
 					button5.setEnabled(false);
 					label22.setEnabled(false);
@@ -2937,17 +2937,17 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				
 				int nValuexx = (int)g_nRec_Item_Gun;
 				
-				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				nValuexx = (int)g_nRec_Item_Speed;
-				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				nValuexx = (int)g_nRec_Item_Missile;
-				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				nValuexx = (int)g_nRec_Item_Mine;
-				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+				ES2.Save<int>(nValuexx,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
                 
                 if (g_nGameMode == 10)
                 {
-                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                    ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     button4.setEnabled(false);
 					button5.setEnabled(false);
 					image38.setEnabled(false);
@@ -3295,20 +3295,20 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				        // Keys 0, 31 and 30 are loaded without an Exists check. Key 0 is saved
 				        // before the digest is rebuilt from the same updated value, so the stored
 				        // digest always matches what was just written.
-				        int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-						int nValue2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-						int nValue3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+				        int nValue = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+						int nValue2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+						int nValue3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 					
 						nValue+= _Amount;
-						if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue))
+						if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue))
 						{
-			        		int nValue4 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+			        		int nValue4 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 							nValue4+= _Amount;
-							ES2.Save<int>(nValue4,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+							ES2.Save<int>(nValue4,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 						}
 						
 						
-						ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+						ES2.Save<int>(nValue,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
 						
 						string strCombineMoney = (string)XML_DB.g_lis_BaseValue_S[210].sValue;
 						// The three loaded ints are added together before the text is appended, so
@@ -3402,20 +3402,20 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			g_nRec_Item_Mine = carComp.g_nItem_Mine;
 		
 			g_nTestValue = 888;
-			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
             int nValue = (int)g_nRec_Acc_Score_New;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 			
 			nValue = (int)g_nRec_Item_Gun;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			nValue = (int)g_nRec_Item_Speed;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			nValue = (int)g_nRec_Item_Missile;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			nValue = (int)g_nRec_Item_Mine;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 			g_bReqGotoTrackSel = true;
 		}
@@ -3441,13 +3441,13 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		g_nRec_Item_Missile = carComp.g_nItem_Missile;
 		g_nRec_Item_Mine = carComp.g_nItem_Mine;
         int nValue = (int)g_nRec_Item_Gun;
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         nValue = (int)g_nRec_Item_Speed;
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         nValue = (int)g_nRec_Item_Missile;
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         nValue = (int)g_nRec_Item_Mine;
-        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+        ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
         g_f_Open_FadeOutRate = 1.0f;
 		container4.setEnabled(true);
 		reStartGame();
@@ -3470,9 +3470,9 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		g_nRec_Item_Missile = carComp.g_nItem_Missile;
 		g_nRec_Item_Mine = carComp.g_nItem_Mine;
 
-		string sKeyValue = XML_DB.g_lis_BaseValue_S[15].sValue + nTrackId.ToString();
+		string sKeyValue = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nTrackId.ToString();
 		int nIsFirst = 1;
-		string sGetKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sKeyValue;
+		string sGetKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + sKeyValue;
 		if(ES2.Exists(sGetKey))
 		{
 	        nIsFirst = ES2.Load<int>(sGetKey);
@@ -3482,37 +3482,37 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		if(gDat_Battle.g_s_nSceneID<XML_DB.g_lis_Scene.Count && nIsFirst==0)
 		{
             int nValue = (int)g_nRec_Item_Gun;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nValue = (int)g_nRec_Item_Speed;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nValue = (int)g_nRec_Item_Missile;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nValue = (int)g_nRec_Item_Mine;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             nValue = (int)g_nRec_Acc_Score_New;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             Application.LoadLevel(nNPC_Car);
 		}
 		else
 		{
 			g_nTestValue = 888;
-			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             int nValue = (int)g_nRec_Acc_Score_New;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             nValue = (int)g_nRec_Item_Gun;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nValue = (int)g_nRec_Item_Speed;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nValue = (int)g_nRec_Item_Missile;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nValue = (int)g_nRec_Item_Mine;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
             nValue = (int)g_nRec_Acc_Score_New;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             g_bReqGotoTrackSel = true;
 			
 		Application.LoadLevel(1);
@@ -3551,8 +3551,8 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		{	
 			Time.timeScale = 1;	
 			g_nTestValue = 888;
-			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			CarAI_CKIT carComp;
 			carComp = (CarAI_CKIT)gobjs_Car[0].GetComponent("CarAI_CKIT");
 
@@ -3561,13 +3561,13 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			g_nRec_Item_Missile = carComp.g_nItem_Missile;
 			g_nRec_Item_Mine = carComp.g_nItem_Mine;
             int nValue = (int)g_nRec_Item_Gun;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nValue = (int)g_nRec_Item_Speed;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nValue = (int)g_nRec_Item_Missile;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nValue = (int)g_nRec_Item_Mine;
-            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save<int>(nValue, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             g_bReqGotoTrackSel = true;
 		}
@@ -3649,7 +3649,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			g_nAntiSlipOut = 0;
 		}
 		AntiSlipOut_Update();
-        ES2.Save<int>(g_nAntiSlipOut,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+        ES2.Save<int>(g_nAntiSlipOut,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
     }
 
     private void Publish_Image_On_Facebook()
@@ -3815,16 +3815,16 @@ public class iGUICode_Scence1 : MonoBehaviour{
             
             button18.label.text = XML_Get_ITEM_Text("button18", 1);
             
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue))
             {
-                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
             }
             
             // A saved login loads the picture from the saved id. Otherwise a login starts and the
             // state becomes 2.
             if(g_n_FB_Logon==1)
             {
-                string strIDTemp = ES2.Load <string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+                string strIDTemp = ES2.Load <string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
                 
                 StartCoroutine(Load_Facebook_Image(strIDTemp));
             }
@@ -4047,7 +4047,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 				carComp.g_f_Sensitive = 1.5f;
 				break;
 		}
-		ES2.Save<int>(g_nRec_Sensitive,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+		ES2.Save<int>(g_nRec_Sensitive,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 	}
 		
 	void Language_Update()
@@ -4230,11 +4230,11 @@ public class iGUICode_Scence1 : MonoBehaviour{
 			g_str_User_Name = FacebookSNSListener.g_str_User_Name;
 			g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
 			
-			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
                     
-			ES2.Save<string>(g_str_User_ID,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-			ES2.Save<string>(g_str_User_Name,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-			ES2.Save<string>(g_str_User_Profile,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+			ES2.Save<string>(g_str_User_ID,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+			ES2.Save<string>(g_str_User_Name,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+			ES2.Save<string>(g_str_User_Profile,XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
 			
 		}
 		 

@@ -793,7 +793,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         gDat_Battle.g_nSet_View++;
         if (gDat_Battle.g_nSet_View > 2)
             gDat_Battle.g_nSet_View = 0;
-        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview save 1   " + gDat_Battle.g_nSet_View);
 
         if (gDat_Battle.g_nSet_View == 0)
@@ -843,7 +843,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         }
         Touch_Disp_Update();
         _CarCKIT.g_PlayerControlType = g_nPlayerControlType;
-        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
     }
 
 
@@ -1151,15 +1151,15 @@ public class iGUICode_Scence2 : MonoBehaviour
     {
         // The accumulated score is saved to slots 107 and 84 before the race is torn down.
         System.Int32 Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
             camfollow.CamFOV = 50f;
             camfollow.distance = 9f;
         g_n_Show_FB_Profile_Pic = 0;
         image34.setEnabled(false);
         button18.label.text = XML_Get_ITEM_Text("button18", 0);
-        gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview load 1   " + gDat_Battle.g_nSet_View);
 
         image13.setEnabled(false);
@@ -1458,13 +1458,13 @@ public class iGUICode_Scence2 : MonoBehaviour
                     // The player's colour and upgrade levels come from slots 222–228. They are
                     // read without an Exists check, so those slots must be present before the
                     // first race.
-                    _CarCKIT.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-                    _CarCKIT.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-                    _CarCKIT.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-                    _CarCKIT.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-                    _CarCKIT.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-                    _CarCKIT.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-                    _CarCKIT.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+                    _CarCKIT.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+                    _CarCKIT.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+                    _CarCKIT.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+                    _CarCKIT.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+                    _CarCKIT.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+                    _CarCKIT.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+                    _CarCKIT.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
                 }
                 else
                 {
@@ -1723,82 +1723,82 @@ public class iGUICode_Scence2 : MonoBehaviour
 
     private void    InitG()
     {
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue))
         {
-            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue);
+            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
         }
 
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue))
         {
-            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue))
         {
-            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue))
         {
-            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue))
         {
-            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue))
         {
-            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);
+            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue))
         {
-            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue))
         {
-            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);
+            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue))
         {
-            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);
+            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue))
         {
-            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);
+            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue))
         {
-            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);
+            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue))
         {
-            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
+            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue))
         {
-            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue);
+            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue))
         {
-            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue))
         {
-            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);
+            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue))
         {
-            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);
+            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue))
         {
-            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);
+            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue))
         {
-            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue))
         {
-            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);
+            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);
         }
         print("===========");
         print(g_str_Lang);
@@ -1854,11 +1854,11 @@ public class iGUICode_Scence2 : MonoBehaviour
         button13.label.text = g_nRec_Item_Mine.ToString();
 
         // Copies the accumulated score from slot 107 into slot 84 at the start of every race.
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue))
         {
-            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
+            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
             System.Int32 Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
         }
 
         if (g_nAntiSlipOut == 1)
@@ -1883,11 +1883,11 @@ public class iGUICode_Scence2 : MonoBehaviour
         button16.label.text = XML_Get_ITEM_Text("button16", 0);
         button18.label.text = XML_Get_ITEM_Text("button18", 0);
         // The play count is incremented only if the slot already exists.
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
         {
-            int _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            int _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
             _nPlayCount++;
-            ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
         }
         // Online races wait at stage 20 until the network start.
         if (g_nGameMode == 10)      //   multiplayer
@@ -2002,28 +2002,28 @@ public class iGUICode_Scence2 : MonoBehaviour
             FacebookSNSListener.g_n_imagepost = 2;
 
             int _nRec_FBShare_Temp = 0;
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue))
             {
-                _nRec_FBShare_Temp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+                _nRec_FBShare_Temp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
             }
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue))
             {
-                g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
+                g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
             }
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue))
             {
-                g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+                g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
             }
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue))
             {
-                g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
+                g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
             }
 
             // Slots 0, 31 and 30 are loaded here without an Exists check, so they must already be
             // in the save file when a share completes.
-            int _n0 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);            
-            int _n31 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-            int _n30 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+            int _n0 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);            
+            int _n31 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+            int _n30 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
             g_nRec_FBShare++;
             g_Rec_Now_nFBShare++;
@@ -2031,7 +2031,7 @@ public class iGUICode_Scence2 : MonoBehaviour
             _nRec_FBShare_Temp++;
             _n31++;
             
-            ES2.Save(_n31, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+            ES2.Save(_n31, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
             string _sKey = XML_DB.g_lis_BaseValue_S[210].sValue;
             // This is the same hash as in Get_Award. Slot 31 is one of its inputs, so incrementing
             // the share count without rewriting slot 102 would leave the stored hash out of step
@@ -2039,9 +2039,9 @@ public class iGUICode_Scence2 : MonoBehaviour
             string _sHash = Md5Sum(_n0 + _n31 + _n30 + _sKey).ToLower();
             ES2.Save(_sHash, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue);
 
-            ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-            ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
-            ES2.Save(_nRec_FBShare_Temp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+            ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+            ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
+            ES2.Save(_nRec_FBShare_Temp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 
             g_f_FB_ShareDone_Opacity = 0f;
             label23.setOpacity(0f);
@@ -2494,13 +2494,13 @@ public class iGUICode_Scence2 : MonoBehaviour
                 // The best rank for each scene is stored under slot 196 plus the scene ID. The
                 // default of 8 is worse than any rank with at most 6 cars, so the first finish
                 // always saves. Lower is better.
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID))
                 {
-                    _nPrevRank = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+                    _nPrevRank = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
                 }
                 if (g_nPlayer_Rank < _nPrevRank)
                 {
-                    ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+                    ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
                     _nPrevRank = g_nPlayer_Rank;
                 }
                 label5.label.text = _nPrevRank.ToString();
@@ -2513,12 +2513,12 @@ public class iGUICode_Scence2 : MonoBehaviour
                 {
                     string[] strArr;
                     int _nPlayCount = 0;
-                    if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                    if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                     {
-                        _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                        _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                     }
                     _nPlayCount++;
-                    ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                     strArr = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_');
                     label8.label.text = strArr[g_nPlayer_Rank - 1];
                     int _nGet = 0;
@@ -2531,8 +2531,8 @@ public class iGUICode_Scence2 : MonoBehaviour
                         g_nRec_Acc_Score_New += int.Parse(strArr[g_nPlayer_Rank - 1]);
                         label26.label.text = g_nRec_Acc_Score_New.ToString();
                         Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-                        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-                        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+                        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     }
 
                     button5.setEnabled(false);
@@ -2544,9 +2544,9 @@ public class iGUICode_Scence2 : MonoBehaviour
                     {
                         button5.setEnabled(true);
                         int _nID = gDat_Battle.g_s_nSceneID + 1;
-                        string _strBonusID = XML_DB.g_lis_BaseValue_S[15].sValue + _nID.ToString();
+                        string _strBonusID = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + _nID.ToString();
                         int _nRec_SceneOpen_Bonus = 1;
-                        string _s = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strBonusID;
+                        string _s = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strBonusID;
                         if (ES2.Exists(_s))
                         {
                             _nRec_SceneOpen_Bonus = ES2.Load<int>(_s);
@@ -2570,18 +2570,18 @@ public class iGUICode_Scence2 : MonoBehaviour
                 g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
                 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
                 Int32Saver = (System.Int32)g_nRec_Item_Speed;
-                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
                 Int32Saver = (System.Int32)g_nRec_Item_Missile;
-                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
                 Int32Saver = (System.Int32)g_nRec_Item_Mine;
-                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+                ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
                 if (g_nGameMode == 1)
                 {
                     // In mode 1, slot 84 is cleared at the end of every race.
-                    ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                    ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
                     button4.setEnabled(false);
                     button5.setEnabled(false);
@@ -2626,13 +2626,13 @@ public class iGUICode_Scence2 : MonoBehaviour
                     // on the last scene sets slot 214 to 1.
                     if (g_nPlayer_Rank >= 4)
                     {
-                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     }
                     if (gDat_Battle.g_s_nSceneID + 1 == XML_DB.g_lis_Scene.Count)
                     {
                         if (g_nPlayer_Rank < 4)
                         {
-                            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);
+                            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
                         }
                     }
 
@@ -2733,12 +2733,12 @@ public class iGUICode_Scence2 : MonoBehaviour
             if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
             {
                 int _nPlayCount = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                 {
-                    _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                 }
                 _nPlayCount++;
-                ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
                 label6.label.text = g_nPlayer_Rank.ToString();
                 label8.label.text = strArr[g_nPlayer_Rank - 1];
@@ -2749,20 +2749,20 @@ public class iGUICode_Scence2 : MonoBehaviour
                 Get_Award(_nGet);
 
                 n = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))   //   Daily 
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))   //   Daily 
                 {
-                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 }
 
                 n += _nGet;
-                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 n = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))   //   Daily today
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))   //   Daily today
                 {
-                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                 }
                 n += _nGet;
-                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
 
                 button5.setEnabled(false);
@@ -2777,17 +2777,17 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
             System.Int32 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
                 button4.setEnabled(false);
                 button5.setEnabled(false);
@@ -2945,12 +2945,12 @@ public class iGUICode_Scence2 : MonoBehaviour
             if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
             {
                 int _nPlayCount = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                 {
-                    _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    _nPlayCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                 }
                 _nPlayCount++;
-                ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                ES2.Save(_nPlayCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
                 label6.label.text = g_nPlayer_Rank.ToString();
                 label8.label.text = strArr[g_nPlayer_Rank - 1];
@@ -2962,19 +2962,19 @@ public class iGUICode_Scence2 : MonoBehaviour
                 Get_Award(_nGet);
 
                 n = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))   //   Daily 
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))   //   Daily 
                 {
-                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 }
                 n += _nGet;
-                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 n = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))   //   Daily today
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))   //   Daily today
                 {
-                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    n = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                 }
                 n += _nGet;
-                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
                 button5.setEnabled(false);
                 label22.setEnabled(false);
@@ -2987,17 +2987,17 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
             System.Int32 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
                 button4.setEnabled(false);
                 button5.setEnabled(false);
@@ -3340,19 +3340,19 @@ public class iGUICode_Scence2 : MonoBehaviour
     {
         // Slots 0, 31 and 30 are read without an Exists check and must already exist. The coin
         // total and the hash in slot 102 are saved together so that they stay consistent.
-        int _n0 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-        int _n31 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-        int _n30 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+        int _n0 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+        int _n31 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+        int _n30 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
         _n0 = _n0 + _Amount;
 
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue))    //   daily
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue))    //   daily
         {
-            int _nDaily = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+            int _nDaily = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
             _nDaily = _nDaily + _Amount;
-            ES2.Save(_nDaily, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+            ES2.Save(_nDaily, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
         }
-        ES2.Save(_n0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+        ES2.Save(_n0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
 
         string _sKey = XML_DB.g_lis_BaseValue_S[210].sValue;
         // The hash input is built left to right, so the three ints are added together before the
@@ -3442,18 +3442,18 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_nTestValue = 888;
             // Slots 86 and 87 are written before leaving for level 1, together with the item
             // counts taken from the car.
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             System.Int32 Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
             g_bReqGotoTrackSel = true;
         }
 
@@ -3477,13 +3477,13 @@ public class iGUICode_Scence2 : MonoBehaviour
         g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
         System.Int32 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         Int32Saver = (System.Int32)g_nRec_Item_Speed;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         Int32Saver = (System.Int32)g_nRec_Item_Missile;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         Int32Saver = (System.Int32)g_nRec_Item_Mine;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
     
         g_f_Open_FadeOutRate = 1f;
         container4.setEnabled(true);
@@ -3505,50 +3505,50 @@ public class iGUICode_Scence2 : MonoBehaviour
         g_nRec_Item_Missile = _CarCKIT.g_nItem_Missile;
         g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
-        string _strBonusID = XML_DB.g_lis_BaseValue_S[15].sValue + _IDNext.ToString();
+        string _strBonusID = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + _IDNext.ToString();
         int _nRec_SceneOpen_Bonus = 1;
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strBonusID))       //    Check if first enter this level
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strBonusID))       //    Check if first enter this level
         {
-            _nRec_SceneOpen_Bonus = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strBonusID);
+            _nRec_SceneOpen_Bonus = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strBonusID);
         }
         // When the next scene's bonus has already been consumed, items and score are saved and the
         // next race loads directly. Otherwise the game goes back to track selection.
         if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count && _nRec_SceneOpen_Bonus == 0)
         {
             System.Int32 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
             Application.LoadLevel(_ID);
         }
         else
         {
             g_nTestValue = 888;
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             System.Int32 Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             Int32Saver = (System.Int32)g_nRec_Acc_Score_New;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
             g_bReqGotoTrackSel = true;
             Application.LoadLevel(1);
@@ -3589,8 +3589,8 @@ public class iGUICode_Scence2 : MonoBehaviour
             Time.timeScale = 1f;
 
             g_nTestValue = 888;
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             CarAI_CKIT _CarCKIT = gobjs_Car[0].GetComponent<CarAI_CKIT>();
 
             g_nRec_Item_Gun = _CarCKIT.g_nItem_Gun;
@@ -3599,13 +3599,13 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_nRec_Item_Mine = _CarCKIT.g_nItem_Mine;
 
             System.Int32 Int32Saver = (System.Int32)g_nRec_Item_Gun;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Speed;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Missile;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             Int32Saver = (System.Int32)g_nRec_Item_Mine;
-            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
             g_bReqGotoTrackSel = true;
         }
 
@@ -3698,7 +3698,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         }
         AntiSlipOut_Update();
         System.Int32 Int32Saver = (System.Int32)g_nAntiSlipOut;
-        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+        ES2.Save(Int32Saver, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
     }
 
     void Publish_Image_On_Facebook()
@@ -3844,13 +3844,13 @@ public class iGUICode_Scence2 : MonoBehaviour
         {
             g_n_Show_FB_Profile_Pic = 1;
             button18.label.text = XML_Get_ITEM_Text("button18", 1);     //"Disable picture";
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue))
             {
-                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
             }
             if (g_n_FB_Logon == 1)
             {
-                string _strFBID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+                string _strFBID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
                 StartCoroutine(Load_Facebook_Image(_strFBID));
             }
             else
@@ -4064,7 +4064,7 @@ public class iGUICode_Scence2 : MonoBehaviour
                 _CarCKIT.g_f_Sensitive = 1.5f;
                 break;
         }
-        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 
     }
 
@@ -4124,10 +4124,10 @@ public class iGUICode_Scence2 : MonoBehaviour
             g_str_User_ID = FacebookSNSListener.g_str_User_ID;
             g_str_User_Name = FacebookSNSListener.g_str_User_Name;
             g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
-            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
-            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
+            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
         }
 
         // While waiting for login, the picture loads when user info arrives. The wait gives up

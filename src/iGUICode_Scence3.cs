@@ -882,7 +882,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 			gDat_Battle.g_nSet_View = 0;
 		}
 
-		ES2.Save (gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [5].sValue); // *** 5 eye type ( int ) 4 bytes
+		ES2.Save (gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue); // *** 5 eye type ( int ) 4 bytes
 
 		print ("setview save 1   " + gDat_Battle.g_nSet_View);
 
@@ -934,7 +934,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 		Touch_Disp_Update ();
 
 		carai.g_PlayerControlType = g_nPlayerControlType;
-		ES2.Save (g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [6].sValue); // *** 6 contorl system    0 keypad , 1 if Angle
+		ES2.Save (g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue); // *** 6 contorl system    0 keypad , 1 if Angle
 	}
 
 	void Act_Move_Left_KeyUp ()
@@ -1315,8 +1315,8 @@ public class iGUICode_Scence3 : MonoBehaviour
 	{
 		// The accumulated score is saved to both key 107 and key 84 before the cars are rebuilt.
 		int nadd = g_nRec_Acc_Score_New;
-		ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
-		ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+		ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+		ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		g_n_Show_FB_Profile_Pic = 0;
 		image34.setEnabled (false);
 		button18.label.text = XML_Get_ITEM_Text("button18", 0);
@@ -1324,7 +1324,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 		camfollow.CamFOV = 50.0f;
 		camfollow.distance = 9.0f;
 
-		gDat_Battle.g_nSet_View = ES2.Load<int> (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [5].sValue);
+		gDat_Battle.g_nSet_View = ES2.Load<int> (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 		print ("setview load 1   " + gDat_Battle.g_nSet_View);
 		image13.setEnabled (false);
 		image14.setEnabled (false);
@@ -1618,13 +1618,13 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 				cai.g_n_Car_Sel = nCarNPCSel;
 				if (ni == 0) {
-					cai.g_n_CS0_Color = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [222].sValue);
-					cai.g_n_CS1_Engine = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [223].sValue);
-					cai.g_n_CS2_Turbo = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [224].sValue);
-					cai.g_n_CS3_Gear = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [225].sValue);
-					cai.g_n_CS4_Wheel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [226].sValue);
-					cai.g_n_CS5_brake = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [227].sValue);
-					cai.g_n_CS6_susp = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [228].sValue);
+					cai.g_n_CS0_Color = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+					cai.g_n_CS1_Engine = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+					cai.g_n_CS2_Turbo = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+					cai.g_n_CS3_Gear = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+					cai.g_n_CS4_Wheel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+					cai.g_n_CS5_brake = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+					cai.g_n_CS6_susp = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
 				} else {
 
 					// The integer Random.Range yields 0–3, matching the four colours listed.
@@ -1866,79 +1866,79 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 	void InitG ()
 	{
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [103].sValue)) {
-			g_nCarSel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [103].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue)) {
+			g_nCarSel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue)) {
-			g_nRec_Item_Gun = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue)) {
+			g_nRec_Item_Gun = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue)) {  // *** 2 speed 
-			g_nRec_Item_Speed = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue)) {  // *** 2 speed 
+			g_nRec_Item_Speed = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue)) {  // *** 3 missile 
-			g_nRec_Item_Missile = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue)) {  // *** 3 missile 
+			g_nRec_Item_Missile = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue)) {  // *** 4 mine 
-			g_nRec_Item_Mine = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue)) {  // *** 4 mine 
+			g_nRec_Item_Mine = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [193].sValue)) {
-			g_n_Car_Color = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [193].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue)) {
+			g_n_Car_Color = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [6].sValue)) {  // *** 6 contorl system    0 keypad , 1 if Angle
-			g_nSet_Ctrl = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [6].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue)) {  // *** 6 contorl system    0 keypad , 1 if Angle
+			g_nSet_Ctrl = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [7].sValue)) {  // *** 7 Sound switch
-			g_nSet_SW_Snd = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [7].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue)) {  // *** 7 Sound switch
+			g_nSet_SW_Snd = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
 		}
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [8].sValue)) {  // *** 8 Music switch
-			g_nSet_SW_Music = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [8].sValue);
-		}
-
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [9].sValue)) {// *** 9 vibration
-			g_nSet_SW_Vibra = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [9].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue)) {  // *** 8 Music switch
+			g_nSet_SW_Music = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [108].sValue)) { 
-			g_nGameMode = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [108].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue)) {// *** 9 vibration
+			g_nSet_SW_Vibra = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [104].sValue)) {
-			g_nTrackSel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [104].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue)) { 
+			g_nGameMode = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [12].sValue)) { // language
-			g_str_Lang = ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [12].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue)) {
+			g_nTrackSel = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [46].sValue)) { // *** AntiSlipOut 
-			g_nAntiSlipOut = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [46].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue)) { // language
+			g_str_Lang = ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [218].sValue)) {  // g_b_Hide_Add_Button 
-			g_b_Hide_Add_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [218].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue)) { // *** AntiSlipOut 
+			g_nAntiSlipOut = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [219].sValue)) {  // g_b_Hide_ADC_Button 
-			g_b_Hide_ADC_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [219].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue)) {  // g_b_Hide_Add_Button 
+			g_b_Hide_Add_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [220].sValue)) {  // g_b_Hide_FB_Button 
-			g_b_Hide_FB_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [220].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue)) {  // g_b_Hide_ADC_Button 
+			g_b_Hide_ADC_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [33].sValue)) {  // sensitivity
-			g_nRec_Sensitive = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [33].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue)) {  // g_b_Hide_FB_Button 
+			g_b_Hide_FB_Button = ES2.Load<bool> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);
 		}
 
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [239].sValue)) {
-			g_nSel_PlatformID = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [239].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue)) {  // sensitivity
+			g_nRec_Sensitive = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
+		}
+
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue)) {
+			g_nSel_PlatformID = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);
 		}
 		print ("===========");
 		print (g_str_Lang);
@@ -1995,11 +1995,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 		// Key 84 mirrors the accumulated score in key 107 at load. reStartGame and the result
 		// handlers keep the two in step.
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue)) {
-			g_nRec_Acc_Score_New = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue)) {
+			g_nRec_Acc_Score_New = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
 
 			int nadd = g_nRec_Acc_Score_New;
-			ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		}
 
 
@@ -2023,10 +2023,10 @@ public class iGUICode_Scence3 : MonoBehaviour
 		button18.label.text = XML_Get_ITEM_Text("button18", 0);
 		// The counter under key 62 rises on load only when it already exists, while the result
 		// handlers create it.
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-			int nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+			int nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 			nget++;
-			ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+			ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 		}
 	
 		// Stage 20 keeps CountDown idle and holds the opening fade until Update sees the host's
@@ -2173,11 +2173,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 				if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0) {
 					// 更新成就
 					int nget = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-						nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+						nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nget++;
-					ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 					label6.label.text = g_nPlayer_Rank.ToString ();
 
@@ -2197,21 +2197,21 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 					int score_used = 0;
 
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue)) {
-						score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) {
+						score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					}
 
 					score_used += nGetTotal;
-					ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+					ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 
 
 					score_used = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue)) {
-						score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) {
+						score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 					}
 
 					score_used += nGetTotal;
-					ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+					ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
 
 					button5.setEnabled (false);
@@ -2228,18 +2228,18 @@ public class iGUICode_Scence3 : MonoBehaviour
 				g_nRec_Item_Missile = carai.g_nItem_Missile;
 				g_nRec_Item_Mine = carai.g_nItem_Mine;
 				int ns = g_nRec_Item_Gun;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				ns = g_nRec_Item_Speed;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				ns = g_nRec_Item_Missile;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				ns = g_nRec_Item_Mine;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 
 				if (g_nGameMode == 10) {
 
-					ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+					ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					button4.setEnabled (false);
 					button5.setEnabled (false);
 					image38.setEnabled (false);
@@ -2399,11 +2399,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 			if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0) {
 				// 更新成就
 				int nget = 0;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-					nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+					nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				}
 				nget++;
-				ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+				ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 				label6.label.text = g_nPlayer_Rank.ToString ();
 
@@ -2420,21 +2420,21 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 				int score_used = 0;
 
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue)) {
-					score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) {
+					score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				}
 
 				score_used += nGetTotal;
-				ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+				ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 
 
 				score_used = 0;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue)) {
-					score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) {
+					score_used = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				}
 
 				score_used += nGetTotal;
-				ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+				ES2.Save (score_used, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
 				button5.setEnabled (false);
 
@@ -2449,18 +2449,18 @@ public class iGUICode_Scence3 : MonoBehaviour
 			g_nRec_Item_Missile = carai.g_nItem_Missile;
 			g_nRec_Item_Mine = carai.g_nItem_Mine;
 			int ns = g_nRec_Item_Gun;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			ns = g_nRec_Item_Speed;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			ns = g_nRec_Item_Missile;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			ns = g_nRec_Item_Mine;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 
 			if (g_nGameMode == 10) {
 
-				ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+				ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 				button4.setEnabled (false);
 				button5.setEnabled (false);
 				image38.setEnabled (false);
@@ -2652,32 +2652,32 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 			FacebookSNSListener.g_n_imagepost = 2;
 			int nSum = 0;
-			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [85].sValue)) {
-				nSum = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [85].sValue);
+			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue)) {
+				nSum = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			}
 
-			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [29].sValue)) { // FB Share Count
-				g_nRec_FBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [29].sValue);
+			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue)) { // FB Share Count
+				g_nRec_FBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
 			}
 
-			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [31].sValue)) { // FB Share Count
-				g_Rec_Now_nFBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [31].sValue);
+			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue)) { // FB Share Count
+				g_Rec_Now_nFBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 			}
 
-			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [39].sValue)) { // FB Share Count
-				g_nRec_Daily_FBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [39].sValue);
+			if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue)) { // FB Share Count
+				g_nRec_Daily_FBShare = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
 			}
 
-			int nMoneyCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [0].sValue);
-			int nFBShareCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [31].sValue);
-			int nAdvClickCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [30].sValue);
+			int nMoneyCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+			int nFBShareCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+			int nAdvClickCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
 			g_nRec_FBShare++;
 			g_Rec_Now_nFBShare++;
 			g_nRec_Daily_FBShare++;
 			nSum++;
 			nFBShareCount++;
-			ES2.Save (nFBShareCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [31].sValue);
+			ES2.Save (nFBShareCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 
 
 			var checksum = (string)XML_DB.g_lis_BaseValue_S [210].sValue;
@@ -2689,10 +2689,10 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 			ES2.Save (hashString, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [102].sValue);
 
-			ES2.Save (g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [29].sValue);
-			ES2.Save (g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [39].sValue);
+			ES2.Save (g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+			ES2.Save (g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
 
-			ES2.Save (nSum, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [85].sValue); // *** Share ton of FB share
+			ES2.Save (nSum, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue); // *** Share ton of FB share
 
 
 			g_f_FB_ShareDone_Opacity = 0.0f;
@@ -3318,12 +3318,12 @@ public class iGUICode_Scence3 : MonoBehaviour
 				// The per-scene best rank is stored under key 196 with the scene ID appended. It
 				// defaults to 8, worse than any possible rank, so the first finish always saves.
 				int section_rank = 8;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [196].sValue + gDat_Battle.g_s_nSceneID)) { 
-					section_rank = ES2.Load<int> (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [196].sValue + gDat_Battle.g_s_nSceneID);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID)) { 
+					section_rank = ES2.Load<int> (XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
 				}
 
 				if (g_nPlayer_Rank < section_rank) {
-					ES2.Save (g_nPlayer_Rank, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [196].sValue + gDat_Battle.g_s_nSceneID);
+					ES2.Save (g_nPlayer_Rank, XML_DB.g_obs_SaveFile + (string)XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
 					section_rank = g_nPlayer_Rank;
 				}
 
@@ -3335,11 +3335,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 				if (g_nPlayer_Rank < 4) {
 					// 更新成就
 					int nget = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-						nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+						nget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nget++;
-					ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					ES2.Save (nget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 					string[] prize_arr = XML_DB.g_lis_Scene [gDat_Battle.g_s_nSceneID].PrizeType0.Split ('_');
 
@@ -3361,8 +3361,8 @@ public class iGUICode_Scence3 : MonoBehaviour
 						label26.label.text = g_nRec_Acc_Score_New.ToString ();
 
 						int nadd = g_nRec_Acc_Score_New;
-						ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
-						ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+						ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+						ES2.Save (nadd, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					}
 
 					button5.setEnabled (false);
@@ -3374,11 +3374,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 					if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count - 1) {
 						button5.setEnabled (true);
 						int nNextScene = gDat_Battle.g_s_nSceneID + 1;
-						string strNextScene = XML_DB.g_lis_BaseValue_S [15].sValue + nNextScene.ToString ();
+						string strNextScene = XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nNextScene.ToString ();
 						int value = 1;
 						// The key is made of the save file name, the key-13 text, the key-15 text
 						// and the next scene number. button5_ClickUp builds the identical key.
-						string str_Open_key = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [13].sValue + strNextScene;
+						string str_Open_key = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + strNextScene;
 						if (ES2.Exists (str_Open_key)) {
 							value = ES2.Load<int> (str_Open_key);
 						}
@@ -3398,19 +3398,19 @@ public class iGUICode_Scence3 : MonoBehaviour
 				g_nRec_Item_Missile = carai.g_nItem_Missile;
 				g_nRec_Item_Mine = carai.g_nItem_Mine;
 				int ns = g_nRec_Item_Gun;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				ns = g_nRec_Item_Speed;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				ns = g_nRec_Item_Missile;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				ns = g_nRec_Item_Mine;
-				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+				ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 				// Mode 1 clears key 84 and hides the continue controls. Mode 3 clears it on a
 				// finish of 4th or lower, and sets key 214 after a top-three finish on the last
 				// scene.
 				if (g_nGameMode == 1) {
-					ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+					ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					button4.setEnabled (false);
 					button5.setEnabled (false);
 					image38.setEnabled (false);
@@ -3451,11 +3451,11 @@ public class iGUICode_Scence3 : MonoBehaviour
 					label28.setColor (clrInfor);
 
 					if (g_nPlayer_Rank >= 4) {
-						ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+						ES2.Save (0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					}
 
 					if (gDat_Battle.g_s_nSceneID + 1 == XML_DB.g_lis_Scene.Count && g_nPlayer_Rank < 4) {
-						ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [214].sValue);
+						ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
 					}
 				}
 
@@ -3711,18 +3711,18 @@ public class iGUICode_Scence3 : MonoBehaviour
 
 	private void Get_Award(int _Amount) {
 
-		int nMoneyCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [0].sValue);
-		int nFBShareCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [31].sValue);
-		int nAdvClickCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [30].sValue);
+		int nMoneyCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+		int nFBShareCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+		int nAdvClickCount = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
 		nMoneyCount += _Amount;
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue)) {
-			int neget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue);
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue)) {
+			int neget = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 			neget += _Amount;
-			ES2.Save (neget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue);
+			ES2.Save (neget, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 		}
 
-		ES2.Save (nMoneyCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [0].sValue); // *** 0 money 
+		ES2.Save (nMoneyCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue); // *** 0 money 
 
 		var checksum = (string)XML_DB.g_lis_BaseValue_S [210].sValue;
 		// This is the same formula as in Check_FB_Share: money, share count and ad-click count are
@@ -3817,21 +3817,21 @@ public class iGUICode_Scence3 : MonoBehaviour
 			g_nRec_Item_Missile = carai.g_nItem_Missile;
 			g_nRec_Item_Mine = carai.g_nItem_Mine;
 			g_nTestValue = 888;
-			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [86].sValue);
+			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
 
-			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [87].sValue);
+			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
 			int ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 			ns = g_nRec_Item_Gun;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			ns = g_nRec_Item_Speed;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			ns = g_nRec_Item_Missile;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			ns = g_nRec_Item_Mine;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 			g_bReqGotoTrackSel = true;
 		}
@@ -3857,13 +3857,13 @@ public class iGUICode_Scence3 : MonoBehaviour
 		g_nRec_Item_Mine = carai.g_nItem_Mine;
 
 		int ns = g_nRec_Item_Gun;
-		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 		ns = g_nRec_Item_Speed;
-		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 		ns = g_nRec_Item_Missile;
-		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 		ns = g_nRec_Item_Mine;
-		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+		ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 		g_f_Open_FadeOutRate = 1.0f;
 		container4.setEnabled (true);
@@ -3890,9 +3890,9 @@ public class iGUICode_Scence3 : MonoBehaviour
 		g_nRec_Item_Missile = carai.g_nItem_Missile;
 		g_nRec_Item_Mine = carai.g_nItem_Mine;
 
-		string strNextScene = XML_DB.g_lis_BaseValue_S [15].sValue + nNextSceneTmp.ToString ();
+		string strNextScene = XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nNextSceneTmp.ToString ();
 		int value = 1;
-		string str_Open_key = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [13].sValue + strNextScene;
+		string str_Open_key = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + strNextScene;
 		if (ES2.Exists (str_Open_key)) {
 			value = ES2.Load<int> (str_Open_key);
 		}
@@ -3901,42 +3901,42 @@ public class iGUICode_Scence3 : MonoBehaviour
 		if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count && value == 0) {
 
 			int ns = g_nRec_Item_Gun;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			ns = g_nRec_Item_Speed;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			ns = g_nRec_Item_Missile;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			ns = g_nRec_Item_Mine;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
 
 			ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 
 			Application.LoadLevel (nTotal);
 		} else {
 			g_nTestValue = 888;
-			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [86].sValue);
+			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
 
-			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [87].sValue);
+			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
 			int ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		
 			ns = g_nRec_Item_Gun;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			ns = g_nRec_Item_Speed;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			ns = g_nRec_Item_Missile;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			ns = g_nRec_Item_Mine;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
 			ns = g_nRec_Acc_Score_New;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 			g_bReqGotoTrackSel = true;
 			Application.LoadLevel (1);
 		}
@@ -3981,9 +3981,9 @@ public class iGUICode_Scence3 : MonoBehaviour
 		if (g_nGameMode < 5) {
 			Time.timeScale = 1.0f;
 			g_nTestValue = 888;
-			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [86].sValue);
+			ES2.Save (1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
 
-			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [87].sValue);
+			ES2.Save (g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
 			CarAI_CKIT carai;
 			carai = gobjs_Car [0].GetComponent ("CarAI_CKIT") as CarAI_CKIT;
@@ -3995,13 +3995,13 @@ public class iGUICode_Scence3 : MonoBehaviour
 			g_nRec_Item_Mine = carai.g_nItem_Mine;
 
 			int ns = g_nRec_Item_Gun;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			ns = g_nRec_Item_Speed;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			ns = g_nRec_Item_Missile;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			ns = g_nRec_Item_Mine;
-			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save (ns, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			g_bReqGotoTrackSel = true;
 		}
 
@@ -4080,7 +4080,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 		AntiSlipOut_Update ();
 
 
-		ES2.Save (g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [46].sValue);
+		ES2.Save (g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 	}
 
 	void Publish_Image_On_Facebook ()
@@ -4231,14 +4231,14 @@ public class iGUICode_Scence3 : MonoBehaviour
 			g_n_Show_FB_Profile_Pic = 1;
 			button18.label.text = XML_Get_ITEM_Text ("button18", 1);
 
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [235].sValue)) {
-				g_n_FB_Logon = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [235].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue)) {
+				g_n_FB_Logon = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
 			}
 
 			// With a saved logon, the picture loads from the user ID under key 236. Otherwise a
 			// login starts.
 			if (g_n_FB_Logon == 1) {
-			string strFBID = ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [236].sValue);
+			string strFBID = ES2.Load<string> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
 			StartCoroutine (Load_Facebook_Image (strFBID));
 
 			} else {
@@ -4435,7 +4435,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 			break;
 		}
 
-		ES2.Save (g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [33].sValue);
+		ES2.Save (g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 
 	}
 
@@ -4473,10 +4473,10 @@ public class iGUICode_Scence3 : MonoBehaviour
 			g_str_User_Name = FacebookSNSListener.g_str_User_Name;
 			g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
 
-			ES2.Save (g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [235].sValue);
-			ES2.Save (g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [236].sValue);
-			ES2.Save (g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [237].sValue);
-			ES2.Save (g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [238].sValue);
+			ES2.Save (g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
+			ES2.Save (g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+			ES2.Save (g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+			ES2.Save (g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
 		}
 		if (g_n_Show_FB_Profile_Pic == 2) {
 

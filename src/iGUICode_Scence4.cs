@@ -643,7 +643,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 			gDat_Battle.g_nSet_View = 0;
 		}
 		// to save the View.
-		ES2.Save<int>(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+		ES2.Save<int>(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 		print ("setview save 1   " + gDat_Battle.g_nSet_View);
 
 		if (gDat_Battle.g_nSet_View == 0) {
@@ -692,7 +692,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 		Touch_Disp_Update();
 		Ctrl.g_PlayerControlType = g_nPlayerControlType;
-		ES2.Save<int>(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+		ES2.Save<int>(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
 	}
 	
 	void Act_Move_Left_KeyUp()
@@ -1105,8 +1105,8 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 		// Key 107 holds the running score total and key 84 holds a copy of it. Later code sets 84
 		// to 0 at the end of some runs while 107 is kept.
-		ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-		ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+		ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+		ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		
 		g_n_Show_FB_Profile_Pic = 0;
 		image34.setEnabled (false);
@@ -1117,7 +1117,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		camfollow.distance =9;
 		// The result screen set the view to 3, so the saved view must be reloaded before racing
 		// again.
-		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 
 		print ("setview load 1   " + gDat_Battle.g_nSet_View);
 		image13.setEnabled (false);
@@ -1423,13 +1423,13 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 				if(i==0)
 				{
-					Ctrl.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-					Ctrl.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-					Ctrl.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-					Ctrl.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-					Ctrl.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-					Ctrl.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-					Ctrl.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+					Ctrl.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+					Ctrl.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+					Ctrl.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+					Ctrl.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+					Ctrl.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+					Ctrl.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+					Ctrl.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
 				}
 				else
 				{
@@ -1684,77 +1684,77 @@ public class iGUICode_Scence4 : MonoBehaviour
 	/// </summary>
 	void InitG()
 	{
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue)) {
-			g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue)) {
+			g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue)) {
-			g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue)) {
+			g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue)) {
-			g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue)) {
+			g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue)) {
-			g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue)) {
+			g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue)) {
-			g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue)) {
+			g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue)) {
-			g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);
-		}
-		
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue)) {
-			g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
-		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue)) {
-			g_nSet_SW_Snd= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);
-		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue)) {
-			g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);
-		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue)) {
-			g_nSet_SW_Vibra= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue)) {
+			g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
 		}
 		
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue)) {
-			g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue)) {
+			g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
+		}
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue)) {
+			g_nSet_SW_Snd= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
+		}
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue)) {
+			g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
+		}
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue)) {
+			g_nSet_SW_Vibra= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
 		}
 		
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue)) {
-			g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue)) {
+			g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
 		}
 		
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue)) {
-			g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue)) {
+			g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
 		}
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue)) {
-			g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+		
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue)) {
+			g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);
+		}
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue)) {
+			g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 			
 		}
 		
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue))
 		{
-			g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);
+			g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);
 			
 		}
 		
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue))
 		{
-			g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);
+			g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);
 			
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue))
 		{
-			g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);
+			g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);
 			
 		}
 		
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue)) {
-			g_nRec_Sensitive= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue)) {
+			g_nRec_Sensitive= ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 		}
 
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue)) {
-			g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue)) {
+			g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);
 		}
 
 		print ("===========");
@@ -1811,13 +1811,13 @@ public class iGUICode_Scence4 : MonoBehaviour
 		button13.label.text = g_nRec_Item_Mine.ToString ();
 
 		// Copies the running score from key 107 into key 84 at the start of every race.
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue)) {
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue)) {
 			
-			g_nRec_Acc_Score_New = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
+			g_nRec_Acc_Score_New = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
 			
 			
 			int nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-			ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+			ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		}
 
 		if (g_nAntiSlipOut == 1) {
@@ -1839,11 +1839,11 @@ public class iGUICode_Scence4 : MonoBehaviour
 		button18.label.text = XML_Get_ITEM_Text ("button18",0);
 		// Counts races only after the key has been created. Result_Mode creates it on the first
 		// podium finish.
-		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue)) {
+		if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
 			int vv;		
-			vv = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+			vv = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 			vv ++;
-			ES2.Save<int>(vv, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+			ES2.Save<int>(vv, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 		}
 
 		// Holds an online race at stage 20 until the host's countdown signal arrives.
@@ -2198,29 +2198,29 @@ public class iGUICode_Scence4 : MonoBehaviour
 			// Share counters live under keys 29, 31, 39 and 85. Key 31 also feeds the stored
 			// digest, so it is saved before the digest is rebuilt.
 			int newnTimes = 0;
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue)) {
-				newnTimes = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue)) {
+				newnTimes = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			}
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue)) {
-				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue)) {
+				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
 			}
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue)) {
-				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue)) {
+				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 			}
 			
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue)) {
-				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue)) {
+				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
 			}
-			int vv = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-			int n_guest_id = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-			int n_add = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+			int vv = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+			int n_guest_id = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+			int n_add = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 			
 			g_nRec_FBShare++;
 			g_Rec_Now_nFBShare++;
 			g_nRec_Daily_FBShare++;
 			newnTimes ++;
 			n_guest_id ++;
-			ES2.Save<int>(n_guest_id, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+			ES2.Save<int>(n_guest_id, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 
 			string saltkkk = XML_DB.g_lis_BaseValue_S[210].sValue;
 			// The three ints are added as numbers before the string is appended. Example: 500 + 7
@@ -2230,9 +2230,9 @@ public class iGUICode_Scence4 : MonoBehaviour
 			ES2.Save<string>(checking_sum, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue);
 
 
-			ES2.Save<int>(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-			ES2.Save<int>(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
-			ES2.Save<int>(newnTimes, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+			ES2.Save<int>(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+			ES2.Save<int>(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
+			ES2.Save<int>(newnTimes, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			g_f_FB_ShareDone_Opacity = 0f;
 			label23.setOpacity(0.0f);
 			label23.setEnabled(true);
@@ -2709,12 +2709,12 @@ public class iGUICode_Scence4 : MonoBehaviour
 				// Best rank per scene is stored under key 196 with the scene id appended. The
 				// default 8 is worse than any rank, so the first finish is always stored.
 				int min_acc_rank = 8;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [196].sValue + "" + gDat_Battle.g_s_nSceneID)) {
-					min_acc_rank = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [196].sValue + "" + gDat_Battle.g_s_nSceneID);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + "" + gDat_Battle.g_s_nSceneID)) {
+					min_acc_rank = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + "" + gDat_Battle.g_s_nSceneID);
 				}
 				
 				if (g_nPlayer_Rank < min_acc_rank) {
-					ES2.Save<int> (g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [196].sValue + "" + gDat_Battle.g_s_nSceneID);
+					ES2.Save<int> (g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + "" + gDat_Battle.g_s_nSceneID);
 					min_acc_rank = g_nPlayer_Rank;
 				}
 				label5.label.text = min_acc_rank.ToString ();
@@ -2729,11 +2729,11 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 					string[] prizeList;
 					int nCnt = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-						nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+						nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nCnt ++;
-					ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 
 					// PrizeType0 is '_'-separated and indexed by rank - 1, so it needs at least
@@ -2757,8 +2757,8 @@ public class iGUICode_Scence4 : MonoBehaviour
 						label26.label.text = g_nRec_Acc_Score_New.ToString ();
 						
 						int nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-						ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [107].sValue);
-						ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [84].sValue);
+						ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+						ES2.Save<int> (nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 						
 						
 					}
@@ -2773,10 +2773,10 @@ public class iGUICode_Scence4 : MonoBehaviour
 						int new_sceneId;
 						new_sceneId = gDat_Battle.g_s_nSceneID + 1;
 						
-						string pk = XML_DB.g_lis_BaseValue_S [15].sValue + new_sceneId;
+						string pk = XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + new_sceneId;
 						int n_lock = 1;
 						
-						string the_saven = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [13].sValue + pk;
+						string the_saven = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + pk;
 						if (ES2.Exists (the_saven)) {
 							n_lock = ES2.Load<int> (the_saven);
 						}
@@ -2797,18 +2797,18 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 				// Item counts are saved on every finish, podium or not.
 				int i_cost =  g_nRec_Item_Gun;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				i_cost =  g_nRec_Item_Speed;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				i_cost =  g_nRec_Item_Missile;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				i_cost =  g_nRec_Item_Mine;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 				
 				// Mode 1 sets key 84 to 0 and hides the continue controls. Mode 3 sets it to 0
 				// only on a non-podium finish, and a podium on the last scene sets key 214 to 1.
 				if (g_nGameMode == 1) {
-					ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+					ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 					button4.setEnabled (false);
 					button5.setEnabled (false);
@@ -2852,14 +2852,14 @@ public class iGUICode_Scence4 : MonoBehaviour
 					label28.setColor(g_lab_rgb);
 					if(g_nPlayer_Rank >= 4)
 					{
-						ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+						ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 					}
 					if((gDat_Battle.g_s_nSceneID + 1) == XML_DB.g_lis_Scene.Count)
 					{
 						if(g_nPlayer_Rank < 4)
 						{
-							ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);
+							ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
 						}
 					}
 				}
@@ -2962,11 +2962,11 @@ public class iGUICode_Scence4 : MonoBehaviour
 			if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 			{
 				int nCnt = 0;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-					nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+					nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				}
 				nCnt ++;
-				ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+				ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				
 				
 				label6.label.text = g_nPlayer_Rank.ToString ();
@@ -2982,19 +2982,19 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 				int ik = 0;
 				// Keys 248 and 249 both add up online winnings.
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue)) {
-					ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) {
+					ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				}
 				ik += the_reward_01;
-				ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+				ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				
 				
 				ik = 0;
-				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue)) {
-					ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+				if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) {
+					ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				}
 				ik += the_reward_01;
-				ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+				ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				
 				button5.setEnabled (false);
 				label22.setEnabled (false);
@@ -3009,17 +3009,17 @@ public class iGUICode_Scence4 : MonoBehaviour
 			g_nRec_Item_Mine = Ctrl.g_nItem_Mine;
 			
 			int i_cost =  g_nRec_Item_Gun;
-			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			i_cost =  g_nRec_Item_Speed;
-			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			i_cost =  g_nRec_Item_Missile;
-			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			i_cost =  g_nRec_Item_Mine;
-			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+			ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			if (g_nGameMode == 10) {
 				
-				ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+				ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 				
 				button4.setEnabled (false);
 				button5.setEnabled (false);
@@ -3178,11 +3178,11 @@ public class iGUICode_Scence4 : MonoBehaviour
 				if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 				{
 					int nCnt = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue)) {
-						nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) {
+						nCnt = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nCnt ++;
-					ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [62].sValue);
+					ES2.Save<int> (nCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 
 					label6.label.text = g_nPlayer_Rank.ToString ();
@@ -3196,19 +3196,19 @@ public class iGUICode_Scence4 : MonoBehaviour
 
 
 					int ik = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue)) {
-						ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) {
+						ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					}
 					ik += the_reward_01;
-					ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [248].sValue);
+					ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 					
 					
 					ik = 0;
-					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue)) {
-						ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+					if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) {
+						ik = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 					}
 					ik += the_reward_01;
-					ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [249].sValue);
+					ES2.Save<int> (ik, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
 					button5.setEnabled (false);
 					label22.setEnabled (false);
@@ -3222,17 +3222,17 @@ public class iGUICode_Scence4 : MonoBehaviour
 				g_nRec_Item_Mine = my_CarCtrl.g_nItem_Mine;
 				
 				int i_cost =  g_nRec_Item_Gun;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [1].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				i_cost =  g_nRec_Item_Speed;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [2].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				i_cost =  g_nRec_Item_Missile;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [3].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				i_cost =  g_nRec_Item_Mine;
-				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [4].sValue);
+				ES2.Save<int> (i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 				
 				if (g_nGameMode == 10) {
 					
-					ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+					ES2.Save<int>(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					
 					button4.setEnabled (false);
 					button5.setEnabled (false);
@@ -3583,21 +3583,21 @@ public class iGUICode_Scence4 : MonoBehaviour
 	/// </summary>
 	void Get_Award(int _Amount)
 	{
-		int nCoin = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-		int n_guest_id = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-		int n_add = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+		int nCoin = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+		int n_guest_id = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+		int n_add = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 		nCoin += _Amount;
 		
 		// Key 217 gets the same amount only if it already exists.
-		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue)) {
+		if (ES2.Exists (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue)) {
 			int the_coin;
-			the_coin = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue);
+			the_coin = ES2.Load<int> (XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 			the_coin += _Amount;
-			ES2.Save<int> (the_coin, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [217].sValue);
+			ES2.Save<int> (the_coin, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S [(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 		}
 	
 		
-		ES2.Save<int>(nCoin, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+		ES2.Save<int>(nCoin, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
 		string saltkkk = XML_DB.g_lis_BaseValue_S[210].sValue;
 		// Same digest rule as in Check_FB_Share: int sum of coins, key 31 and key 30, followed by
 		// the salt string.
@@ -3697,20 +3697,20 @@ public class iGUICode_Scence4 : MonoBehaviour
 			
 			g_nTestValue = 888;
 			
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
 			int nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 			int i_cost =  g_nRec_Item_Gun;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			i_cost =  g_nRec_Item_Speed;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			i_cost =  g_nRec_Item_Missile;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			i_cost =  g_nRec_Item_Mine;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 			g_bReqGotoTrackSel = true;
 		}
@@ -3736,13 +3736,13 @@ public class iGUICode_Scence4 : MonoBehaviour
 		g_nRec_Item_Missile = Ctrl.g_nItem_Missile; 
 		g_nRec_Item_Mine = Ctrl.g_nItem_Mine;
 		int ij =  g_nRec_Item_Gun;
-		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 		ij =  g_nRec_Item_Speed;
-		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 		ij =  g_nRec_Item_Missile;
-		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 		ij =  g_nRec_Item_Mine;
-		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+		ES2.Save<int>(ij, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 		g_f_Open_FadeOutRate = 1.0f;
 		container4.setEnabled(true);
 		reStartGame();
@@ -3770,10 +3770,10 @@ public class iGUICode_Scence4 : MonoBehaviour
 		g_nRec_Item_Missile = Ctrl.g_nItem_Missile; 
 		g_nRec_Item_Mine = Ctrl.g_nItem_Mine;
 		
-		string pk = XML_DB.g_lis_BaseValue_S[15].sValue + new_sceneId.ToString();
+		string pk = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + new_sceneId.ToString();
 		int n_lock = 1;
 		
-		string the_saven = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + pk;
+		string the_saven = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + pk;
 		if (ES2.Exists (the_saven)) {
 			n_lock = ES2.Load<int> (the_saven);
 		}
@@ -3784,17 +3784,17 @@ public class iGUICode_Scence4 : MonoBehaviour
 		{
 			int i_cost;
 			i_cost =  g_nRec_Item_Gun;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			i_cost =  g_nRec_Item_Speed;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			i_cost =  g_nRec_Item_Missile;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			i_cost =  g_nRec_Item_Mine;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			int nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 			
 			Application.LoadLevel(currentSceneID);
 		}
@@ -3802,24 +3802,24 @@ public class iGUICode_Scence4 : MonoBehaviour
 		{
 			g_nTestValue = 888;
 			
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
 			int nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 			int i_cost =  g_nRec_Item_Gun;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			i_cost =  g_nRec_Item_Speed;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			i_cost =  g_nRec_Item_Missile;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			i_cost =  g_nRec_Item_Mine;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 			nRec_Acc_Score_New = (int)g_nRec_Acc_Score_New;
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+			ES2.Save<int>(nRec_Acc_Score_New, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 			g_bReqGotoTrackSel = true;
 			Application.LoadLevel(1);
@@ -3870,8 +3870,8 @@ public class iGUICode_Scence4 : MonoBehaviour
 			Time.timeScale = 1.0f;
 			g_nTestValue = 888;
 			
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
 			CarAI_CKIT Ctrl;
 			Ctrl = gobjs_Car[0].GetComponent<CarAI_CKIT>();
@@ -3881,13 +3881,13 @@ public class iGUICode_Scence4 : MonoBehaviour
 			g_nRec_Item_Mine = Ctrl.g_nItem_Mine;
 			
 			int i_cost =  g_nRec_Item_Gun;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			i_cost =  g_nRec_Item_Speed;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			i_cost =  g_nRec_Item_Missile;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			i_cost =  g_nRec_Item_Mine;
-			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(i_cost, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			g_bReqGotoTrackSel = true;
 		}
 		
@@ -3968,7 +3968,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		}
 		AntiSlipOut_Update ();
 		
-		ES2.Save<int>(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+		ES2.Save<int>(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 	}
 	
 
@@ -4136,15 +4136,15 @@ public class iGUICode_Scence4 : MonoBehaviour
 			button18.label.text = XML_Get_ITEM_Text ("button18", 1);
 
 
-			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue)) {
-				g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+			if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue)) {
+				g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
 			}
 			
 			// Key 235 is 1 once user info has been saved, with the user id under key 236.
 			if(g_n_FB_Logon == 1)
 			{
 				string the_fbid;
-				the_fbid = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+				the_fbid = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
 				
 				StartCoroutine( Load_Facebook_Image(the_fbid) );
 			}
@@ -4361,7 +4361,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 			break;
 		}
 		
-		ES2.Save<int>(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+		ES2.Save<int>(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 	}
 
 	/// <summary>
@@ -4423,10 +4423,10 @@ public class iGUICode_Scence4 : MonoBehaviour
 			g_str_User_ID = FacebookSNSListener.g_str_User_ID;
 			g_str_User_Name = FacebookSNSListener.g_str_User_Name;
 			g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
-			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
-			ES2.Save<string>(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-			ES2.Save<string>(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-			ES2.Save<string>(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
+			ES2.Save<string>(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+			ES2.Save<string>(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+			ES2.Save<string>(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
 			
 		}
 		// While waiting for login, gives up after 120 frames, about 4 s at 30 fps, or at once on a

@@ -578,7 +578,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         // result screen, with the previous view kept in g_nPrev_View_Type.
         gDat_Battle.g_nSet_View++;
         if (gDat_Battle.g_nSet_View > 2) gDat_Battle.g_nSet_View = 0;
-        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview save 1   "+gDat_Battle.g_nSet_View);
 
         if (gDat_Battle.g_nSet_View == 0){
@@ -678,7 +678,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         Touch_Disp_Update();
         
         CKIT0.g_PlayerControlType = g_nPlayerControlType;
-        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
     }
 
     public void image29_Click(iGUI.iGUIImage caller)
@@ -694,7 +694,7 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_nAntiSlipOut = 0;
 
         AntiSlipOut_Update();
-        ES2.Save(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+        ES2.Save(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
     }
     
     private void Act_Move_Left_KeyUp()
@@ -1038,8 +1038,8 @@ public class iGUICode_Scence5 : MonoBehaviour
         // Add the score to current an update user accumulate score
         int _nn = g_nRec_Acc_Score_New;
         // The accumulated score is written to keys 107 and 84 before the cars are rebuilt.
-        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);  // Current User Accumulate Score
-        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);  // Current User Accumulate Score
+        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
 
 
         g_n_Show_FB_Profile_Pic = 0;
@@ -1049,7 +1049,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         camfollow.CamFOV = 50.0f;
         camfollow.distance = 9.0f;
 
-        gDat_Battle.g_nSet_View = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        gDat_Battle.g_nSet_View = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview load 1   "+gDat_Battle.g_nSet_View);
 
         image13.setEnabled(false);
@@ -1352,13 +1352,13 @@ public class iGUICode_Scence5 : MonoBehaviour
                 {
                     // The player's part levels come from keys 222 to 228 without an existence
                     // check, so those keys must already be saved.
-                    CKIT0.g_n_CS0_Color = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-                    CKIT0.g_n_CS1_Engine = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-                    CKIT0.g_n_CS2_Turbo = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-                    CKIT0.g_n_CS3_Gear = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-                    CKIT0.g_n_CS4_Wheel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-                    CKIT0.g_n_CS5_brake = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-                    CKIT0.g_n_CS6_susp = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+                    CKIT0.g_n_CS0_Color = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+                    CKIT0.g_n_CS1_Engine = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+                    CKIT0.g_n_CS2_Turbo = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+                    CKIT0.g_n_CS3_Gear = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+                    CKIT0.g_n_CS4_Wheel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+                    CKIT0.g_n_CS5_brake = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+                    CKIT0.g_n_CS6_susp = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
                 }
                 else
                 {
@@ -1627,33 +1627,33 @@ public class iGUICode_Scence5 : MonoBehaviour
         //9	setswvibra	1
         //11 antislipout		1
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue)) { g_nCarSel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue); }  // Selected car 
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue)) { g_nCarSel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue); }  // Selected car 
         // Each value is loaded only if its key exists; otherwise the field initialiser stays. Keys
         // are the save file name plus a base value string.
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue)) { g_nRec_Item_Gun = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);}  // Item Gun
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue)) { g_nRec_Item_Speed = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);}  // Item Speed
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue)) { g_nRec_Item_Missile = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);}  // Item Missile
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue)) { g_nRec_Item_Mine = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);}  // Item Mine
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue)) { g_nRec_Item_Gun = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);}  // Item Gun
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue)) { g_nRec_Item_Speed = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);}  // Item Speed
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue)) { g_nRec_Item_Missile = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);}  // Item Missile
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue)) { g_nRec_Item_Mine = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);}  // Item Mine
         
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue)) { g_n_Car_Color = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);}  // Car Color
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue)) { g_nSet_Ctrl = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);} // dir type
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue)) { g_nSet_SW_Snd = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);}  // snd on off
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue)) { g_nSet_SW_Music = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);}  // music on off
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue)) { g_nSet_SW_Vibra = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);} // vibra on off
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue)) { g_nGameMode = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);}  // game play mode
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue)) { g_n_Car_Color = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);}  // Car Color
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue)) { g_nSet_Ctrl = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);} // dir type
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue)) { g_nSet_SW_Snd = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);}  // snd on off
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue)) { g_nSet_SW_Music = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);}  // music on off
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue)) { g_nSet_SW_Vibra = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);} // vibra on off
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue)) { g_nGameMode = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);}  // game play mode
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue)) { g_nTrackSel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue)) { g_nTrackSel = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);}     
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue)) { g_str_Lang = ES2.Load<string>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue);}     
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue)) { g_nAntiSlipOut = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue)) { g_str_Lang = ES2.Load<string>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue)) { g_nAntiSlipOut = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);}     
         
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue)) { g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);}     
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue)) { g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);}     
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue)) { g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue)) { g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue)) { g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue)) { g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);}     
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue)) { g_nRec_Sensitive = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue)) { g_nRec_Sensitive = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);}     
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue)) { g_nSel_PlatformID = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);}     
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue)) { g_nSel_PlatformID = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);}     
         print("===========");
         print(g_str_Lang);
         print("game mode   "+ g_nGameMode);
@@ -1706,11 +1706,11 @@ public class iGUICode_Scence5 : MonoBehaviour
         button13.label.text = g_nRec_Item_Mine.ToString();
 
         // Key 84 starts each session equal to the saved accumulated score.
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue)) 
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue)) 
         { 
-            g_nRec_Acc_Score_New = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);  // Current User Accumulate Score
+            g_nRec_Acc_Score_New = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);  // Current User Accumulate Score
             int _nacc = g_nRec_Acc_Score_New;
-            ES2.Save(_nacc, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+            ES2.Save(_nacc, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
         }
 
         if (g_nAntiSlipOut == 1)
@@ -1733,11 +1733,11 @@ public class iGUICode_Scence5 : MonoBehaviour
         button18.label.text = XML_Get_ITEM_Text("button18", 0);
 
         // The play counter at key 62 is incremented only when it already exists.
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue)) 
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) 
         { 
-            int jj = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            int jj = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
             jj ++;
-            ES2.Save(jj, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue); // game play counter 
+            ES2.Save(jj, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue); // game play counter 
         }
         // Multiplayer starts at stage 20, holding the countdown until the start signal arrives.
         if (g_nGameMode == 10)
@@ -2189,15 +2189,15 @@ public class iGUICode_Scence5 : MonoBehaviour
 				FacebookSNSListener.g_n_imagepost = 2;
 
                 int _nn = 0;
-				if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue)) { _nn = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);}     
+				if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue)) { _nn = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);}     
 
-                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue)) { g_nRec_FBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);}  // Touch Times
-                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue)) { g_Rec_Now_nFBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);}  // Touch Times
-                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue)) { g_nRec_Daily_FBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);}  // Touch Times
+                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue)) { g_nRec_FBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);}  // Touch Times
+                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue)) { g_Rec_Now_nFBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);}  // Touch Times
+                if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue)) { g_nRec_Daily_FBShare = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);}  // Touch Times
 
-                int _nv0 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-                int _nv1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-                int _nv2 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue); 
+                int _nv0 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+                int _nv1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+                int _nv2 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue); 
 
                 g_nRec_FBShare ++;
                 g_Rec_Now_nFBShare ++;
@@ -2207,7 +2207,7 @@ public class iGUICode_Scence5 : MonoBehaviour
                 _nv1 ++;
                 // Key 31 is one of the digest inputs, so it is saved incremented before the digest
                 // at key 102 is rebuilt below.
-                ES2.Save(_nv1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
+                ES2.Save(_nv1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
 
 		        string _NoiseMakerX = (string)XML_DB.g_lis_BaseValue_S[210].sValue;
                 // Same rule as in Get_Award: _nv0, _nv1 and _nv2 are summed as numbers first. _nv1
@@ -2218,10 +2218,10 @@ public class iGUICode_Scence5 : MonoBehaviour
                 string _strChk = Md5Sum(_strNoisex).ToLower();
                 ES2.Save(_strChk, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue); // Update check value to v3 safe!!
                 
-                ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
-                ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
+                ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
+                ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
 
-                ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
+                ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
 
                 g_f_FB_ShareDone_Opacity = 0.0f;
                 label23.setOpacity(0.0f);
@@ -2711,12 +2711,12 @@ public class iGUICode_Scence5 : MonoBehaviour
                     // Best rank is stored per scene by appending the scene ID to key 196. The
                     // default of 8 is worse than any reachable rank, so the first finish is always
                     // recorded.
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID)) 
-                        { nRec_Rank_New = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);}  // best rank
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID)) 
+                        { nRec_Rank_New = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);}  // best rank
 				    
 				    if (g_nPlayer_Rank < nRec_Rank_New)
 				    {
-                        ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID); // Update "best car Rank" safe!!
+                        ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID); // Update "best car Rank" safe!!
 				        nRec_Rank_New = g_nPlayer_Rank;
 				    }
 
@@ -2731,9 +2731,9 @@ public class iGUICode_Scence5 : MonoBehaviour
                     {
                         string[] strPrizeType0;
                         int _n1 = 0;
-                        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);} 
+                        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);} 
                         _n1 ++;
-                        ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue); // Update "now" safe !! For Challenge !
+                        ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue); // Update "now" safe !! For Challenge !
 
                         strPrizeType0 = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_'); 
 
@@ -2752,8 +2752,8 @@ public class iGUICode_Scence5 : MonoBehaviour
                             label26.label.text = g_nRec_Acc_Score_New.ToString();
         
                             int _nnn = g_nRec_Acc_Score_New;
-                            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);  // Current User Accumulate Score
-                            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+                            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);  // Current User Accumulate Score
+                            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
                         }
                                     
                         button5.setEnabled(false);
@@ -2766,9 +2766,9 @@ public class iGUICode_Scence5 : MonoBehaviour
                         {
                             button5.setEnabled(true);
                             int _n_scenenext = gDat_Battle.g_s_nSceneID+1;
-                            string _strlockname = XML_DB.g_lis_BaseValue_S[15].sValue + _n_scenenext.ToString();
+                            string _strlockname = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + _n_scenenext.ToString();
                             int _n_oldlock = 1;
-                            string _str_combLockidx = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strlockname;
+                            string _str_combLockidx = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strlockname;
                             
                             if (ES2.Exists(_str_combLockidx)) 
                             { 
@@ -2794,17 +2794,17 @@ public class iGUICode_Scence5 : MonoBehaviour
                     g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
                     
                     n = g_nRec_Item_Gun;
-                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
                     n = g_nRec_Item_Speed;
-                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
                     n = g_nRec_Item_Missile;
-                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
                     n = g_nRec_Item_Mine;
-                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+                    ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
                     
                     if (g_nGameMode == 1) // Easy
                     {
-                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
                         
                         button4.setEnabled(false);
                         button5.setEnabled(false);
@@ -2850,13 +2850,13 @@ public class iGUICode_Scence5 : MonoBehaviour
                         
                         if (g_nPlayer_Rank >= 4)
                         {
-                            ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+                            ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
                         }
                         // In mode 3 a top-three finish on the last scene sets key 214 to 1, and a
                         // 4th or worse finish resets key 84 to 0.
                         if (((gDat_Battle.g_s_nSceneID + 1) == XML_DB.g_lis_Scene.Count) && g_nPlayer_Rank < 4)
                         {
-                            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);  // last track unlock        
+                            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);  // last track unlock        
                         }
                     }
 
@@ -2960,9 +2960,9 @@ public class iGUICode_Scence5 : MonoBehaviour
                 if (g_nPlayer_Rank > 0)
                 {
                     int _n1 = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);} 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);} 
                     _n1 ++;
-                    ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue); // Update "now" safe !! For Challenge !
+                    ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue); // Update "now" safe !! For Challenge !
 
                     strPrizeType0 = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_'); 
 
@@ -2978,20 +2978,20 @@ public class iGUICode_Scence5 : MonoBehaviour
                     Get_Award(_n0);
 
                     int _nrecord = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue)) 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) 
                     { 
-                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                     }
                     _nrecord += _n0;
-                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                                         
                     _nrecord = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue)) 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) 
                     { 
-                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                     }
                     _nrecord += _n0;
-                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
                     button5.setEnabled(false);
                     label22.setEnabled(false);
@@ -3005,17 +3005,17 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
             
             int _nnx = g_nRec_Item_Gun;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             _nnx = g_nRec_Item_Speed;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             _nnx = g_nRec_Item_Missile;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             _nnx = g_nRec_Item_Mine;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
             
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
                         
                 button4.setEnabled(false);
                 button5.setEnabled(false);
@@ -3178,9 +3178,9 @@ public class iGUICode_Scence5 : MonoBehaviour
                 if (g_nPlayer_Rank > 0)
                 {
                     int _n1 = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);} 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue)) { _n1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);} 
                     _n1 ++;
-                    ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue); // Update "now" safe !! For Challenge !
+                    ES2.Save(_n1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue); // Update "now" safe !! For Challenge !
 
                     strPrizeType0 = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_'); 
 
@@ -3195,20 +3195,20 @@ public class iGUICode_Scence5 : MonoBehaviour
                     Get_Award(_n0);
 
                     int _nrecord = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue)) 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue)) 
                     { 
-                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                     }
                     _nrecord += _n0;
-                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                                         
                     _nrecord = 0;
-                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue)) 
+                    if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue)) 
                     { 
-                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                        _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                     }
                     _nrecord += _n0;
-                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
                     button5.setEnabled(false);
                     label22.setEnabled(false);
@@ -3222,17 +3222,17 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
             
             n = g_nRec_Item_Gun;
-            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             n = g_nRec_Item_Speed;
-            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             n = g_nRec_Item_Missile;
-            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             n = g_nRec_Item_Mine;
-            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(n, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
             
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
                         
                 button4.setEnabled(false);
                 button5.setEnabled(false);
@@ -3597,9 +3597,9 @@ public class iGUICode_Scence5 : MonoBehaviour
     /// </summary>
     private void Get_Award(int _Amount)
     {
-        int _nn = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-        int _nv1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-        int _nv2 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+        int _nn = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+        int _nv1 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+        int _nv2 = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
         
         _nn += _Amount;
 
@@ -3609,13 +3609,13 @@ public class iGUICode_Scence5 : MonoBehaviour
 		// with counters 5 and 2 hashes as "107" plus the suffix.
 		string _strNoisex = (_nn + _nv1 + _nv2 + _NoiseMakerX);
 
-        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue)) { 
-            int _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+        if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue)) { 
+            int _nrecord = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
             _nrecord += _Amount;
-            ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+            ES2.Save(_nrecord, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
         }
 
-        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
+        ES2.Save(_nn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue); // Update "now" safe!! Update v1 by v0 parameter + 1
         
         // Md5Sum returns upper-case hex, so the digest is lowered before saving. Whenever key 0,
         // 31 or 30 changes in this class, the digest is rebuilt from all three current values.
@@ -3710,20 +3710,20 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
                 
             g_nTestValue = 888; 
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
         
             int _nnx = g_nRec_Acc_Score_New;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
 
             _nnx = g_nRec_Item_Gun;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             _nnx = g_nRec_Item_Speed;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             _nnx = g_nRec_Item_Missile;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             _nnx = g_nRec_Item_Mine;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
 
             g_bReqGotoTrackSel = true;
         }
@@ -3748,13 +3748,13 @@ public class iGUICode_Scence5 : MonoBehaviour
         g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
         
         int _nnx = g_nRec_Item_Gun;
-        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
         _nnx = g_nRec_Item_Speed;
-        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
         _nnx = g_nRec_Item_Missile;
-        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
         _nnx = g_nRec_Item_Mine;
-        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+        ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
 
         g_f_Open_FadeOutRate = 1.0f;
 		container4.setEnabled(true);
@@ -3779,11 +3779,11 @@ public class iGUICode_Scence5 : MonoBehaviour
         g_nRec_Item_Missile = (ObscuredInt)CKIT0.g_nItem_Missile;
         g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
 
-        string _strlockname = XML_DB.g_lis_BaseValue_S[15].sValue + _nSceneidnex.ToString();
+        string _strlockname = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + _nSceneidnex.ToString();
         int _n_oldlock = 1;
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strlockname)) 
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strlockname)) 
         { 
-		     _n_oldlock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + _strlockname);
+		     _n_oldlock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + _strlockname);
         }
     
 		// The next track loads only when its lock is 0. Otherwise the player returns to level 1
@@ -3791,38 +3791,38 @@ public class iGUICode_Scence5 : MonoBehaviour
 		if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count && _n_oldlock == 0)
         {
             int _nnx = g_nRec_Item_Gun;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             _nnx = g_nRec_Item_Speed;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             _nnx = g_nRec_Item_Missile;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             _nnx = g_nRec_Item_Mine;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
 
             int _nnn = g_nRec_Acc_Score_New;
-            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);  // Current User Accumulate Score
-            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);  // Current User Accumulate Score
+            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
             Application.LoadLevel(nSceneX);
         }
         else
         {
             g_nTestValue = 888; 
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             int _nnn = g_nRec_Acc_Score_New;
-            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
 
             int _nnx = g_nRec_Item_Gun;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             _nnx = g_nRec_Item_Speed;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             _nnx = g_nRec_Item_Missile;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             _nnx = g_nRec_Item_Mine;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
             _nnn = g_nRec_Acc_Score_New;
-            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);  // Current User Accumulate Score
-            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);  // will be go state
+            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);  // Current User Accumulate Score
+            ES2.Save(_nnn, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);  // will be go state
             g_bReqGotoTrackSel = true;
             Application.LoadLevel(1);
         }
@@ -3867,8 +3867,8 @@ public class iGUICode_Scence5 : MonoBehaviour
             Time.timeScale = 1;
 
             g_nTestValue = 888; 
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
             
             CarAI_CKIT CKIT0 = gobjs_Car[0].GetComponent<CarAI_CKIT>();
             g_nRec_Item_Gun = (ObscuredInt)CKIT0.g_nItem_Gun;
@@ -3877,13 +3877,13 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_nRec_Item_Mine = (ObscuredInt)CKIT0.g_nItem_Mine;
         
             int _nnx = g_nRec_Item_Gun;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue); 
             _nnx = g_nRec_Item_Speed;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue); 
             _nnx = g_nRec_Item_Missile;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue); 
             _nnx = g_nRec_Item_Mine;
-            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue); 
+            ES2.Save(_nnx, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue); 
             g_bReqGotoTrackSel = true;
         }
         // Mode 10 tells the room the game ended unfinished before loading level 1.
@@ -4039,16 +4039,16 @@ public class iGUICode_Scence5 : MonoBehaviour
         {
             g_n_Show_FB_Profile_Pic = 1;
             button18.label.text = XML_Get_ITEM_Text("button18",1);
-            if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue)) 
+            if (ES2.Exists( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue)) 
             { 
-                g_n_FB_Logon = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+                g_n_FB_Logon = ES2.Load<int>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
             }
             // A saved login (key 235 = 1) loads the picture directly from the ID saved at key 236.
             // Otherwise a login starts, and Checking_FB_UserInfo loads the picture when the user
             // info arrives.
             if (g_n_FB_Logon == 1)
             {
-                string _strFBID = ES2.Load<string>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+                string _strFBID = ES2.Load<string>( XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
                 StartCoroutine(Load_Facebook_Image(_strFBID));
             }
             else
@@ -4272,7 +4272,7 @@ public class iGUICode_Scence5 : MonoBehaviour
                 break;
         }
 
-        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);  
+        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);  
     }
     
     private void Opening_Show()
@@ -4304,10 +4304,10 @@ public class iGUICode_Scence5 : MonoBehaviour
             g_str_User_ID = FacebookSNSListener.g_str_User_ID;
             g_str_User_Name = FacebookSNSListener.g_str_User_Name;
             g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
-            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);  
-            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);  
+            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
         }
 
         if (g_n_Show_FB_Profile_Pic == 2)

@@ -559,7 +559,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		AntiSlipOut_Update() ;
 		
 		// save
-		ES2.Save<int>(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+		ES2.Save<int>(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 	}
 	
 	/// <summary>
@@ -630,8 +630,8 @@ public class iGUICode_Scence6 : MonoBehaviour {
     void reStartGame()
     {
 		int nAccTmp = g_nRec_Acc_Score_New ;
-		ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-		ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+		ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+		ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		
 		g_n_Show_FB_Profile_Pic = 0 ;
 		image34.setEnabled(false);
@@ -640,7 +640,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		camfollow.CamFOV = 50 ;
 		camfollow.distance = 9 ;
 		
-		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+		gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview load 1   " + gDat_Battle.g_nSet_View) ;
 		
 		image13.setEnabled(false);
@@ -951,13 +951,13 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				
 				if(ii == 0)
 				{
-					cc0.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-					cc0.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-					cc0.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-					cc0.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-					cc0.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-					cc0.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-					cc0.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+					cc0.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+					cc0.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+					cc0.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+					cc0.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+					cc0.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+					cc0.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+					cc0.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
 				}
 				else
 				{
@@ -1185,86 +1185,86 @@ public class iGUICode_Scence6 : MonoBehaviour {
 	/// </summary>
 	void InitG()
 	{
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue))
 		{
-			g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue);
+			g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
 		}
 		
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue))
 		{
-			g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue))
 		{
-			g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue))
 		{
-			g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue))
 		{
-			g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
-		}
-
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue))
-		{
-			g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);
-		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue))
-		{
-			g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
-		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue))
-		{
-			g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);
-		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue))
-		{
-			g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);
-		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue))
-		{
-			g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);
-		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue))
-		{
-			g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);
+			g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 		}
 
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue))
 		{
-			g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
+			g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
+		}
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue))
+		{
+			g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
+		}
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue))
+		{
+			g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
+		}
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue))
+		{
+			g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
+		}
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue))
+		{
+			g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
+		}
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue))
+		{
+			g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
+		}
+
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue))
+		{
+			g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
 		}
 			
-		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[12].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue))
 		{
-			g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[12].sValue);
+			g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[46].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue))
 		{
-			g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[46].sValue);
+			g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
 		}
 		
-		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[218].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue))
 		{
-			g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[218].sValue);
+			g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[219].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue))
 		{
-			g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[219].sValue);
+			g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);
 		}
-		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[220].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue))
 		{
-			g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[220].sValue);
+			g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);
 		}
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue))
 		{
-			g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+			g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue))
         {
-            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);
+            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);
         }
 
 		print("===========") ;
@@ -1333,12 +1333,12 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		button13.label.text = g_nRec_Item_Mine.ToString() ;
         // Copies the accumulated score from key 107 into key 84 at scene start, so both begin
         // equal.
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue))
         {
-            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
+            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
             
             int nAccTmp = g_nRec_Acc_Score_New ;
-            ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 		}
         if (g_nAntiSlipOut == 1)
         {
@@ -1365,11 +1365,11 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		button18.label.text = XML_Get_ITEM_Text("button18", 0) ;
 		
 		// Counts scene starts at key 62, but only once that key exists. It is never created here.
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
         {
-			int nCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+			int nCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 			nCount ++ ;
-            ES2.Save<int>(nCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            ES2.Save<int>(nCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 		}
 		// Stage 20 holds the countdown, and Opening_Show stops fading, until the host's start
 		// signal resets the stage to 0 in Update.
@@ -1426,29 +1426,29 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			FacebookSNSListener.g_n_imagepost = 2 ;
 
 			int nCNT = 0 ;
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue))
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue))
 			{
-				nCNT = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+				nCNT = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			}
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue))
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue))
 			{
-				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
+				g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
 			}
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue))
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue))
 			{
-				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+				g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 			}
-			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue))
+			if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue))
 			{
-				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
+				g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
 			}
 
 			// The checksum at key 102 is derived from keys 0, 31 and 30 plus the text at index
 			// 210. Any code that changes one of those keys must rewrite key 102 the same way, as
 			// this branch and Get_Award do.
-			int nKey3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-			int nKey1 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-			int nKey2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+			int nKey3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+			int nKey1 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+			int nKey2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
 			g_nRec_FBShare ++ ;
 			g_Rec_Now_nFBShare ++ ;
@@ -1456,7 +1456,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			nCNT ++ ;
 			
 			nKey1 ++ ;
-			ES2.Save<int>(nKey1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+			ES2.Save<int>(nKey1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 			
 			string skey = XML_DB.g_lis_BaseValue_S[210].sValue ;
 			// The three ints are added as numbers before the string is joined. Example: keys 100,
@@ -1464,9 +1464,9 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			string sMD5 = Md5Sum(nKey3 + nKey1 + nKey2 + skey).ToLower();
 			ES2.Save<string>(sMD5, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue);
 			
-			ES2.Save<int>(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-			ES2.Save<int>(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
-			ES2.Save<int>(nCNT, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+			ES2.Save<int>(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+			ES2.Save<int>(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
+			ES2.Save<int>(nCNT, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 			
 			g_f_FB_ShareDone_Opacity = 0 ;
 			label23.setOpacity(0) ;
@@ -1977,20 +1977,20 @@ public class iGUICode_Scence6 : MonoBehaviour {
 
 			
 			g_nTestValue = 888 ;
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
 			int nAccTmp = g_nRec_Acc_Score_New ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 			
 			nAccTmp = g_nRec_Item_Gun ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			nAccTmp = g_nRec_Item_Speed ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			nAccTmp = g_nRec_Item_Missile ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			nAccTmp = g_nRec_Item_Mine ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			g_bReqGotoTrackSel = true ;
 		}
@@ -2018,13 +2018,13 @@ public class iGUICode_Scence6 : MonoBehaviour {
         g_nRec_Item_Mine = cc0.g_nItem_Mine ;
         
         int nAccTmp = g_nRec_Item_Gun ;
-        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         nAccTmp = g_nRec_Item_Speed ;
-        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         nAccTmp = g_nRec_Item_Missile ;
-        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         nAccTmp = g_nRec_Item_Mine ;
-        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 		g_f_Open_FadeOutRate = 1 ;
 		container4.setEnabled(true) ;
 		
@@ -2054,11 +2054,11 @@ public class iGUICode_Scence6 : MonoBehaviour {
         g_nRec_Item_Missile = cc0.g_nItem_Missile ;
         g_nRec_Item_Mine = cc0.g_nItem_Mine ;
 		
-		string s = XML_DB.g_lis_BaseValue_S[15].sValue + nSceneId.ToString() ;
+		string s = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nSceneId.ToString() ;
 		int nLock = 1 ;
-        if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + s))
+        if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + s))
         {
-			nLock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + s );
+			nLock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + s );
 		}
 		// Both branches save the same item counts and score. Only the destination and the
 		// track-select flags at keys 86 and 87 differ.
@@ -2066,41 +2066,41 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		{
 
 	        int nAccTmp = g_nRec_Item_Gun ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 	        nAccTmp = g_nRec_Item_Speed ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 	        nAccTmp = g_nRec_Item_Missile ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 	        nAccTmp = g_nRec_Item_Mine ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			nAccTmp = g_nRec_Acc_Score_New ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 	        Application.LoadLevel(nStage);
 	        return ;
         }
 		else
 		{
 			g_nTestValue = 888 ;
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
 			int nAccTmp = g_nRec_Acc_Score_New ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 	        nAccTmp = g_nRec_Item_Gun ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 	        nAccTmp = g_nRec_Item_Speed ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 	        nAccTmp = g_nRec_Item_Missile ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 	        nAccTmp = g_nRec_Item_Mine ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			nAccTmp = g_nRec_Acc_Score_New ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 			
 			g_bReqGotoTrackSel = true ;
 			Application.LoadLevel(1);
@@ -2153,8 +2153,8 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		{
 	        Time.timeScale = 1;
 			g_nTestValue = 888 ;
-			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+			ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+			ES2.Save<int>(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 			
 			CarAI_CKIT cc0 = gobjs_Car[0].GetComponent<CarAI_CKIT>();
 	        g_nRec_Item_Gun = cc0.g_nItem_Gun ;
@@ -2163,13 +2163,13 @@ public class iGUICode_Scence6 : MonoBehaviour {
 	        g_nRec_Item_Mine = cc0.g_nItem_Mine ;
 
 	        int nAccTmp = g_nRec_Item_Gun ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 	        nAccTmp = g_nRec_Item_Speed ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 	        nAccTmp = g_nRec_Item_Missile ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 	        nAccTmp = g_nRec_Item_Mine ;
-	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+	        ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			g_bReqGotoTrackSel = true ;
 
@@ -2198,7 +2198,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
         {
             gDat_Battle.g_nSet_View = 0;
         }
-        ES2.Save<int>(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        ES2.Save<int>(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
         print("setview save 1   " + gDat_Battle.g_nSet_View) ;
 
         if (gDat_Battle.g_nSet_View == 0)
@@ -2241,7 +2241,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		Touch_Disp_Update() ;
 		
 		cc0.g_PlayerControlType = g_nPlayerControlType ;
-		ES2.Save<int>(g_nPlayerControlType, XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[6].sValue);
+		ES2.Save<int>(g_nPlayerControlType, XML_DB.g_obs_SaveFile+XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
 
 	}
 	void Act_Move_Left_KeyUp()
@@ -2698,18 +2698,18 @@ public class iGUICode_Scence6 : MonoBehaviour {
 	/// </summary>
 	void Get_Award(int _Amount)
 	{
-		int nKey3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
-		int nKey1 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-		int nKey2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+		int nKey3 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
+		int nKey1 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+		int nKey2 = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 		
 		nKey3 += _Amount ;
-		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue))
+		if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue))
 		{
-			int nTotal = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+			int nTotal = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 			nTotal += _Amount ;
-			ES2.Save<int>(nTotal, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+			ES2.Save<int>(nTotal, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
 		}
-		ES2.Save<int>(nKey3, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+		ES2.Save<int>(nKey3, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
 		
 		string skey = XML_DB.g_lis_BaseValue_S[210].sValue ;
 		string sMD5 = Md5Sum(nKey3 + nKey1 + nKey2 + skey).ToLower();
@@ -2861,15 +2861,15 @@ public class iGUICode_Scence6 : MonoBehaviour {
         {
 			g_n_Show_FB_Profile_Pic = 1 ;
 			button18.label.text = XML_Get_ITEM_Text("button18", 1) ;
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue))
             {
-                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
             }
 			// With a login saved at key 235, the stored id at key 236 is used directly. Otherwise
 			// a login starts and Checking_FB_UserInfo loads the picture once user info arrives.
 			if(g_n_FB_Logon == 1)
 			{
-				string strPID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+				string strPID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
 			
 				StartCoroutine(Load_Facebook_Image(strPID));
 			}
@@ -2932,7 +2932,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		case 4 : cc0.g_f_Sensitive = 1.5f ; break ;
 		}
 		
-        ES2.Save<int>(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+        ES2.Save<int>(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
 	}
     /// <summary>
     /// Fades out the opening overlay by 0.01 per frame and hides it once the opacity drops below 0.
@@ -2998,10 +2998,10 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			g_str_User_Name = FacebookSNSListener.g_str_User_Name ;
 			g_str_User_Profile = FacebookSNSListener.g_str_User_Profile ;
 		
-			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
-			ES2.Save<string>(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-			ES2.Save<string>(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-			ES2.Save<string>(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+			ES2.Save<int>(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
+			ES2.Save<string>(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+			ES2.Save<string>(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+			ES2.Save<string>(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
 		}
         if(g_n_Show_FB_Profile_Pic == 2)
 		{
@@ -3584,13 +3584,13 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				// The best rank per scene is stored at key 196 + scene id. The default of 8 is
 				// above any rank, so the first result is always stored.
 				int nCNT = 8 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue+gDat_Battle.g_s_nSceneID))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue+gDat_Battle.g_s_nSceneID))
 				{
-					nCNT = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue+gDat_Battle.g_s_nSceneID);
+					nCNT = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue+gDat_Battle.g_s_nSceneID);
 				}
 				if(g_nPlayer_Rank < nCNT)
 				{
-					ES2.Save<int>(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue+gDat_Battle.g_s_nSceneID);
+					ES2.Save<int>(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue+gDat_Battle.g_s_nSceneID);
 					nCNT = g_nPlayer_Rank ;
 				}
 				label5.label.text = nCNT.ToString() ;
@@ -3603,12 +3603,12 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				if((g_nPlayer_Rank < 4))
 				{
 					int nRankCnt = 0 ;
-					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+					if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 					{
-						nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+						nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 					}
 					nRankCnt ++ ;
-		            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+		            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 					// PrizeType0 lists prizes by rank, separated by '_'. It needs at least three
 					// numeric entries.
@@ -3626,8 +3626,8 @@ public class iGUICode_Scence6 : MonoBehaviour {
 						label26.label.text = g_nRec_Acc_Score_New.ToString() ;
 						
 						int nScoreTmp = g_nRec_Acc_Score_New ;
-						ES2.Save<int>(nScoreTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-						ES2.Save<int>(nScoreTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+						ES2.Save<int>(nScoreTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+						ES2.Save<int>(nScoreTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					}
 					button5.setEnabled(false) ;
 					label22.setEnabled(false) ;
@@ -3639,9 +3639,9 @@ public class iGUICode_Scence6 : MonoBehaviour {
 						button5.setEnabled(true) ;
 						
 						int nSel_Scene = gDat_Battle.g_s_nSceneID + 1 ;
-						string sLockr = XML_DB.g_lis_BaseValue_S[15].sValue + nSel_Scene.ToString() ;
+						string sLockr = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nSel_Scene.ToString() ;
 						int nLockr = 1 ;
-						string strFileLock = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + sLockr ;
+						string strFileLock = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + sLockr ;
 					    if(ES2.Exists(strFileLock))
 					    {
 							nLockr = ES2.Load<int>(strFileLock);
@@ -3662,20 +3662,20 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				
 				int nAccTmp ;
 				nAccTmp = g_nRec_Item_Gun ;
-				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 				nAccTmp = g_nRec_Item_Speed ;
-				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 				nAccTmp = g_nRec_Item_Missile ;
-				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 				nAccTmp = g_nRec_Item_Mine ;
-				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+				ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 				
 				
 				// Mode 1 clears key 84 and hides restart, next and the accumulated-score display.
 				if(g_nGameMode == 1)
 				{
 					int n111 = 0 ;
-					ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+					ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					button4.setEnabled(false) ;
 					button5.setEnabled(false) ;
 					image38.setEnabled(false) ;
@@ -3714,12 +3714,12 @@ public class iGUICode_Scence6 : MonoBehaviour {
 					if(g_nPlayer_Rank >= 4)
 					{
 						int n111 = 0 ;
-						ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+						ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 					}
 					// A podium on the last track in mode 3 sets the flag at key 214.
 					if(gDat_Battle.g_s_nSceneID + 1 == XML_DB.g_lis_Scene.Count && g_nPlayer_Rank < 4)
 					{
-						ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);
+						ES2.Save<int>(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
 					}
 				}
 
@@ -3820,12 +3820,12 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 			{
 				int nRankCnt = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 				{
-					nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+					nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				}
 				nRankCnt ++ ;
-	            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+	            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
 				label6.label.text = g_nPlayer_Rank.ToString() ;
 				label8.label.text = arrayAward[g_nPlayer_Rank - 1] ;
@@ -3837,20 +3837,20 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				Get_Award(nAward) ;
 				
 				int nContribution = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
 				{
-					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				}
 				nContribution += nAward ;
-				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				
 				nContribution = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
 				{
-					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				}
 				nContribution += nAward ;
-				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				
 				
 				button5.setEnabled(false) ;
@@ -3865,19 +3865,19 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			g_nRec_Item_Mine = cc0.g_nItem_Mine ;
 			
 			int nAccTmp = g_nRec_Item_Gun ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			nAccTmp = g_nRec_Item_Speed ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			nAccTmp = g_nRec_Item_Missile ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			nAccTmp = g_nRec_Item_Mine ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			
 			if(g_nGameMode == 10)
 			{
 				int n111 = 0 ;
-				ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+				ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 				button4.setEnabled(false) ;
 				button5.setEnabled(false) ;
 				image38.setEnabled(false) ;
@@ -4041,12 +4041,12 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			if(g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
 			{
 				int nRankCnt = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
 				{
-					nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+					nRankCnt = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				}
 				nRankCnt ++ ;
-	            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+	            ES2.Save<int>(nRankCnt, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 				
 				label6.label.text = g_nPlayer_Rank.ToString() ;
 				label8.label.text = arrayAward[g_nPlayer_Rank - 1] ;
@@ -4056,20 +4056,20 @@ public class iGUICode_Scence6 : MonoBehaviour {
 				Get_Award(nAward) ;
 				
 				int nContribution = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
 				{
-					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				}
 				nContribution += nAward ;
-				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
 				
 				nContribution = 0 ;
-				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
+				if(ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
 				{
-					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+					nContribution = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				}
 				nContribution += nAward ;
-				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+				ES2.Save<int>(nContribution, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 				
 				
 				button5.setEnabled(false) ;
@@ -4084,19 +4084,19 @@ public class iGUICode_Scence6 : MonoBehaviour {
 			g_nRec_Item_Mine = cc0.g_nItem_Mine ;
 			
 			int nAccTmp = g_nRec_Item_Gun ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
 			nAccTmp = g_nRec_Item_Speed ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
 			nAccTmp = g_nRec_Item_Missile ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
 			nAccTmp = g_nRec_Item_Mine ;
-			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+			ES2.Save<int>(nAccTmp, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 			
 			
 			if(g_nGameMode == 10)
 			{
 				int n111 = 0 ;
-				ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+				ES2.Save<int>(n111, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 				button4.setEnabled(false) ;
 				button5.setEnabled(false) ;
 				image38.setEnabled(false) ;

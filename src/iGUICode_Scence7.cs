@@ -1126,7 +1126,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         // next opens.
         scriptCar.g_PlayerControlType = g_nPlayerControlType;
         // write inside
-        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+        ES2.Save(g_nPlayerControlType, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
         
 
     }
@@ -1238,7 +1238,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         {
             gDat_Battle.g_nSet_View = 0;
         }
-        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        ES2.Save(gDat_Battle.g_nSet_View, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 
 		print ("setview save 1   " + gDat_Battle.g_nSet_View);
 		
@@ -1335,8 +1335,8 @@ public class iGUICode_Scence7 : MonoBehaviour
         // record money
         int nMoney = g_nRec_Acc_Score_New;
 
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
         g_n_Show_FB_Profile_Pic = 0;
         image34.setEnabled(false);
@@ -1345,7 +1345,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         camfollow.distance = 9.0f;
         // The saved view is reloaded because the result screen switched gDat_Battle.g_nSet_View to
         // 3.
-        gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[5].sValue);
+        gDat_Battle.g_nSet_View = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_View].sValue);
 
 		print ("setview load 1   " + gDat_Battle.g_nSet_View);
 
@@ -1612,13 +1612,13 @@ public class iGUICode_Scence7 : MonoBehaviour
                 {
                     // The player's colour and parts come from entries 222 to 228, read without an
                     // Exists check.
-                    scriptCar.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[222].sValue);
-                    scriptCar.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[223].sValue);
-                    scriptCar.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[224].sValue);
-                    scriptCar.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[225].sValue);
-                    scriptCar.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[226].sValue);
-                    scriptCar.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[227].sValue);
-                    scriptCar.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[228].sValue);
+                    scriptCar.g_n_CS0_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS0].sValue);
+                    scriptCar.g_n_CS1_Engine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS1].sValue);
+                    scriptCar.g_n_CS2_Turbo = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS2].sValue);
+                    scriptCar.g_n_CS3_Gear = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS3].sValue);
+                    scriptCar.g_n_CS4_Wheel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS4].sValue);
+                    scriptCar.g_n_CS5_brake = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS5].sValue);
+                    scriptCar.g_n_CS6_susp = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel_CS6].sValue);
                 }
                 else
                 {
@@ -1843,81 +1843,81 @@ public class iGUICode_Scence7 : MonoBehaviour
     {
         // Each setting is read only when its save entry exists; otherwise the field's initial
         // value stays.
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue))
         {
-            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[103].sValue);
+            g_nCarSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nCarSel].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue))
         {
-            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            g_nRec_Item_Gun = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue))
         {
-            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            g_nRec_Item_Speed = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue))
         {
-            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            g_nRec_Item_Missile = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue))
         {
-            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            g_nRec_Item_Mine = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue))
         {
-            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[193].sValue);
+            g_n_Car_Color = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_carsel_CS0].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue))
         {
-            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[6].sValue);
+            g_nSet_Ctrl = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_Ctrl].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue))
         {
-            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[7].sValue);
+            g_nSet_SW_Snd = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Snd].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue))
         {
-            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[8].sValue);
+            g_nSet_SW_Music = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Music].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue))
         {
-            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[9].sValue);
+            g_nSet_SW_Vibra = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSet_SW_Vibra].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue))
         {
-            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[108].sValue);
+            g_nGameMode = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue))
         {
-            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[104].sValue);
+            g_nTrackSel = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nTrackSel].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue))
         {
-            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[12].sValue);
+            g_str_Lang = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_str_Lang].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue))
         {
-            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+            g_nAntiSlipOut = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue))
         {
-            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[218].sValue);
+            g_b_Hide_Add_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_Add_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue))
         {
-            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[219].sValue);
+            g_b_Hide_ADC_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_ADC_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue))
         {
-            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[220].sValue);
+            g_b_Hide_FB_Button = ES2.Load<bool>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_b_Hide_FB_Button].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue))
         {
-            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+            g_nRec_Sensitive = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
         }
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue))
         {
-            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[239].sValue);
+            g_nSel_PlatformID = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSel_PlatformID].sValue);
         }
 
         print("===========");
@@ -1976,13 +1976,13 @@ public class iGUICode_Scence7 : MonoBehaviour
         button12.label.text = g_nRec_Item_Missile.ToString();
         button13.label.text = g_nRec_Item_Mine.ToString();
 
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue))
         {
             // Entry 84 is set from the accumulated score in entry 107 each time the screen
             // initializes.
-            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
+            g_nRec_Acc_Score_New = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
             int nMoney = g_nRec_Acc_Score_New;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
         }
 
         if (g_nAntiSlipOut == 1)
@@ -2003,13 +2003,13 @@ public class iGUICode_Scence7 : MonoBehaviour
         button16.label.text = XML_Get_ITEM_Text("button16", 0);
         button18.label.text = XML_Get_ITEM_Text("button18", 0);
 
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
         {
             // Entry 62 is counted up here only if it already exists. The result screens create it
             // on the first top-three finish.
-            int nCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            int nCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
             nCount++;
-            ES2.Save(nCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+            ES2.Save(nCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
         }
 
         if (g_nGameMode == 10)
@@ -2385,33 +2385,33 @@ public class iGUICode_Scence7 : MonoBehaviour
             int nFBShare = 0;
             // Each counter starts from its saved value when present, or from what the field
             // already holds.
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue) == true)
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue) == true)
             {
-                nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+                nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
             }
 
 
 
 
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue) == true)
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue) == true)
             {
-                g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
+                g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
             }
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue) == true)
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue) == true)
             {
-                g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+                g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
             }
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue) == true)
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue) == true)
             {
-                g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
+                g_nRec_Daily_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
             }
 
-            int nTotalMoney = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+            int nTotalMoney = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
             // The "_next" values are read again from entries 31 and 30 and feed the digest. Entry
             // 31 is saved from g_Rec_Now_nFBShare_next. The field g_Rec_Now_nFBShare is
             // incremented below but not saved.
-            int g_Rec_Now_nFBShare_next = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-            int g_nRec_FBShare_next = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+            int g_Rec_Now_nFBShare_next = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+            int g_nRec_FBShare_next = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
             g_nRec_FBShare++;
             g_Rec_Now_nFBShare++;
@@ -2421,7 +2421,7 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_Rec_Now_nFBShare_next++;
 
             // save total
-            ES2.Save(g_Rec_Now_nFBShare_next, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
+            ES2.Save(g_Rec_Now_nFBShare_next, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
 
             
             string stlu = XML_DB.g_lis_BaseValue_S[210].sValue;
@@ -2432,9 +2432,9 @@ public class iGUICode_Scence7 : MonoBehaviour
 
             ES2.Save(mdsave, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[102].sValue);
 
-            ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[29].sValue);
-            ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[39].sValue);
-            ES2.Save(nFBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[85].sValue);
+            ES2.Save(g_nRec_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_FBShare].sValue);
+            ES2.Save(g_nRec_Daily_FBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Daily_FBShare].sValue);
+            ES2.Save(nFBShare, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nOpenGame_Times_Now].sValue);
 
 
             g_f_FB_ShareDone_Opacity = 0.0f;
@@ -2539,19 +2539,19 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
 
             g_nTestValue = 888;
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
             int nMoney = g_nRec_Acc_Score_New;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             nMoney = g_nRec_Item_Gun;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nMoney = g_nRec_Item_Speed;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nMoney = g_nRec_Item_Missile;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nMoney = g_nRec_Item_Mine;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             // change seq, record rank
             g_bReqGotoTrackSel = true;
@@ -2580,13 +2580,13 @@ public class iGUICode_Scence7 : MonoBehaviour
         g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
 
         int nMoney = g_nRec_Item_Gun;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         nMoney = g_nRec_Item_Speed;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         nMoney = g_nRec_Item_Missile;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         nMoney = g_nRec_Item_Mine;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
 
 
@@ -2624,11 +2624,11 @@ public class iGUICode_Scence7 : MonoBehaviour
 
 
 
-        string StrGetTrackUnLockMark_nn = XML_DB.g_lis_BaseValue_S[15].sValue + nSelN.ToString();
+        string StrGetTrackUnLockMark_nn = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nSelN.ToString();
         ObscuredInt nTrackLock = 1;
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + StrGetTrackUnLockMark_nn) == true)
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + StrGetTrackUnLockMark_nn) == true)
         {
-            nTrackLock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + StrGetTrackUnLockMark_nn);
+            nTrackLock = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + StrGetTrackUnLockMark_nn);
         }
 
 
@@ -2639,42 +2639,42 @@ public class iGUICode_Scence7 : MonoBehaviour
         if (gDat_Battle.g_s_nSceneID < XML_DB.g_lis_Scene.Count && nTrackLock == 0)
         {
             int nMoney = g_nRec_Item_Gun;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nMoney = g_nRec_Item_Speed;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nMoney = g_nRec_Item_Missile;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nMoney = g_nRec_Item_Mine;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             // write inside
             nMoney = g_nRec_Acc_Score_New;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             Application.LoadLevel(nSel);
         }
         else
         {
             // change seq, record rank
             g_nTestValue = 888;
-            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+            ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+            ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
 
             int nMoney = g_nRec_Acc_Score_New;
             // write inside
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
             nMoney = g_nRec_Item_Gun;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nMoney = g_nRec_Item_Speed;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nMoney = g_nRec_Item_Missile;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nMoney = g_nRec_Item_Mine;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
             nMoney = g_nRec_Acc_Score_New;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
 
 
 
@@ -2725,8 +2725,8 @@ public class iGUICode_Scence7 : MonoBehaviour
         Time.timeScale = 1.0f;
         // write inside
         g_nTestValue = 888;
-		ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[86].sValue);
-		ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[87].sValue);
+		ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_bGoMenu].sValue);
+		ES2.Save(g_nGameMode, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameMode_Last].sValue);
 
         CarAI_CKIT scriptCar = gobjs_Car[0].GetComponent<CarAI_CKIT>();
         g_nRec_Item_Gun = scriptCar.g_nItem_Gun;
@@ -2735,13 +2735,13 @@ public class iGUICode_Scence7 : MonoBehaviour
         g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
 
         int nMoney = g_nRec_Item_Gun;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
         nMoney = g_nRec_Item_Speed;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
         nMoney = g_nRec_Item_Missile;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
         nMoney = g_nRec_Item_Mine;
-        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+        ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
         // change seq, record rank
         g_bReqGotoTrackSel = true;
         }
@@ -2829,7 +2829,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         }
         AntiSlipOut_Update();
 
-        ES2.Save(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[46].sValue);
+        ES2.Save(g_nAntiSlipOut, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nAntiSlipOut].sValue);
     }
 
     void Publish_Image_On_Facebook()
@@ -3001,9 +3001,9 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_n_Show_FB_Profile_Pic = 1;
             button18.label.text = XML_Get_ITEM_Text("button18", 1);
 
-            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue))
+            if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue))
             {
-                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
+                g_n_FB_Logon = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
             }
 
             // Entry 235 holds 1 once Checking_FB_UserInfo has stored a login. The ID is then taken
@@ -3011,7 +3011,7 @@ public class iGUICode_Scence7 : MonoBehaviour
             if (g_n_FB_Logon == 1)
             {
 
-                string strFB_ID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
+                string strFB_ID = ES2.Load<string>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
                 StartCoroutine(Load_Facebook_Image(strFB_ID));
             }
             else
@@ -3398,13 +3398,13 @@ public class iGUICode_Scence7 : MonoBehaviour
 
                 // best rank of this scene
                 int nBestRank = 8;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID))
                 {
-                    nBestRank = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+                    nBestRank = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
                 }
                 if (g_nPlayer_Rank < nBestRank)
                 {
-                    ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[196].sValue + gDat_Battle.g_s_nSceneID);
+                    ES2.Save(g_nPlayer_Rank, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nHighRank_ReviewLimit].sValue + gDat_Battle.g_s_nSceneID);
                     nBestRank = g_nPlayer_Rank;
                 }
                 label5.label.text = nBestRank.ToString();
@@ -3416,12 +3416,12 @@ public class iGUICode_Scence7 : MonoBehaviour
                 {
                     string[] strPrize;
                     int nWinCount = 0;
-                    if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                    if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                     {
-                        nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                        nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                     }
                     nWinCount++;
-                    ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
                     // PrizeType0 is a '_'-separated list of prizes for ranks 1 to 3 and needs at
                     // least three integer entries.
@@ -3437,8 +3437,8 @@ public class iGUICode_Scence7 : MonoBehaviour
                         g_nRec_Acc_Score_New = g_nRec_Acc_Score_New + int.Parse(strPrize[g_nPlayer_Rank - 1]);
                         label26.label.text = g_nRec_Acc_Score_New.ToString();
                         int nScore = g_nRec_Acc_Score_New;
-                        ES2.Save(nScore, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[107].sValue);
-                        ES2.Save(nScore, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                        ES2.Save(nScore, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score_Old].sValue);
+                        ES2.Save(nScore, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     }
 
                     button5.setEnabled(false);
@@ -3451,9 +3451,9 @@ public class iGUICode_Scence7 : MonoBehaviour
                         // unlock next track
                         button5.setEnabled(true);
                         int nNext = gDat_Battle.g_s_nSceneID + 1;
-                        string strUnLockMark = XML_DB.g_lis_BaseValue_S[15].sValue + nNext.ToString();
+                        string strUnLockMark = XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_StrTrackLocked].sValue + nNext.ToString();
                         int nTrackLock = 1;
-                        string strKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[13].sValue + strUnLockMark;
+                        string strKey = XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strSelKeyLocked].sValue + strUnLockMark;
                         if (ES2.Exists(strKey))
                         {
                             nTrackLock = ES2.Load<int>(strKey);
@@ -3473,18 +3473,18 @@ public class iGUICode_Scence7 : MonoBehaviour
                 g_nRec_Item_Missile = scriptCar.g_nItem_Missile;
                 g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
                 int nMoney = g_nRec_Item_Gun;
-                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
                 nMoney = g_nRec_Item_Speed;
-                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
                 nMoney = g_nRec_Item_Missile;
-                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
                 nMoney = g_nRec_Item_Mine;
-                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+                ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
                 if (g_nGameMode == 1)
                 {
                     // Mode 1 clears entry 84 and offers neither restart nor next track.
-                    ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                    ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     button4.setEnabled(false);
                     button5.setEnabled(false);
                     image38.setEnabled(false);
@@ -3511,11 +3511,11 @@ public class iGUICode_Scence7 : MonoBehaviour
                     // finish on the last scene sets entry 214.
                     if (g_nPlayer_Rank >= 4)
                     {
-                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                        ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                     }
                     if (gDat_Battle.g_s_nSceneID + 1 == XML_DB.g_lis_Scene.Count && g_nPlayer_Rank < 4)
                     {
-                        ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[214].sValue);
+                        ES2.Save(1, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nGameSuccess].sValue);
                     }
                 }
 
@@ -3608,12 +3608,12 @@ public class iGUICode_Scence7 : MonoBehaviour
             if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
             {
                 int nWinCount = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                 {
-                    nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                 }
                 nWinCount++;
-                ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
                 label6.label.text = g_nPlayer_Rank.ToString();
                 label8.label.text = strPrize[g_nPlayer_Rank - 1];
@@ -3624,19 +3624,19 @@ public class iGUICode_Scence7 : MonoBehaviour
                 Get_Award(nAward);
 
                 int nAccAward = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
                 {
-                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 }
                 nAccAward += nAward;
-                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 nAccAward = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
                 {
-                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                 }
                 nAccAward += nAward;
-                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
                 button5.setEnabled(false);
                 label22.setEnabled(false);
@@ -3648,17 +3648,17 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_nRec_Item_Missile = scriptCar.g_nItem_Missile;
             g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
             int nMoney = g_nRec_Item_Gun;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nMoney = g_nRec_Item_Speed;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nMoney = g_nRec_Item_Missile;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nMoney = g_nRec_Item_Mine;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                 button4.setEnabled(false);
                 button5.setEnabled(false);
                 image38.setEnabled(false);
@@ -3795,12 +3795,12 @@ public class iGUICode_Scence7 : MonoBehaviour
             if (g_nPlayer_Rank < 4 && g_nPlayer_Rank > 0)
             {
                 int nWinCount = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue))
                 {
-                    nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                    nWinCount = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
                 }
                 nWinCount++;
-                ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[62].sValue);
+                ES2.Save(nWinCount, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nDaily_Round_Number].sValue);
 
                 label6.label.text = g_nPlayer_Rank.ToString();
                 label8.label.text = strPrize[g_nPlayer_Rank - 1];
@@ -3811,19 +3811,19 @@ public class iGUICode_Scence7 : MonoBehaviour
                 Get_Award(nAward);
 
                 int nAccAward = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue))
                 {
-                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 }
                 nAccAward += nAward;
-                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[248].sValue);
+                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award].sValue);
                 nAccAward = 0;
-                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue))
+                if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue))
                 {
-                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                    nAccAward = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
                 }
                 nAccAward += nAward;
-                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[249].sValue);
+                ES2.Save(nAccAward, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Mode10_Sum_Award_Now].sValue);
 
                 button5.setEnabled(false);
                 label22.setEnabled(false);
@@ -3835,17 +3835,17 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_nRec_Item_Missile = scriptCar.g_nItem_Missile;
             g_nRec_Item_Mine = scriptCar.g_nItem_Mine;
             int nMoney = g_nRec_Item_Gun;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[1].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Gun].sValue);
             nMoney = g_nRec_Item_Speed;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[2].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Speed].sValue);
             nMoney = g_nRec_Item_Missile;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[3].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Missile].sValue);
             nMoney = g_nRec_Item_Mine;
-            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[4].sValue);
+            ES2.Save(nMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Item_Mine].sValue);
 
             if (g_nGameMode == 10)
             {
-                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[84].sValue);
+                ES2.Save(0, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Acc_Score].sValue);
                 button4.setEnabled(false);
                 button5.setEnabled(false);
                 image38.setEnabled(false);
@@ -3919,7 +3919,7 @@ public class iGUICode_Scence7 : MonoBehaviour
                 break;
         }
         // write sensitive to inside variable
-        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[33].sValue);
+        ES2.Save(g_nRec_Sensitive, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Sensitive].sValue);
     }
     void Opening_Show()
     {
@@ -3975,10 +3975,10 @@ public class iGUICode_Scence7 : MonoBehaviour
             g_str_User_Name = FacebookSNSListener.g_str_User_Name;
             g_str_User_Profile = FacebookSNSListener.g_str_User_Profile;
 
-            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[235].sValue);
-            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[236].sValue);
-            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[237].sValue);
-            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[238].sValue);
+            ES2.Save(g_n_FB_Logon, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_n_FB_ID_Logon].sValue);
+            ES2.Save(g_str_User_ID, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_ID].sValue);
+            ES2.Save(g_str_User_Name, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Name].sValue);
+            ES2.Save(g_str_User_Profile, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_strFB_Photo].sValue);
 
 
 
@@ -4263,25 +4263,25 @@ public class iGUICode_Scence7 : MonoBehaviour
     void Get_Award(int _Amount)
     {
 
-        int nTotalMoney = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+        int nTotalMoney = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
         // These locals hide the fields of the same names, and the fields are not changed here.
         // This g_nRec_FBShare reads entry 30, while the field of that name is loaded from and
         // saved to entry 29.
-        int g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[31].sValue);
-        int g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[30].sValue);
+        int g_Rec_Now_nFBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_nFBShare].sValue);
+        int g_nRec_FBShare = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Now_FBShare_Times].sValue);
 
         nTotalMoney += _Amount;
 
-        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue))
+        if (ES2.Exists(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue))
         {
-            int nMoneyAAA = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+            int nMoneyAAA = ES2.Load<int>(XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
             nMoneyAAA += _Amount;
-            ES2.Save(nMoneyAAA, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[217].sValue);
+            ES2.Save(nMoneyAAA, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_Rec_Stage_Acmulation_Points].sValue);
         }
 
 
 
-        ES2.Save(nTotalMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[0].sValue);
+        ES2.Save(nTotalMoney, XML_DB.g_obs_SaveFile + XML_DB.g_lis_BaseValue_S[(int)BaseValue_Index.BaseValue_Index_g_nSavePoints].sValue);
 
 
         string stlu = XML_DB.g_lis_BaseValue_S[210].sValue;
