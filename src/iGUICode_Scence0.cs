@@ -561,6 +561,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 		
 		XML_DB.SndEffect_Play(4);
 		container3.setEnabled(true);
+		button14.setEnabled(g_nGameMode != 10);
 		
 		// The pause menu freezes time except online, where other players keep racing.
 		if(g_nGameMode!=10)

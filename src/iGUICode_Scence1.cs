@@ -589,6 +589,7 @@ public class iGUICode_Scence1 : MonoBehaviour{
 		XML_DB.SndEffect_Play(4);
 			
 		container3.setEnabled(true);
+		button14.setEnabled(g_nGameMode != 10);
 		// An online race is not paused when the menu opens.
 		if(g_nGameMode != 10)
 		{

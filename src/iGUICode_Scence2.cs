@@ -816,6 +816,7 @@ public class iGUICode_Scence2 : MonoBehaviour
         button20.label.text = XML_Get_ITEM_Text("button20", g_nRec_Sensitive);
         XML_DB.SndEffect_Play(4);
         container3.setEnabled(true);
+        button14.setEnabled(g_nGameMode != 10);
         // Online races are not paused; only the menu opens.
         if (g_nGameMode != 10)  //   not multiplayer
         {

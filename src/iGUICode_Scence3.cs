@@ -906,6 +906,7 @@ public class iGUICode_Scence3 : MonoBehaviour
 		XML_DB.SndEffect_Play (4);
 
 		container3.setEnabled (true);
+		button14.setEnabled (g_nGameMode != 10);
 		// Multiplayer (mode 10) is never paused, so time keeps running behind the menu.
 		if (g_nGameMode != 10) {
 			Time.timeScale = 0.0f;

@@ -664,6 +664,7 @@ public class iGUICode_Scence4 : MonoBehaviour
 		button20.label.text = XML_Get_ITEM_Text ("button20", g_nRec_Sensitive);
 		XML_DB.SndEffect_Play (4);
 		container3.setEnabled (true);
+		button14.setEnabled (g_nGameMode != 10);
 		// In online mode time is not frozen, so the race keeps running behind the pause menu.
 		if(g_nGameMode != 10)
 			Time.timeScale = 0;

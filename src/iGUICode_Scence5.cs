@@ -653,6 +653,7 @@ public class iGUICode_Scence5 : MonoBehaviour
         XML_DB.SndEffect_Play(4);
 
         container3.setEnabled(true);
+        button14.setEnabled(g_nGameMode != 10);
 
         // Mode 10 keeps time running while the menu is open. Other modes freeze at timeScale 0
         // until button6 restores it.

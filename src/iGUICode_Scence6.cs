@@ -600,6 +600,7 @@ public class iGUICode_Scence6 : MonoBehaviour {
 		XML_DB.SndEffect_Play(4) ;
 		
 		container3.setEnabled(true) ;
+		button14.setEnabled(g_nGameMode != 10) ;
 		// In multiplayer (mode 10) time keeps running while paused, so the shared race is not
 		// frozen for one player.
 		if(g_nGameMode != 10)

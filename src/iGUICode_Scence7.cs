@@ -857,6 +857,7 @@ public class iGUICode_Scence7 : MonoBehaviour
         button20.label.text = XML_Get_ITEM_Text("button20", g_nRec_Sensitive);
         XML_DB.SndEffect_Play(4);
         container3.setEnabled(true);
+        button14.setEnabled(g_nGameMode != 10);
         // In the room race (mode 10) time keeps running while the pause menu is open. Elsewhere
         // timeScale 0 also stops the countdown and race time until button6 or button14 restores
         // it.

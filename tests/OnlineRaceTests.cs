@@ -78,6 +78,22 @@ public class OnlineRaceTests
 		Assert.False(Play.El("root1").enabled);
 	}
 
+	// An online race is not run again alone: the pause menu's replay, like the result's, is not offered,
+	// and the race goes on to its result.
+	[Fact]
+	public void ThePauseMenuOffersNoReplayInAnOnlineRace()
+	{
+		JoinRoomAndRace(3, 5);
+		Play.Do("frames 155");
+		Play.Do("click image5");
+		Play.Do("click button14");
+		Play.Do("click button6");
+		Play.Do("keydown W");
+		for (int i = 0; i < 60 && !Play.El("container2").enabled; i++) Play.Do("frames 30");
+		Play.Do("keyup W");
+		Assert.Equal("1", Text("label6"));
+	}
+
 	[Theory]
 	[InlineData(false, "image5 button15", 3)] // the player leaves the race: stage 2
 	[InlineData(true, "button21", 13)] // the room closes: stage 12
