@@ -41,13 +41,13 @@ public class MenuServerTests
 	public void TheDailyCountdownRunsToTheServersMidnightEightHoursAheadOfUtc()
 	{
 		long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		// Half past midnight on the server's day, 23 h 30 min before it ends.
-		GameServer.ClockShift = 1800 - (now + 8 * 3600) % 86400;
+		// 00:29:30 on the server's day, 23 h 30 min 30 s before it ends.
+		GameServer.ClockShift = 1770 - (now + 8 * 3600) % 86400;
 		try
 		{
 			ResultPopup();
 			Play.Do("frames 2");
-			Assert.StartsWith(iGUICode_World.XML_Get_ITEM_Text("DailyTime", 0) + "23 \" 29 ' ", Play.El("label51").label.text);
+			Assert.StartsWith(iGUICode_World.XML_Get_ITEM_Text("DailyTime", 0) + "23 \" 30 ' ", Play.El("label51").label.text);
 		}
 		finally { GameServer.ClockShift = 0; }
 	}
